@@ -1,0 +1,71 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+#if ENABLE_INPUT_SYSTEM
+using UnityEngine.InputSystem.UI;
+#endif
+using Object = UnityEngine.Object;
+
+namespace Beltelio
+{
+    public class DebugMenuBase : MonoBehaviour
+    {
+        [SerializeField] private GameObject visibleRoot;
+        [SerializeField] private Text versionsText;
+        [SerializeField] private Text resolutionText;
+        [SerializeField] private Text testGroupText;
+        [SerializeField] private Toggle fpsToggle;
+        [SerializeField] private Button mediationDebuggerButton;
+        [SerializeField] private Button closeButton;
+
+        private HyperCasual.SystemService systemService;
+
+        public void ManualStart(HyperCasual.SystemService systemService)
+        {
+            this.systemService = systemService;
+
+            this.closeButton.onClick.AddListener(this.OnClickClose);
+            this.fpsToggle.onValueChanged.AddListener(this.OnToggleFpsView);
+
+            this.testGroupText.text = "TEST GROUP " + "None";
+            this.fpsToggle.SetIsOnWithoutNotify(CheatConfig.DebugFpsViewVisible);
+            this.visibleRoot.SetActive(false);
+        }
+
+        public void OnClickMediationDebugger()
+        {
+            MaxSdk.ShowMediationDebugger();
+        }
+
+        public void OnClickClose()
+        {
+            this.visibleRoot.SetActive(false);
+        }
+
+        public void OnToggleFpsView(bool on)
+        {
+            CheatConfig.DebugFpsViewVisible = on;
+            this.systemService.OnToggleFpsView(on);
+        }
+
+        public void Show()
+        {
+            this.visibleRoot.SetActive(true);
+        }
+
+        public void Hide()
+        {
+            this.visibleRoot.SetActive(false);
+        }
+
+        private void Update()
+        {
+            this.UpdateResolutionText();
+        }
+
+        private void UpdateResolutionText()
+        {
+            this.resolutionText.text = $"SCREEN {Screen.width} x {Screen.height}";
+        }
+    }
+}

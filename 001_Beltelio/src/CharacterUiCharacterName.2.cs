@@ -1,0 +1,7 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+// Token: 0x02000020 RID: 32
+public class CharacterUiCharacterName : MonoBehaviour
+{
+}

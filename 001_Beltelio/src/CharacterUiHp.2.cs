@@ -1,0 +1,7 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+// Token: 0x02000022 RID: 34
+public class CharacterUiHp : MonoBehaviour
+{
+}

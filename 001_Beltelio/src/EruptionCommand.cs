@@ -1,0 +1,27 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class EruptionCommand : SkillCommand
+{
+    public EruptionCommand(Character user, SkillParameter skillParameter) : base(user, skillParameter)
+    {
+    }
+
+    public override IEnumerator CoExecute(List<Vector3> worldInputs)
+    {
+        // The cast assumes the active pool is an EruptionProjectilePool; any other pool gives null
+        // here.
+        EruptionProjectilePool projectilePoolManager = ProjectilePoolManager.Instance as EruptionProjectilePool;
+        // Reset before the animation starts so the wait below ends only on this cast's finish.
+        projectilePoolManager.isFinished = false;
+        this.user.Animator.Animator.SetTrigger(this.skillParameter.SkillAnimationTrigger);
+        this.user.Animator.Animator.SetBool(AnimatorParameters.Status.BOOL_ATTACK, true);
+
+        // Skips one frame before polling, so the attack flag stays on at least one frame.
+        yield return null; // 물기둥이 다 튀어나올 때 까지 기다림
+        while (projectilePoolManager.isFinished == false) { yield return null; }
+
+        this.user.Animator.Animator.SetBool(AnimatorParameters.Status.BOOL_ATTACK, false);
+    }
+}

@@ -1,0 +1,94 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Events;
+
+/// <summary>
+/// Projectile that plays trail particles in flight and explosion particles on impact; Reset clears
+/// the explosion state so the pooled instance can be reused.
+/// </summary>
+public class Fireball : Projectile, ICanExplode
+{
+    [SerializeField] private List<ParticleSystem> _trail;
+    [SerializeField] private List<ParticleSystem> _explosion;
+    
+    public UnityEvent OnExplodeEnd { get; } = new();
+
+    public override void ToggleEffect(bool isOn)
+    {
+        _trail.ForEach(ps =>
+        {
+            if (isOn) ps.Play();
+            else ps.Stop();
+        });
+    }
+
+    public void Explode()
+    {
+        StartCoroutine(CoPlayExplosionEffect());
+    }
+
+    private IEnumerator CoPlayExplosionEffect()
+    {
+        // Waits one frame before playing, so the explosion starts on the frame after the hit
+        // rather than inside the collision callback.
+        yield return null;
+        
+        _explosion.ForEach(ps => ps.Play());
+    }
+    
+    protected override void Reset()
+    {
+        // A fresh iterator is passed here, so this call does not stop the coroutine started by
+        // Explode.
+        StopCoroutine(CoPlayExplosionEffect());
+        _explosion.ForEach(ps => ps.Stop());
+        // Drops every listener, including the one bound at launch, so a reused fireball never
+        // resets the previous projectile.
+        OnExplodeEnd.RemoveAllListeners();
+    }
+}
+
+public class FireballStrategy : ProjectileStrategy
+{
+    private bool _isMoving;
+    private readonly Vector3 _moveDirection;
+    
+    private const int Speed = 10;
+    private const float MaxTravelDistance = 50f;
+
+    public override void Launch(Projectile projectile)
+    {
+        var isHit = false;
+        var startPos = projectile.transform.position;
+
+        // Hit handling: the projectile stops, and resets either when the struck object finishes
+        // exploding or at once if it cannot explode.
+        EventBinder.BindEvent(projectile.onCollisionEnter, other =>
+        {
+            isHit = true;
+            projectile.Stop();
+
+            if (other.TryGetComponent<ICanExplode>(out var explodingComponent))
+            {
+                EventBinder.BindEvent(explodingComponent.OnExplodeEnd, () => projectile.SendMessage("Reset"));
+
+                explodingComponent.Explode();
+
+                return;
+            }
+            
+            projectile.SendMessage("Reset");
+        });
+
+        StartCoroutine(projectile.CoMoveInterval(_moveDirection, () =>
+        {
+            var travelledDistance = Vector3.Distance(startPos, projectile.transform.position);
+            // Movement ends at 50 units from the launch point or on the first hit; at speed 10 the
+            // range limit is reached after about 5 seconds of travel.
+            var isDestroyed = travelledDistance >= MaxTravelDistance || isHit;
+
+            return isDestroyed;
+        }));
+    }
+}

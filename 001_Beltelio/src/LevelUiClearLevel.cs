@@ -1,0 +1,27 @@
+using System.Collections;
+using UnityEngine;
+
+public class LevelUiClearLevel : MonoBehaviour
+{
+    [SerializeField]
+    private GameObject _root;
+
+    public void StartLevel()
+    {
+        StartCoroutine(CoClearLevel(Singletons.Get<GameManager>().CurrentData));
+    }
+
+    public IEnumerator CoClearLevel(Data data)
+    {
+        _root.SetActive(true);
+        _root.transform.localScale = new Vector3(2.3f, 2.3f, 2.3f);
+        yield return new WaitForSeconds(1.3f);
+        // The 1.3 second wait comes first so a tap made while the banner appears cannot dismiss
+        // it; after that, a left click, touch or Space hides it.
+        while (Input.GetMouseButtonDown(0) == false && Input.GetKeyDown(KeyCode.Space) == false)
+        {
+            yield return null;
+        }
+        _root.SetActive(false);
+    }
+}

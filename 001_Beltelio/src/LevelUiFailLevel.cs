@@ -1,0 +1,26 @@
+using System.Collections;
+using UnityEngine;
+
+public class LevelUiFailLevel : MonoBehaviour
+{
+    [SerializeField]
+    private GameObject _root;
+
+    public void Initialize()
+    {
+        _root.SetActive(false);
+    }
+
+    public void StartLevel()
+    {
+        StartCoroutine(CoFailLevel(Singletons.Get<GameManager>().CurrentData));
+    }
+
+    public IEnumerator CoFailLevel(Data data)
+    {
+        // Shows the fail banner for a fixed 3.3 seconds with no input check, then hides it.
+        _root.SetActive(true);
+        yield return new WaitForSeconds(3.3f);
+        _root.SetActive(false);
+    }
+}

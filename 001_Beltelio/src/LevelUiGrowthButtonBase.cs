@@ -1,0 +1,124 @@
+using Beltelio;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Shared upgrade button: shows next-level cost, or MAX when no master exists for the current
+/// level.
+/// </summary>
+public abstract class LevelUiGrowthButtonBase : UiButton
+{
+    public Text levelNumber;
+    public Text coinText;
+    public Transform coinRoot;
+    public Transform movieRoot;
+    public Graphic[] graphics;
+    [SerializeField]
+    GameObject rewardedAdLoadingIcon;
+
+    public IPlayerParameterMaster NextLevelMaster { get; private set; }
+    public bool reward { get; private set; }
+
+    protected abstract IPlayerParameterMaster GetMaster(int level);
+    protected abstract int GetPlayerParameterLevel(Data data);
+
+    public void Set(Data data)
+    {
+        // The master is looked up by the current level; a null result means the parameter is
+        // maxed.
+        NextLevelMaster = GetMaster(GetPlayerParameterLevel(data));
+        // reward is true when the stage reward covers growthCoinCost, e.g. 120 against a cost of
+        // 100.
+        this.reward = data.CalcStageReward() >= Instance<PlayerParameterManager>.I.growthCoinCost;
+        if (NextLevelMaster is null)
+        {
+            Debug.Log("NextLevelMaster is null");
+            SetMaxDisplay(data);
+            // At max there is no ad offer, so the loading icon is hidden and no state handler is
+            // attached.
+            rewardedAdLoadingIcon.SetActive(false);
+        }
+        else
+        {
+            Debug.Log("NextLevelMaster is not null");
+            SetDisplay(data);
+            UpdateRewardedState(Instance<AdPlacementController>.I.IsRewardedAdReady(AdPlacement.GrowthTitle));
+            // This subscribes on every Set call, so repeated refreshes add the handler again and
+            // it runs once per subscription.
+            Instance<AdPlacementController>.I.OnChangeState += UpdateRewardedState;
+        }
+    }
+
+    private void SetMaxDisplay(Data data)
+    {
+        SetLevelMaxDisplay(data);
+        SetCoinMaxDisplay();
+    }
+
+    private void SetDisplay(Data data)
+    {
+        SetLevelDisplay(data);
+        SetCoinDisplay(data);
+    }
+
+    protected virtual void SetLevelDisplay(Data data)
+    {
+        levelNumber.text = GetPlayerParameterLevel(data).ToString();
+    }
+
+    protected virtual void SetLevelMaxDisplay(Data data)
+    {
+        levelNumber.text = "MAX";
+    }
+
+    protected virtual void SetCoinDisplay(Data data)
+    {
+        // Only reached when NextLevelMaster is non-null, so cost is always available here.
+        coinText.text = Beltelio.StringUtilities.CreateShortenText(this.NextLevelMaster.cost);
+    }
+
+    /// <summary>
+    /// The checks run in priority order; the first match decides whether the ad offer or the coin
+    /// price is shown.
+    /// </summary>
+    private void UpdateRewardedState(bool isRewardedAdReady)
+    {
+        Debug.Log($"UpdateRewardedState: {isRewardedAdReady}");
+
+        if (Instance<AdPlacementController>.I.IsCoinRewardReadyFake(AdPlacement.GrowthTitle))
+        {
+            movieRoot.gameObject.SetActive(true);
+
+            Instance<LoadIconAlpha>.I.Set(true);
+            coinRoot.gameObject.SetActive(false);
+        }
+        else if (Instance<AdPlacementController>.I.IsCoinRewardReadyAdFallback(AdPlacement.GrowthTitle))
+        {
+            movieRoot.gameObject.SetActive(true);
+            Instance<LoadIconAlpha>.I.Set(false);
+            coinRoot.gameObject.SetActive(false);
+        }
+        else if (Instance<AdPlacementController>.I.IsRewardedAdReady(AdPlacement.GrowthTitle))
+        {
+            // Only the real-ad branch hides the loading icon; the other branches leave it as it
+            // was.
+            rewardedAdLoadingIcon.SetActive(false);
+            movieRoot.gameObject.SetActive(true);
+            Instance<LoadIconAlpha>.I.Set(true);
+            coinRoot.gameObject.SetActive(false);
+        }
+        else
+        {
+            // With no reward of any kind available, fall back to the coin price.
+            movieRoot.gameObject.SetActive(false);
+            coinRoot.gameObject.SetActive(true);
+        }
+    }
+
+    protected virtual void SetCoinMaxDisplay()
+    {
+        coinText.text = "MAX";
+    }
+
+    private Beltelio.HyperCasual.SystemService _systemService;
+}

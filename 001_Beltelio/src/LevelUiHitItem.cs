@@ -1,0 +1,106 @@
+using Beltelio.HyperCasual;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.UI.Extensions;
+
+/// <summary>
+/// Animates one hit-number popup, then destroys its parent object.
+/// </summary>
+[ExecuteAlways]
+public class LevelUiHitItem : MonoBehaviour
+{
+    public void Play(Data data, AttackData attack){
+        StartCoroutine(CoPlay(data, attack));
+    }
+
+    private IEnumerator CoPlay(Data data, AttackData attack){
+        var camera = Instance<SystemService>.I.cameraContext.hitCamera;
+        var text = Instance<SystemService>.I.uiHitEffectFactory.PrepareCreateHitEffect(data, attack);
+
+        var buttonColor = Style.GetButtonColor(data.time);
+        buttonColor.a = 0;
+
+        // The popup starts at the screen position of the first target, so targetPositions must be
+        // non-empty.
+        var position = camera.WorldToScreenPoint(attack.targetPositions[0]);
+        transform.position = position;
+
+        Graphic[] graphics = new Graphic[]{
+            text
+        };
+        // 18 steps of 0.1 s; ratio = i / 5 runs from 0 to 3.4, so the rise and fall phases cover
+        // only the first steps.
+        for(var i = 0;i < 18;++i){
+            float ratio = i / 5f;
+            float level = AnimationCurveCache.Exp * 2;
+            float rotationZ = ratio * 360f;
+            Color c = buttonColor;
+
+            // Rise phase: the popup moves up by 20% of the ortho size and fades in, e.g. ratio 0.2
+            // reaches 80%.
+            if(ratio <= 0.25f){
+                position = Vector3.Lerp(attack.targetPositions[0], attack.targetPositions[0] + new Vector3(0f, camera.orthographicSize * 0.2f, 0f), ratio / 0.25f);
+                
+                // Repeat wraps every 0.15 and PingPong folds the result into a bounce added to y.
+                float ratioY = Mathf.Repeat(ratio, 0.15f) / 0.10f;
+                ratioY = Mathf.PingPong(ratioY, 0.5f) * 2f;
+                position.y += AnimationCurveCache.EaseInOut.Evaluate(ratioY) * level;
+
+                c = Color.Lerp(new Color(c.r, c.g, c.b, 0), buttonColor, ratio / 0.25f);
+            }
+            else if(i <= 10){
+                position = Vector3.Lerp(attack.targetPositions[0] + new Vector3(0f, camera.orthographicSize * 0.2f, 0f), attack.targetPositions[0], (ratio - 0.25f) / 0.25f);
+                
+                float ratioY = Mathf.Repeat(ratio, 0.15f) / 0.10f;
+                ratioY = Mathf.PingPong(ratioY, 0.5f) * 2f;
+                position.y += AnimationCurveCache.EaseInOut.Evaluate(ratioY) * level;
+
+                c = Color.Lerp(buttonColor, new Color(c.r, c.g, c.b, 0), (ratio - 0.25f) / 0.25f);
+            }
+
+            // Step 0 queues no animation; each later step starts a performer that pulls the popup
+            // toward the current target.
+            if(0 < ratio){
+                System.Action<float> actionAlpha = (f) =>
+                {
+                    var camera = Instance<SystemService>.I.cameraContext.hitCamera;
+                    position = Vector2.Lerp(position, attack.Current.ratioPosition, f);
+                    float positionRatio = camera.WorldToViewportPoint(position).x;
+                    foreach (var graphic in graphics)
+                    {
+                        graphic.transform.position = position;
+                        // The spin adds two full turns across the viewport width on top of the
+                        // step's base angle.
+                        graphic.transform.rotation = Quaternion.Euler(0, 0, rotationZ + positionRatio * 360f * 2);
+                        if(c.a <= 0){
+                            graphic.Hide();
+                        }
+                        else{
+                            graphic.Show();
+                        }
+                    }
+                };
+                AnimationPerformer.Create(actionAlpha, level);
+            }
+            yield return new WaitForSeconds(0.10f);
+        }
+
+        // The final squash scales y by PingPong(ratio * 3), so it flickers 0 → 1 → 0 and back
+        // before removal.
+        var animationTime = 0.25f;
+        BypassAnimationPerformer.Create((ratio)=>
+        {
+            foreach (var graphic in graphics)
+            {
+                graphic.transform.localScale = new Vector3(1.25f, 0f, 1) * (AnimationCurveCache.Liner.Evaluate(Mathf.PingPong(ratio * 3, 1)));
+            }
+        }
+        , animationTime);
+        yield return new WaitForSeconds(animationTime);
+
+        GameObject.Destroy(text.transform.parent.gameObject);
+    }
+}

@@ -1,0 +1,77 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Sets the skill name and shrinks its font until the text fits the rect width.
+/// </summary>
+public class LevelUiSkillName : MonoBehaviour
+{
+    Text _text;
+    ManualCoroutine _coroutine;
+
+    public void StartLevel()
+    {
+        var t = Instance<SkillNameTimer>.I.GetText();
+        // With no timer text, fall back to the first skill of the current character, if present.
+        if (string.IsNullOrEmpty(t))
+        {
+            var player = Instance<Data>.I.player.Current;
+            if (player != null && player.character != null)
+            {
+                var skills = player.character.skillCharacteristics[0].skills;
+                if (skills != null && skills.Length > 0)
+                {
+                    t = skills[0].displayed_name;
+                }
+            }
+        }
+
+        // Cancel before creating, so only one resize coroutine edits the text.
+        _coroutine.Cancel();
+        _coroutine = ManualCoroutine.Create(CoSetSkill(new SkillMaster() { displayed_name = t }));
+    }
+
+    public void SetSkill(SkillMaster skillMaster)
+    {
+        _coroutine.Cancel();
+        _coroutine = ManualCoroutine.Create(CoSetSkill(skillMaster));
+    }
+
+    IEnumerator CoSetSkill(SkillMaster skillMaster)
+    {
+        // Waits a frame so the layout has a width before measuring.
+        yield return null;
+
+        _text.text = skillMaster.displayed_name;
+
+        while (true)
+        {
+            // Waits one frame per step so preferredWidth reflects the last font change.
+            yield return null;
+
+            if (_text.preferredWidth <= _text.rectTransform.rect.width)
+            {
+                break;
+            }
+
+            var rect = _text.rectTransform;
+            rect.position = new Vector3(rect.position.x, rect.position.y, -100);
+
+            // Drops 1 point per frame and stops at size 10 even if the text still overflows.
+            _text.fontSize = ((int)_text.fontSize) - 1;
+            _text.ShapeRebuild();
+
+            if (_text.fontSize <= 10)
+            {
+                _text.text = skillMaster.displayed_name;
+                break;
+            }
+        }
+    }
+
+    void Update()
+    {
+    }
+}

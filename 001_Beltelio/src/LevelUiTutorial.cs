@@ -1,0 +1,94 @@
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+
+[ExecuteAlways]
+public class LevelUiTutorial : MonoBehaviour
+{
+    [Header("UI設定")]
+    [SerializeField] private bool _pointerUp;
+    [SerializeField] private bool _pointerDown;
+    [Header("参照設定")]
+    [SerializeField] private Transform _root;
+    [SerializeField] private Text _text;
+    [SerializeField] private AnimationCurve _textCurve;
+    [SerializeField] private Image _pointerImage;
+    [SerializeField] private Sprite _pointerUpSprite;
+    [SerializeField] private Sprite _pointerDownSprite;
+
+    private ManualCoroutine coroutine = new ManualCoroutine();
+
+    /// <summary>
+    /// データが変更した時の時の処理
+    /// </summary>
+    public void Set(Data data)
+    {
+        // Stops early on null data or when nothing is flagged as modified, so the hint is only
+        // rebuilt once per change.
+        if (data == null || data.uiStyle.onModified == false)
+        {
+            return;
+        }
+        gameObject.SetActive(true);
+        // The running coroutine is stopped before replacing it so two layouts never advance in the
+        // same Update.
+        coroutine.Stop();
+        coroutine = new ManualCoroutine(CoSet(data));
+    }
+
+    /// <summary>
+    /// 更新処理
+    /// </summary>
+    public IEnumerator CoSet(Data data)
+    {
+        {
+            // The flag is cleared first so a Set call made while this runs starts a fresh layout
+            // only after a new change.
+            data.uiStyle.onModified = false;
+            _pointerImage.sprite = _pointerUp ? _pointerUpSprite : _pointerDownSprite;
+            Vector3 size = data.localUi.worldScale;
+            if (data.uiStyle.showCaliper)
+            {
+                MeshRenderer meshRenderer = Utils.instance.FindCollection<MeshRenderer>(data.localUi, "bar");
+                float barSize = meshRenderer.bounds.size.magnitude;
+                float distance = (data.uiStyle.pointer1 - data.uiStyle.pointer0).magnitude;
+                // Rescales the hint so the bar spans the pointer distance: with a bar bounds
+                // magnitude of 2 and pointers 4 apart, the scale doubles.
+                size = size / barSize * distance;
+            }
+            _root.rotation = data.localUi.worldRotation;
+            _root.position = data.localUi.worldPosition;
+            _root.localScale = size;
+            string skillName = data.uiStyle.skillName;
+            SkillMaster skill = MainManager.instance.data.skills.Find(a => a.skillName == skillName);
+            IEnumerator it = CoText();
+            // Steps the text coroutine by hand, one MoveNext per frame, instead of handing it to
+            // Unity.
+            while (it.MoveNext())
+            {
+                yield return null;
+            }
+        }
+        {
+            yield break;
+        }
+    }
+
+    /// <summary>
+    /// 更新処理
+    /// </summary>
+    private void Update()
+    {
+        // The tutorial coroutine only advances here, one step per frame, and ExecuteAlways makes
+        // this run in edit mode too.
+        coroutine.Next();
+    }
+
+    /// <summary>
+    /// 更新処理
+    /// </summary>
+    private IEnumerator CoText()
+    {
+        yield break;
+    }
+}

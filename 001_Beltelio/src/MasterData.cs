@@ -1,0 +1,69 @@
+using System.Collections.Generic;
+using Il2CppDummyDll;
+/// <summary>
+/// Static master tables shared by the whole game. They are filled by the static constructor and by
+/// Load, so they live for the entire process.
+/// </summary>
+[Token(Token = "0x2000041")]
+public static class MasterData
+{
+	[Token(Token = "0x4000156")]
+	[FieldOffset(Offset = "0x0")]
+	public static List<SkillMaster> skills;
+
+	[Token(Token = "0x4000157")]
+	[FieldOffset(Offset = "0x8")]
+	public static List<string> rewards;
+
+	[FieldOffset(Offset = "0x10")]
+	[Token(Token = "0x4000158")]
+	public static List<PlayerAttackMaster> playerAttacks;
+
+	[FieldOffset(Offset = "0x18")]
+	[Token(Token = "0x4000159")]
+	public static List<PlayerHpMaster> playerHps;
+
+	[FieldOffset(Offset = "0x20")]
+	[Token(Token = "0x400015A")]
+	public static List<EnemyLevelMaster> enemyLevels;
+
+	[Token(Token = "0x400015B")]
+	[FieldOffset(Offset = "0x28")]
+	public static List<EnemyAttackMaster> enemySkillTriggers;
+
+	[Address(RVA = "0xCB403C", Offset = "0xCB403C", VA = "0xCB403C")]
+	[Token(Token = "0x6000109")]
+	public static void Load(Data data)
+	{
+	}
+
+	[Token(Token = "0x600010A")]
+	[Address(RVA = "0xCB5C9C", Offset = "0xCB5C9C", VA = "0xCB5C9C")]
+	private static void PlayerAttack(int level, double attack, int coin)
+	{
+	}
+
+	[Token(Token = "0x600010B")]
+	[Address(RVA = "0xCB5BBC", Offset = "0xCB5BBC", VA = "0xCB5BBC")]
+	private static void PlayerHp(int level = 0, double hp = 0, int coin = 0)
+	{
+	}
+
+	[Token(Token = "0x600010C")]
+	[Address(RVA = "0xCB5D7C", Offset = "0xCB5D7C", VA = "0xCB5D7C")]
+	private static void EnemyLevel(int level, double hp, double attack, int combo, string skillTriggerName)
+	{
+	}
+
+	[Token(Token = "0x600010D")]
+	[Address(RVA = "0xCB5E84", Offset = "0xCB5E84", VA = "0xCB5E84")]
+	private static void EnemySkillTrigger(string name, string skills, int damageCount, int attackCount, double idleMin, double idleMax, double damageMin, double damageMax)
+	{
+	}
+
+	[Address(RVA = "0xCB6010", Offset = "0xCB6010", VA = "0xCB6010")]
+	[Token(Token = "0x600010E")]
+	static MasterData()
+	{
+	}
+}

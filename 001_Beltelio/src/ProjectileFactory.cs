@@ -1,0 +1,33 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+public class ProjectileFactory : MonoBehaviour {
+	public Projectile GetIdleProjectile(ProjectileFactory.ProjectileType projectileType) {
+		// Picks the first idle projectile of this type and creates a new one only when all are
+		// busy.
+		List<Projectile> list = this._preparedProjectile[projectileType].Where((Projectile projectile) => !projectile.IsActive).ToList<Projectile>(); //idle 상태인 projectile들을 검색
+		if (list.Any<Projectile>()) {
+			return list.First<Projectile>();
+		}
+		return this.CreateProjectile(projectileType);
+	}
+
+	private Projectile CreateProjectile(ProjectileFactory.ProjectileType projectileType) {//projectile을 생성
+		// A new instance is put in the prepared list right away so later calls can reuse it.
+		Projectile projectile = Object.Instantiate<Projectile>(this._prefabDictionary[projectileType], Vector3.zero, Quaternion.identity);
+		this._preparedProjectile[projectileType].Add(projectile);
+		return projectile;
+	}
+
+	private readonly Dictionary<ProjectileFactory.ProjectileType, Projectile> _prefabDictionary;
+
+	private readonly Dictionary<ProjectileFactory.ProjectileType, List<Projectile>> _preparedProjectile;
+
+	public enum ProjectileType {
+		Fireball,
+		Eruption
+	}
+}

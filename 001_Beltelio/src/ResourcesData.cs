@@ -1,0 +1,11 @@
+using System;
+using System.Collections.Generic;
+
+/// <summary>
+/// Serializable so Unity can save and load names along with its owner.
+/// </summary>
+[Serializable]
+public class ResourcesData
+{
+    public List<string> names;  // 0x10
+}

@@ -1,0 +1,59 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class RunningSlideCommand : SkillCommand
+{
+    public RunningSlideCommand(Character user, SkillParameter skillParameter) : base(user, skillParameter)
+    {
+    }
+
+    public override IEnumerator CoExecute(List<Vector3> worldInputs)
+    {
+        var humanoidRigidbody = user.Rigidbody;
+
+        user.Animator.Animator.SetTrigger(AnimatorParameters.Action.TRIGGER_RUNNING_SLIDING);
+        user.Animator.Animator.SetBool(AnimatorParameters.Status.BOOL_ATTACK, true);
+        // Turns off the smooth mover so it does not fight the rigidbody moves during the slide.
+        user.FreeSmoothMover.enabled = false;
+
+        // Only players and AI characters get their invincibility cleared partway through the
+        // slide.
+        bool isInvincibleByRunningSlide = this.User.CompareTag(GameTagParameters.Player)
+            || this.User.CompareTag(GameTagParameters.AI);
+
+        void PhysicsCast(float ratio)
+        {
+            // Starts at 1 because each step is the delta between two neighbouring inputs; fewer
+            // than two inputs means no movement.
+            for (var i = 1; i < worldInputs.Count; i++)
+            {
+                var inputVector = worldInputs[i] - worldInputs[i - 1];
+
+                //WARN: isAffectedByGravity property work weird for delta position based movement.
+                humanoidRigidbody.MovePosition(humanoidRigidbody.position + new Vector3(inputVector.x, 0, 0));
+            }
+        }
+
+        void DisableInvincibility(float ratio)
+        {
+            float _time = 0.6f;
+            
+            // Runs every tick once the ratio reaches 0.6, so with a 1 second clip the clear begins
+            // at 0.6 seconds and repeats after that.
+            if (ratio >= _time) // 중간쯤에 슬라이딩 무적 해제
+            {
+                if (!isInvincibleByRunningSlide) return;
+                
+                User.Damageable.IsInvincible = false;
+                
+                // The popper immunity flag is cleared only for the player.
+                if( User.CompareTag(GameTagParameters.Player))
+                    User.Damageable.soulImmuneByPopper = false;
+            }
+        }
+
+        yield return this.ExecuteSkillCoroutine(clipLength, PhysicsCast, DisableInvincibility);
+    }
+}

@@ -1,0 +1,163 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using DG.Tweening;
+using UnityEngine;
+
+public abstract class SkillCommand : ISkillCommand
+{
+    protected readonly Character user;
+
+    public abstract IEnumerator CoExecute(List<Vector3> worldInputs);
+
+    protected SkillManager skillManager => user.GetComponent<SkillManager>();
+    
+    /// <summary>
+    /// Marks the given bones on the first trigger collider; throws if the user has no trigger among
+    /// its attack triggers.
+    /// </summary>
+    protected void SetAttackBone(HumanBodyBones[] bones)
+    {
+        var targetBone = user.attackTriggers.Find(a => a.isTrigger);
+
+        bones.ForEach(bone =>
+        {
+            targetBone.tags[bone] = true;
+        });
+    }
+    
+    protected void ResetAttackBone()
+    {
+        var targetBone = user.attackTriggers.Find(a => a.isTrigger);
+
+        // Keys are copied to a list because assigning through the dictionary while enumerating its
+        // keys would throw.
+        targetBone.tags.Keys.ToList().ForEach(key => targetBone.tags[key] = false);
+    }
+    
+    /// <summary>
+    /// Eases the body toward the target over the tween, then snaps to it and disables the first
+    /// foot joint found, left or right.
+    /// </summary>
+    protected void MoveX(Vector3 to)
+    {
+        const float speed = 30f;
+        
+        var lerp = 2f;
+        // The lerp factor falls from 2 to 0 over 2/30, about 0.067 seconds, so the position starts
+        // past from, mirrored away from to, and ends exactly on to.
+        var tween = DOTween.To(() => lerp, x => lerp = x, 0f, lerp / speed).SetUpdate(UpdateType.Fixed);
+        var from = user.transform.position;
+        var temp = Util.Throttler(() => user.transform.position = Vector3.Lerp(to, from, lerp));
+        
+        temp.End = () =>
+        {
+            tween.Kill();
+            user.transform.position = to;
+
+            ActiveRagdollJoint filteredRbConnectedTo = user.actor.rbConnectedTo.Find(__ => 
+            {
+                bool isPositive = __ == user.actor.rbConnectedToDic[BoneType.LEFT_FOOT];
+                bool isNegative = __ == user.actor.rbConnectedToDic[BoneType.RIGHT_FOOT];
+                return isPositive || isNegative;
+            });
+            if(filteredRbConnectedTo != null) filteredRbConnectedTo.enabled = false;
+        };
+        StartManager.Instance.SetAttackMotion(temp);
+        
+        var direction = user.currentDirection == Direction.Forward ? 1f : -1f;
+        
+    
+        float addPower = 40;
+        float buffPower = 300f * (SkillManager.isBuff ? 2f : 1f);
+        
+        // The impulse grows with the remaining x distance to the target and doubles while the buff
+        // is active.
+        Vector3 substrac = new Vector3(user.transform.position.x - to.x, 0, 0);
+        user.rb.AddForce(new Vector3(direction * addPower, 0, 0) - substrac * buffPower, ForceMode.Impulse);
+    }
+
+    /// <summary>
+    /// Lifts the body from from to to while all joints are disabled, then re-enables every joint
+    /// except the left foot.
+    /// </summary>
+    protected void MoveY(Vector3 from, Vector3 to)
+    {
+        user.actor.rbConnectedTo.ForEach(__ => __.enabled = false); //바로 전원attachment enable true하면 어색하므로 , 지금 켜있던거도 times 초동안 꺼주면서 자연스럽게 바꿔줌.           
+        var times = 1.3f;
+        
+        var lerp = times;
+        // Here the factor runs from 1.3 to 0, so the body starts past to, moving away from from,
+        // and converges on from until the end callback snaps it to to.
+        var tween = DOTween.To(() => lerp, x => lerp = x, 0f, times).SetUpdate(UpdateType.Fixed);
+        var temp = Util.Throttler(() =>
+        {
+            // Once 0.2 seconds of the 1.3 second tween have passed, every bone is switched off on
+            // each throttled step.
+            if (lerp <= times - 0.2f)
+            {
+                user.actor.SetAllBoneOff();
+            }
+            if(user.transform != null)
+                user.transform.position = Vector3.Lerp(from, to, lerp);
+        });
+    
+        temp.End = () =>
+        {
+            tween.Kill();
+            user.transform.position = to;
+            
+            user.actor.rbConnectedTo.ForEach(__ =>
+            {
+                if(__ != user.actor.rbConnectedToDic[BoneType.LEFT_FOOT])
+                    __.enabled = true; //왼발을 제외한 나머지 켜주기. 왼발은 moveX에서 껐다가 꺼짐.
+            });
+        };
+        StartManager.Instance.SetAttackMotion(temp);
+        
+        // A factor of 1 gives to itself, so the upward impulse is the target height times 400, or
+        // 800 with the buff.
+        var direction = Vector3.Lerp(from, to, 1f);
+        var power = 400f * (SkillManager.isBuff ? 2f : 1f);
+        
+        user.rb.AddForce(new Vector3(0, direction.y, 0) * power, ForceMode.Impulse);
+    }
+    
+    protected void MoveXY(Vector3 to)
+    {
+        var lerp = 1.8f;
+        // Same easing as MoveX with a factor starting at 1.8, lasting 1.8/30, 0.06 seconds.
+        var tween = DOTween.To(() => lerp, x => lerp = x, 0f, lerp / 30f).SetUpdate(UpdateType.Fixed);
+        var from = user.transform.position;
+        var temp = Util.Throttler(() =>
+        {
+            if(user != null)
+                user.transform.position = Vector3.Lerp(to, from, lerp);
+        });
+        
+        temp.End = () =>
+        {
+            tween.Kill();
+            
+            if (user == null) return;
+            user.transform.position = to;
+
+            var filteredRbConnectedTo = user.actor.rbConnectedTo.Find(__ =>
+            {
+                bool isPositive = __ == user.actor.rbConnectedToDic[BoneType.LEFT_FOOT];
+                bool isNegative = __ == user.actor.rbConnectedToDic[BoneType.RIGHT_FOOT];
+                return isPositive || isNegative;
+            });
+            if(filteredRbConnectedTo != null) filteredRbConnectedTo.enabled = false;
+        };
+        StartManager.Instance.SetAttackMotion(temp);
+        
+        var direction = user.currentDirection == Direction.Forward ? 1f : -1f;
+
+        float power = 450f * (SkillManager.isBuff ? 2f : 1f);
+        
+        // The x impulse is 300 times the power, 135000 unbuffed and 270000 with the buff, in the
+        // facing direction.
+        user.rb.AddForce(new Vector3(direction * 300f, 0, 0) * power, ForceMode.Impulse);        
+    }
+}

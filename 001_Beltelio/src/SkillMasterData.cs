@@ -1,0 +1,97 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+[CreateAssetMenu(fileName = "SkillMasterData", menuName = "ScriptableObjects/SkillMasterData")]
+public class SkillMasterData : ScriptableObject
+{
+    private const string DataPath = "Skills/Data/SkillMasterData";
+    private static SkillMasterData instance;
+    
+    [SerializeField] private List<SkillParameter> _skillParameters;
+    
+    private static SkillMasterData Instance
+    {
+        get
+        {
+            // The asset path is rebuilt on every access, but only the first successful load is
+            // cached, so toggling the debug flag afterwards never switches between the normal and
+            // the "_Debug" asset.
+            string _dataPath = DataPath;
+
+            if (FeatureSettings.IsDebug)
+            {
+                _dataPath += "_Debug";
+            }
+            
+            if (instance == null)
+            {
+                instance = Resources.Load<SkillMasterData>(_dataPath);
+            }
+            
+            // A failed load is only logged and null is returned, so callers such as
+            // GetAllSkillMaster throw on the null instance.
+            if (instance == null)
+            {
+                Debug.LogError("マスター未登録");
+            }
+            return instance;
+        }
+    }
+
+    private static SkillData GenerateOldSkillData(string skillName, Character skillUser) => null;
+    
+    /// <summary>
+    /// Returns a fresh SkillData flagged hasData false when no older data exists, null when any
+    /// compared field differs, and otherwise the older object rather than the new one.
+    /// </summary>
+    public static SkillData GetSkillData(string skillName, Character skillUser)
+    {
+        var data =  new SkillData(skillUser, skillName);
+        var o = GenerateOldSkillData(skillName, skillUser);
+
+        data.hasData = true;
+
+        if (o == null)
+        {
+            data.hasData = false;
+            return data;
+        }
+
+        // Any single mismatch rejects the whole skill; these comparisons use exact float equality.
+        if (data.isRaido != o.isRaido) return null;
+        if (data.raidoDamageFactor != o.raidoDamageFactor) return null;
+        if (data.raidoAreaScale != o.raidoAreaScale) return null;
+        if (data.raidoAreaLifeTime != o.raidoAreaLifeTime) return null;
+
+        if (data.hitCount != o.hitCount) return null;
+        if (data.damageFactor != o.damageFactor) return null;
+        if (data.attackPointName != o.attackPointName) return null;
+        if (data.effectName != o.effectName) return null;
+        if (data.effectLocatorName != o.effectLocatorName) return null;
+        if (data.soundCue != o.soundCue) return null;
+
+        return o;
+    }
+    
+    /// <summary>
+    /// Lazily evaluated: every enumeration calls GetSkillData again, and a null result from a field
+    /// mismatch makes the property reads throw.
+    /// </summary>
+    public static IEnumerable<SkillMaster> GetAllSkillMaster() => Instance._skillParameters.Select((parameter) =>
+      {
+        // No user character is passed, so only character-independent values are read here.
+        var data = GetSkillData(parameter.skillName, null);
+        return new SkillMaster
+        {
+            skillName = parameter.skillName,
+            hitCount = data.hitCount,
+            damageFactor = data.damageFactor,
+            attackPointName = data.attackPointName,
+            effectName = data.effectName,
+            effectLocatorName = data.effectLocatorName,
+            soundCue = data.soundCue,
+        };
+    });
+}

@@ -1,0 +1,25 @@
+using System.Collections;
+using UnityEngine;
+
+public class UiNetworkErrorWindow : MonoBehaviour
+{
+    public IEnumerator CoOpen(Data data)
+    {
+        Transform root = gameObject.transform.GetChild(0);
+        yield return new WaitForSeconds(0.4f);
+        // Unlike the leaderboard window, this one drops in from +1000. The first child must exist,
+        // and WindowSpeed sets how fast f runs from 0 to 1.
+        for (float f = 0; f <= 1; f += Time.deltaTime * DataConstants.WindowSpeed)
+        {
+            root.localPosition = new Vector3(0, TweenEaseBack.Run(1000, 0, f), 0);
+            yield return null;
+        }
+        root.localPosition = new Vector3(0, 0, 0);
+    }
+
+    private IEnumerator CoScale()
+    {
+        Transform root = transform.GetChild(0);
+        yield return null;
+    }
+}

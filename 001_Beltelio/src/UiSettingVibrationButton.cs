@@ -1,0 +1,20 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UiSettingVibrationButton : UiButton
+{
+    [SerializeField] private Image _iconImage;
+    [SerializeField] private Text _text;
+    [SerializeField] private Sprite _onSprite;
+    [SerializeField] private Sprite _offSprite;
+    public void OnOpen(Data data)
+    {
+        SetIcon(data);
+    }
+    public void SetIcon(Data data)
+    {
+        // Icon and label both follow the vibration option.
+        _iconImage.sprite = data.user.option.vibration ? _onSprite : _offSprite;
+        _text.text = data.user.option.vibration ? "ON" : "OFF";
+    }
+}

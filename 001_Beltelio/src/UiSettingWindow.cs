@@ -1,0 +1,19 @@
+using System.Collections;
+using UnityEngine;
+
+public class UiSettingWindow : MonoBehaviour
+{
+    /// <summary>
+    /// Scales the setting picker from its current y scale up to 1, applied uniformly on all axes.
+    /// </summary>
+    public IEnumerator CoOpen(Data data)
+    {
+        Transform root = data.ui.pickerSetting.root;
+        float from = root.transform.localScale.y;
+        float to = 1;
+        yield return Ease.CoOutBack(0.5f, (ratio) =>
+        {
+            root.transform.localScale = Vector3.one * Mathf.Lerp(from, to, ratio);
+        });
+    }
+}

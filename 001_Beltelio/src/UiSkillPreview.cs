@@ -1,0 +1,147 @@
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Renders a looping skill demo into a screen-sized texture, with two cursors sweeping across the
+/// screen.
+/// </summary>
+public class UiSkillPreview : MonoBehaviour
+{
+    [SerializeField] private new Camera camera; 
+    [System.NonSerialized] public RenderTexture renderTexture;
+    [SerializeField] private RectTransform uiRoot;
+    [SerializeField] private Image cursorUpImage;
+    [SerializeField] private Image cursorDownImage;
+    [SerializeField] private Transform worldRoot;
+    private ManualCoroutine coroutine = new ManualCoroutine();
+    private Player player;
+    private Enemy enemyPrefab;
+    public void Initialize(Data data)
+    {
+        
+        // Sized once from the screen at initialize; a later resolution change does not resize it.
+        renderTexture = new RenderTexture(Screen.width, Screen.height, 16, RenderTextureFormat.ARGB32);
+        camera.targetTexture = renderTexture;
+    }
+    public IEnumerator CoOpen(Data data, SkillMaster skillMaster)
+    {
+        // Replaces any player left from a previous open so only one exists under the world root.
+        if (player != null)
+        {
+            Destroy(player.gameObject);
+            player = null;
+        }
+        player = Instantiate(Util.user.ab.GetUserBundle(skillMaster.info.unitRootName));
+        player.transform.SetParent(worldRoot, false);
+        player.Initialize(data, true);
+        player.ChangeTag(ManualTag.Player);
+        
+        // Loads the enemy prefab used for every demo round.
+        enemyPrefab = Resources.Load<Enemy>(ManualConfig.Path.AddressableEnemy + $"prEnemy_normal_0");
+        // Runs four skill rounds in a chain, then reopens, which destroys the player and starts
+        // the loop again.
+        coroutine.Run(CoPlaySkill(data, skillMaster, () =>
+        {
+            coroutine.Run(CoPlaySkill(data, skillMaster, () =>
+            {
+                coroutine.Run(CoPlaySkill(data, skillMaster, () =>
+                {
+                    coroutine.Run(CoPlaySkill(data, skillMaster, () =>
+                    {
+                        coroutine.Run(CoOpen(data, skillMaster));
+                    }));
+                }));
+            }));
+        }));
+        yield return null;
+    }
+    private IEnumerator CoPlaySkill(Data data, SkillMaster skillMaster, System.Action onComplete)
+    {
+        {
+            // Enemies are instantiated each round and never destroyed here, so they accumulate
+            // under the world root.
+            Enemy enemy = Instantiate(enemyPrefab);
+            enemy.sprite.sprite = Util.user.ab.GetEnemyBundle(skillMaster.info.enemyName);
+            enemy.transform.SetParent(worldRoot, false);
+            enemy.Initialize(data, true);
+            enemy.ChangeTag(ManualTag.Enemy);
+            StartCoroutine(CoMoveCursorUp(enemy, skillMaster));
+            IEnumerator CoMoveCursorUp(Enemy enemy, SkillMaster skillMaster)
+            {
+                yield return Ease.CoLerp(0.5f, (ratio) =>
+                {
+                    // The upper cursor slides in from the left to just left of centre, pauses,
+                    // then exits past the right edge.
+                    cursorUpImage.transform.position = uiRoot.TransformPoint(Vector3.Lerp(new Vector3(-Screen.width, Screen.height / 2 + 24), new Vector3(-20 + Screen.width / 2, 24 + Screen.height / 2), ratio));
+                });
+                yield return new WaitForSeconds(0.2f);
+                yield return Ease.CoLerp(0.5f, (ratio) =>
+                {
+                    cursorUpImage.transform.position = uiRoot.TransformPoint(Vector3.Lerp(new Vector3(-20 + Screen.width / 2, 24 + Screen.height / 2), new Vector3(Screen.width * 2, 24 + Screen.height / 2), ratio));
+                });
+                yield return null;
+            }
+        }
+        {
+            Enemy enemy = Instantiate(enemyPrefab);
+            enemy.sprite.sprite = Util.user.ab.GetEnemyBundle(skillMaster.info.enemyName);
+            
+            enemy.transform.SetParent(worldRoot, false);
+            enemy.Initialize(data, true);
+            enemy.ChangeTag(ManualTag.Enemy);
+            StartCoroutine(CoMoveCursorDown(enemy, skillMaster));
+            IEnumerator CoMoveCursorDown(Enemy enemy, SkillMaster skillMaster)
+            {
+                yield return Ease.CoLerp(0.5f, (ratio) =>
+                {
+                    // The lower cursor mirrors the upper one, entering from the right and leaving
+                    // to the left.
+                    cursorDownImage.transform.position = uiRoot.TransformPoint(Vector3.Lerp(new Vector3(Screen.width * 2, -24 + Screen.height / 2), new Vector3(20 + Screen.width / 2, -24 + Screen.height / 2), ratio));
+                });
+                yield return new WaitForSeconds(0.2f);
+                yield return Ease.CoLerp(0.5f, (ratio) =>
+                {
+                    cursorDownImage.transform.position = uiRoot.TransformPoint(Vector3.Lerp(new Vector3(20 + Screen.width / 2, -24 + Screen.height / 2), new Vector3(-Screen.width, -24 + Screen.height / 2), ratio));
+                });
+                yield return null;
+            }
+        }
+        // Set false by the inner coroutine once the skill motion finishes; the loop below polls it
+        // each frame.
+        bool wait = true;
+        StartCoroutine(CoPlaySkill(data, player, 1.0f));
+        IEnumerator CoPlaySkill(Data data, SkillTrigger playerSkill, float delay)
+        {
+            yield return new WaitForSeconds(delay);
+            // The player's skill is copied and tagged as an enemy skill, and both move toward x =
+            // 0 at the player's height.
+            SkillTrigger enemySkill = Instantiate(playerSkill);
+            enemySkill.transform.SetParent(worldRoot, false);
+            enemySkill.Initialize(data, true);
+            enemySkill.ChangeTag(ManualTag.EnemySkill);
+            Vector3 to = new Vector3(0, playerSkill.transform.position.y);
+            yield return Ease.CoLerp(0.4f, (ratio) =>
+            {
+                // Lerping from the current position each frame makes the motion ease out rather
+                // than move linearly.
+                playerSkill.transform.position = Vector3.Lerp(playerSkill.transform.position, to, ratio);
+                enemySkill.transform.position = Vector3.Lerp(enemySkill.transform.position, to, ratio);
+            });
+            yield return (new WaitForSeconds(0.25f));
+            wait = false;
+        }
+        while (wait == true)
+        {
+            yield return null;
+        }
+        yield return (new WaitForSeconds(0.2f));
+        onComplete?.Invoke();
+    }
+    private void Update()
+    {
+        // The manual coroutine only advances here, so the loop stops while this component is
+        // disabled.
+        coroutine?.Update();
+    }
+}

@@ -1,0 +1,34 @@
+using System.Diagnostics.CodeAnalysis;
+using System.Runtime.Versioning;
+
+namespace System.Xml
+{
+	public abstract class XmlReader
+	{
+		/// <summary>
+		/// Bit n is set when XmlNodeType value n belongs to the group.
+		/// </summary>
+		private static uint IsTextualNodeBitmap;
+		private static uint CanReadContentAsBitmap;
+		private static uint HasValueBitmap;
+
+		/// <summary>
+		/// Runs once before the type is first used, so the masks are ready before any test against
+		/// them.
+		/// </summary>
+		static XmlReader ()
+		{
+			// IsTextualNode
+			int isTextualBitmap = 1 << (int)XmlNodeType.Text | 1 << (int)XmlNodeType.CDATA | 1 << (int)XmlNodeType.Whitespace | 1 << (int)XmlNodeType.SignificantWhitespace;
+			IsTextualNodeBitmap = (uint)(isTextualBitmap | isTextualBitmap << 8 | isTextualBitmap << 16 | isTextualBitmap << 24);
+
+			// CanReadContentAs
+			int canReadContentAsBitmap = 1 << (int)XmlNodeType.Element | 1 << (int)XmlNodeType.Attribute | 1 << (int)XmlNodeType.Text | 1 << (int)XmlNodeType.CDATA | 1 << (int)XmlNodeType.Comment | 1 << (int)XmlNodeType.Whitespace | 1 << (int)XmlNodeType.SignificantWhitespace;
+			CanReadContentAsBitmap = (uint)(canReadContentAsBitmap | canReadContentAsBitmap << 8 | canReadContentAsBitmap << 16 | canReadContentAsBitmap << 24);
+
+			// HasValue
+			int hasValueBitmap = 1 << (int)XmlNodeType.Attribute | 1 << (int)XmlNodeType.Text | 1 << (int)XmlNodeType.CDATA | 1 << (int)XmlNodeType.Comment | 1 << (int)XmlNodeType.Whitespace | 1 << (int)XmlNodeType.SignificantWhitespace;
+			HasValueBitmap = (uint)(hasValueBitmap | hasValueBitmap << 8 | hasValueBitmap << 16 | hasValueBitmap << 24);
+		}
+	}
+}
