@@ -58,6 +58,8 @@ public partial class LineGenerator : MonoBehaviour
     /// </summary>
     private void Update()
     {
+        if (_update)
+            Generate();
     }
 
     /// <summary>
@@ -74,7 +76,7 @@ public partial class LineGenerator : MonoBehaviour
         if (!_useResample)
             return _rawPoints;
 
-        _resamplePoints = Resampling(_rawPoints, _resampleDistance);
+        _resamplePoints = LineUtil.Resample(_rawPoints, _resampleDistance);
         if (!_useSpline)
             return _resamplePoints;
 
@@ -83,12 +85,12 @@ public partial class LineGenerator : MonoBehaviour
         // at both ends of the list.
         for (int i = 0; i < _resamplePoints.Count - 1; i++)
         {
-            var tmpP = ClampdSplinePoints(
+            var tmpP = LineUtil.BSpline(new List<Vector3> {
                 GetClampedIndex(_resamplePoints, i - 1),
                 GetClampedIndex(_resamplePoints, i - 0),
                 GetClampedIndex(_resamplePoints, i + 1),
                 GetClampedIndex(_resamplePoints, i + 2)
-                );
+                }, _splineDiv, 3, false);
             _splinePoints.AddRange(tmpP);
             //俺作エレガントじゃない処理
             if (_splinePoints.Count == _splineDiv)
@@ -98,11 +100,16 @@ public partial class LineGenerator : MonoBehaviour
         _splinePoints.Add(_resamplePoints[_resamplePoints.Count - 1]);
 
         if (_useResampleSpline)
-            _resampleSplinePoints = Resampling(_splinePoints, _resampleSplineDistance);
+            _resampleSplinePoints = LineUtil.Resample(_splinePoints, _resampleSplineDistance);
         else
             _resampleSplinePoints = _splinePoints;
 
         return _resampleSplinePoints;
+    }
+
+    private static Vector3 GetClampedIndex(List<Vector3> points, int index)
+    {
+        return points[Mathf.Clamp(index, 0, points.Count - 1)];
     }
 
     private List<Vector3> GetTubeVertices()

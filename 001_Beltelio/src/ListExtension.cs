@@ -12,12 +12,16 @@ public static class ListExtension
     /// </summary>
     public static void ForEach<T>( this List<T> list, Action<T, int> action )
     {
+        for ( int i = 0; i < list.Count; i++ )
+        {
+            action( list[i], i );
+        }
     }
 
 
     public static bool Has<T>( this List<T> list, T value )
     {
-        return false;
+        return list.Contains( value );
     }
 
 
@@ -26,6 +30,7 @@ public static class ListExtension
     /// </summary>
     public static T GetRandom<T>( this List<T> list )
     {
-        return default( T );
+        if ( list.Count == 0 ) return default( T );
+        return list[UnityEngine.Random.Range( 0, list.Count )];
     }
 }

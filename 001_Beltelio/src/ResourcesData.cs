@@ -8,4 +8,13 @@ using System.Collections.Generic;
 public class ResourcesData
 {
     public List<string> names;  // 0x10
+
+    public ResourcesData()
+    {
+    }
+
+    public ResourcesData(string[] names)
+    {
+        this.names = new List<string>(names);
+    }
 }

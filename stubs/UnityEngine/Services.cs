@@ -1,0 +1,264 @@
+// Stand-in for Unity's services: Debug (to standard output and Application.logMessageReceived),
+// Application, PlayerPrefs (kept in a file), JsonUtility (public and [SerializeField] fields),
+// Resources (registered prefabs and files under a Resources folder), Screen and Input (fed by the host),
+// and the attributes the scripts carry.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.Json;
+using System.Text.Json.Serialization.Metadata;
+
+namespace UnityEngine
+{
+    public enum LogType { Error, Assert, Warning, Log, Exception }
+
+    public static class Debug
+    {
+        public static bool isDebugBuild => true;
+        public static void Log(object message) => Write(LogType.Log, message);
+        public static void Log(object message, Object context) => Write(LogType.Log, message);
+        public static void LogFormat(string format, params object[] args) => Write(LogType.Log, string.Format(format, args));
+        public static void LogWarning(object message) => Write(LogType.Warning, message);
+        public static void LogWarning(object message, Object context) => Write(LogType.Warning, message);
+        public static void LogError(object message) => Write(LogType.Error, message);
+        public static void LogError(object message, Object context) => Write(LogType.Error, message);
+        public static void LogException(Exception e) => Write(LogType.Exception, e.GetType().Name + ": " + e.Message, e.StackTrace);
+        public static void Assert(bool condition, object message = null) { if (!condition) Write(LogType.Assert, message ?? "Assertion failed"); }
+        public static void DrawLine(Vector3 a, Vector3 b, Color c = default, float duration = 0) { }
+        public static void DrawRay(Vector3 a, Vector3 d, Color c = default, float duration = 0) { }
+        private static void Write(LogType type, object message, string stackTrace = "")
+        {
+            var text = message?.ToString() ?? "Null";
+            Console.WriteLine(type == LogType.Log ? text : $"{type}: {text}");
+            Application.RaiseLog(text, stackTrace, type);
+        }
+    }
+
+    public enum SystemLanguage { Japanese, English, Chinese, ChineseSimplified, ChineseTraditional, Korean, Unknown }
+    public enum RuntimePlatform { Android, IPhonePlayer, OSXEditor, WindowsEditor, LinuxEditor, LinuxPlayer }
+    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+
+    public static class Application
+    {
+        public delegate void LogCallback(string condition, string stackTrace, LogType type);
+        public static event LogCallback logMessageReceived;
+        internal static void RaiseLog(string c, string s, LogType t) => logMessageReceived?.Invoke(c, s, t);
+        /// <summary>Where PlayerPrefs and saved files go; the host may point it elsewhere.</summary>
+        public static string persistentDataPath { get; set; } = Path.Combine(AppContext.BaseDirectory, "persistent");
+        public static string dataPath => AppContext.BaseDirectory;
+        public static string temporaryCachePath => Path.GetTempPath();
+        public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
+        public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
+        public static bool isEditor => false;
+        public static bool isPlaying => true;
+        public static bool isMobilePlatform => true;
+        public static string version => "1.0.0";
+        public static string identifier => "beltelio";
+        public static int targetFrameRate { get; set; } = 60;
+        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
+        public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
+        public static void Quit() => Debug.Log("Application.Quit");
+    }
+
+    public static class SystemInfo
+    {
+        public static string deviceName => "stand-in";
+        public static string deviceModel => "stand-in";
+        public static string operatingSystem => "Android OS 13";
+        public static int systemMemorySize => 4096;
+        public static string deviceUniqueIdentifier => "0";
+    }
+
+    public static class QualitySettings
+    {
+        public static int antiAliasing { get; set; }
+        public static int vSyncCount { get; set; }
+    }
+
+    public static class PlayerPrefs
+    {
+        private static Dictionary<string, string> _values;
+        private static string FilePath => Path.Combine(Application.persistentDataPath, "playerprefs.json");
+        private static Dictionary<string, string> Values
+        {
+            get
+            {
+                if (_values == null)
+                    _values = File.Exists(FilePath) ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(FilePath)) : new Dictionary<string, string>();
+                return _values;
+            }
+        }
+        /// <summary>Drops what is held in memory, so the next read comes from the file (a restart).</summary>
+        public static void Reload() => _values = null;
+        private static void Set(string key, string value) { Values[key] = value; Save(); }
+        public static void SetString(string key, string value) => Set(key, value);
+        public static void SetInt(string key, int value) => Set(key, value.ToString());
+        public static void SetFloat(string key, float value) => Set(key, value.ToString("R", System.Globalization.CultureInfo.InvariantCulture));
+        public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out var v) ? v : defaultValue;
+        public static int GetInt(string key, int defaultValue = 0) => Values.TryGetValue(key, out var v) && int.TryParse(v, out var i) ? i : defaultValue;
+        public static float GetFloat(string key, float defaultValue = 0) => Values.TryGetValue(key, out var v) && float.TryParse(v, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var f) ? f : defaultValue;
+        public static bool HasKey(string key) => Values.ContainsKey(key);
+        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
+        public static void DeleteAll() { Values.Clear(); Save(); }
+        public static void Save()
+        {
+            Directory.CreateDirectory(Application.persistentDataPath);
+            File.WriteAllText(FilePath, JsonSerializer.Serialize(Values));
+        }
+    }
+
+    internal static class Serialization
+    {
+        public static bool IsSerialized(FieldInfo f) =>
+            !f.IsStatic && !f.IsInitOnly && !f.IsNotSerialized && !f.IsLiteral && (f.IsPublic || f.IsDefined(typeof(SerializeField), true))
+            && !f.FieldType.IsSubclassOf(typeof(Delegate));
+
+        public static IEnumerable<FieldInfo> Fields(Type type)
+        {
+            var chain = new List<Type>();
+            for (var t = type; t != null && t != typeof(object) && t != typeof(Object) && t != typeof(ScriptableObject) && t != typeof(MonoBehaviour); t = t.BaseType) chain.Insert(0, t);
+            return chain.SelectMany(t => t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)).Where(IsSerialized);
+        }
+    }
+
+    public static class JsonUtility
+    {
+        private static readonly JsonSerializerOptions _options = new JsonSerializerOptions
+        {
+            NumberHandling = System.Text.Json.Serialization.JsonNumberHandling.AllowNamedFloatingPointLiterals,
+            TypeInfoResolver = new DefaultJsonTypeInfoResolver { Modifiers = { UnityFields } },
+        };
+        private static readonly JsonSerializerOptions _pretty = new JsonSerializerOptions(_options) { WriteIndented = true };
+
+        private static void UnityFields(JsonTypeInfo info)
+        {
+            if (info.Kind != JsonTypeInfoKind.Object) return;
+            info.Properties.Clear();
+            if (info.CreateObject == null && !info.Type.IsAbstract && !info.Type.IsInterface) info.CreateObject = () => Activator.CreateInstance(info.Type, true);
+            foreach (var f in Serialization.Fields(info.Type))
+            {
+                if (typeof(Object).IsAssignableFrom(f.FieldType)) continue;
+                var p = info.CreateJsonPropertyInfo(f.FieldType, f.Name);
+                p.Get = o => f.GetValue(o);
+                p.Set = (o, v) => f.SetValue(o, v);
+                info.Properties.Add(p);
+            }
+        }
+
+        public static string ToJson(object obj, bool prettyPrint = false) => obj == null ? "" : JsonSerializer.Serialize(obj, obj.GetType(), prettyPrint ? _pretty : _options);
+        public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
+        public static object FromJson(string json, Type type) => string.IsNullOrEmpty(json) ? null : JsonSerializer.Deserialize(json, type, _options);
+        public static void FromJsonOverwrite(string json, object target)
+        {
+            var fresh = FromJson(json, target.GetType());
+            var fields = JsonDocument.Parse(json).RootElement.EnumerateObject().Select(p => p.Name).ToHashSet();
+            foreach (var f in Serialization.Fields(target.GetType())) if (fields.Contains(f.Name)) f.SetValue(target, f.GetValue(fresh));
+        }
+    }
+
+    public class TextAsset : Object
+    {
+        public TextAsset(string text) { this.text = text; }
+        public string text { get; }
+        public byte[] bytes => System.Text.Encoding.UTF8.GetBytes(text);
+    }
+
+    public static class Resources
+    {
+        private static readonly Dictionary<string, Object> _registered = new Dictionary<string, Object>();
+        /// <summary>The Resources folder on disk (copied beside the program).</summary>
+        public static string root = Path.Combine(AppContext.BaseDirectory, "Resources");
+        /// <summary>The host registers the prefabs a scene's build would hold.</summary>
+        public static void Register(string path, Object asset) => _registered[path] = asset;
+
+        public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
+        public static Object Load(string path) => Load(path, typeof(Object));
+        public static Object Load(string path, Type type)
+        {
+            if (_registered.TryGetValue(path, out var asset))
+            {
+                if (type.IsInstanceOfType(asset)) return asset;
+                if (asset is GameObject go && typeof(Component).IsAssignableFrom(type)) return go.GetComponent(type);
+            }
+            var dir = Path.GetDirectoryName(Path.Combine(root, path));
+            var file = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(path) + ".*").FirstOrDefault(f => !f.EndsWith(".meta")) : null;
+            if (file == null) return null;
+            if (typeof(ScriptableObject).IsAssignableFrom(type))
+            {
+                var so = ScriptableObject.CreateInstance(type);
+                JsonUtility.FromJsonOverwrite(File.ReadAllText(file), so);
+                so.name = Path.GetFileName(path);
+                return so;
+            }
+            return type.IsAssignableFrom(typeof(TextAsset)) ? new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path) } : null;
+        }
+        public static T[] LoadAll<T>(string path) where T : Object =>
+            _registered.Where(p => p.Key.StartsWith(path)).Select(p => p.Value).OfType<T>().ToArray();
+        public static void UnloadUnusedAssets() { }
+    }
+
+    public static class Screen
+    {
+        public static int width { get; set; } = 1080;
+        public static int height { get; set; } = 1920;
+        public static float dpi { get; set; } = 440;
+        public static Rect safeArea => new Rect(0, 0, width, height);
+        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
+        public static int sleepTimeout { get; set; }
+        public static void SetResolution(int w, int h, bool fullscreen) { width = w; height = h; }
+    }
+
+    public enum ScreenOrientation { Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
+    public static class SleepTimeout { public const int NeverSleep = -1; }
+
+    public enum KeyCode
+    {
+        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
+        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
+        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+    }
+
+    /// <summary>The host sets the pointer and keys before a frame; the "down"/"up" flags last that frame.</summary>
+    public static class Input
+    {
+        private static bool _pressed, _down, _up;
+        private static readonly HashSet<KeyCode> _keysDown = new HashSet<KeyCode>();
+        public static Vector3 mousePosition { get; private set; }
+        public static void SetPointer(Vector2 position, bool pressed)
+        {
+            mousePosition = position;
+            if (pressed && !_pressed) _down = true;
+            if (!pressed && _pressed) _up = true;
+            _pressed = pressed;
+        }
+        public static void PressKey(KeyCode key) => _keysDown.Add(key);
+        internal static void EndFrame() { _down = _up = false; _keysDown.Clear(); }
+        public static bool GetMouseButton(int button) => button == 0 && _pressed;
+        public static bool GetMouseButtonDown(int button) => button == 0 && _down;
+        public static bool GetMouseButtonUp(int button) => button == 0 && _up;
+        public static bool GetKeyDown(KeyCode key) => _keysDown.Contains(key);
+        public static bool GetKey(KeyCode key) => _keysDown.Contains(key);
+        public static int touchCount => _pressed ? 1 : 0;
+    }
+
+    [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
+    [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
+    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
+    [AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
+    [AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
+    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class SpaceAttribute : Attribute { public SpaceAttribute(float height = 8) { } }
+    [AttributeUsage(AttributeTargets.Field)] public class TextAreaAttribute : Attribute { public TextAreaAttribute(int min = 3, int max = 3) { } }
+    [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)] public sealed class ContextMenu : Attribute { public ContextMenu(string itemName) { } }
+    [AttributeUsage(AttributeTargets.Class)] public sealed class CreateAssetMenuAttribute : Attribute { public string fileName { get; set; } public string menuName { get; set; } public int order { get; set; } }
+    [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteAlways : Attribute { }
+    [AttributeUsage(AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public sealed class RequireComponent : Attribute
+    {
+        public Type m_Type0, m_Type1;
+        public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
+        public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
+    }
+}

@@ -1,0 +1,30 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts from an empty scene with its own save folder.
+/// </summary>
+public abstract class EngineTest : IDisposable
+{
+    protected readonly string folder = Path.Combine(Path.GetTempPath(), "beltelio-tests", Guid.NewGuid().ToString("N"));
+
+    protected EngineTest()
+    {
+        PlayerLoop.Clear();
+        Directory.CreateDirectory(folder);
+        Application.persistentDataPath = folder;
+        PlayerPrefs.Reload();
+        Time.timeScale = 1f;
+        Time.fixedDeltaTime = 0.02f;
+    }
+
+    public void Dispose()
+    {
+        PlayerLoop.Clear();
+        Directory.Delete(folder, true);
+    }
+}
