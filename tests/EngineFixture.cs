@@ -20,6 +20,8 @@ public abstract class EngineTest : IDisposable
         PlayerPrefs.Reload();
         Time.timeScale = 1f;
         Time.fixedDeltaTime = 0.02f;
+        // MainManager keeps the first instance it saw; a new scene starts without one.
+        typeof(MainManager).GetProperty("instance").SetValue(null, null);
     }
 
     public void Dispose()

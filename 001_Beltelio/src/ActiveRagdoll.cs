@@ -35,7 +35,7 @@ public class ActiveRagdoll : MonoBehaviour
     {
         ragdollJoints = _virtualBody.GetComponentsInChildren<ActiveRagdollJoint>();
         // Sorts the joints by bone enum value so the array order follows HumanBodyBones order.
-        Array.Sort(ragdollJoints, (a, b) => a.Bone - b.Bone);
+        Array.Sort(ragdollJoints, (a, b) => a.targetBone - b.targetBone);
     }
 
     /// <summary>
@@ -46,7 +46,7 @@ public class ActiveRagdoll : MonoBehaviour
         foreach (var joint in ragdollJoints)
         {
             // Returns the first match; null when no joint has that bone.
-            if (joint.Bone == bone)
+            if (joint.targetBone == bone)
                 return joint.transform;
         }
         return null;
@@ -59,7 +59,7 @@ public class ActiveRagdoll : MonoBehaviour
     {
         foreach (var joint in ragdollJoints)
         {
-            joint.RotationSpring = spring;
+            joint.SetRotationSpring(spring);
         }
     }
 
@@ -70,7 +70,7 @@ public class ActiveRagdoll : MonoBehaviour
     {
         foreach (var joint in ragdollJoints)
         {
-            joint.RotationForce = force;
+            joint.SetRotationForce(force);
         }
     }
 
@@ -81,7 +81,7 @@ public class ActiveRagdoll : MonoBehaviour
     {
         foreach (var joint in ragdollJoints)
         {
-            joint.RotationDamper = damper;
+            joint.SetRotationDamper(damper);
         }
     }
 
@@ -115,10 +115,10 @@ public class ActiveRagdoll : MonoBehaviour
 
                 // Add throws if two joints share a bone; paths that are not found are skipped
                 // silently.
-                dictionary.Add(joint.Bone, childTransform.GetComponent<ActiveRagdollJoint>());
+                dictionary.Add(joint.targetBone, childTransform.GetComponent<ActiveRagdollJoint>());
             }
 
-            AddJoint(_ragdollBody.transform, joint.transform.GetPath());
+            AddJoint(_ragdollBody.transform, joint.transform.GetPath(_virtualBody.transform));
         }
         // The map is built in full before it replaces the old one, so readers never see it half
         // filled.

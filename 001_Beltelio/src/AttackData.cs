@@ -11,4 +11,10 @@ public class AttackData
     public UnityEngine.Vector3 position;    // 0x38
     public SkillData skill;                 // 0x48
     public float damage;                    // 0x50
+    /// <summary>
+    /// Read by Player.CoDamage: an unreachable attack deals nothing, physicsDeal overrides the
+    /// damage worked out from the body's speed.
+    /// </summary>
+    public bool isReachable = true;
+    public float? physicsDeal;
 }

@@ -55,6 +55,18 @@ public class Character : MonoBehaviour
     public float maxVelocity;
     [System.NonSerialized]
     public List<GameObject> damageEffects;
+    [System.NonSerialized]
+    public bool isStun;
+    [System.NonSerialized]
+    public bool isFloating;
+    [System.NonSerialized]
+    public List<AttackTrigger> attackTriggers = new List<AttackTrigger>();
+    [System.NonSerialized]
+    public Damageable damageable = new Damageable();
+    [System.NonSerialized]
+    public Dictionary<AttackType, List<SkillData>> skillData = new Dictionary<AttackType, List<SkillData>>();
+    [System.NonSerialized]
+    public (SkillData, Character) currentAttack;
 
     [System.NonSerialized]
     public ManualCoroutine coSkill;

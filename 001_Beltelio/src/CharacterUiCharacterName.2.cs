@@ -2,6 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 // Token: 0x02000020 RID: 32
-public class CharacterUiCharacterName : MonoBehaviour
+public partial class CharacterUiCharacterName : MonoBehaviour
 {
 }

@@ -2,7 +2,7 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 
-public class CharacterUiCharacterName : MonoBehaviour
+public partial class CharacterUiCharacterName : MonoBehaviour
 {
     private Camera _camera;
     private RectTransform _rectTransform;

@@ -2,6 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 // Token: 0x02000022 RID: 34
-public class CharacterUiHp : MonoBehaviour
+public partial class CharacterUiHp : MonoBehaviour
 {
 }

@@ -2,7 +2,7 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 
-public class CharacterUiHp : MonoBehaviour
+public partial class CharacterUiHp : MonoBehaviour
 {
     private Camera _camera;
     private RectTransform _rectTransform;

@@ -6,7 +6,7 @@ using UnityEngine;
 /// Per-level state passed by reference to InputManager, Level and LevelCamera, so all three read
 /// and write the same attacks, inputs, time and index.
 /// </summary>
-public class Data
+public partial class Data
 {
     public List<AttackData> attacks;
     public List<InputData> inputs;

@@ -45,6 +45,22 @@ public class Enemy : Character
     }
 
     /// <summary>
+    /// Takes the damage's value off hp.
+    /// </summary>
+    public void Damage(Data data, Damage damage)
+    {
+        hp -= damage.value;
+    }
+
+    /// <summary>
+    /// The pause on a hit; lifeIndex picks which of the level's enemies pauses.
+    /// </summary>
+    public IEnumerator CoHitStop(Data data, float velocity, int lifeIndex = 0)
+    {
+        yield break;
+    }
+
+    /// <summary>
     /// Completes immediately; updateDirection defaults to true.
     /// </summary>
     public IEnumerator CoPlaySkill(Data data, SkillTrigger skillTrigger, bool updateDirection = true)

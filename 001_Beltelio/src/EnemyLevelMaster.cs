@@ -30,6 +30,20 @@ public class EnemyLevelMaster
 	[Address(RVA = "0xC82050", Offset = "0xC82050", VA = "0xC82050")]
 	public EnemyAttackMaster GetSkillTrigger(int damageCount, int attackCount)
 	{
-		return null;
+		// Of the triggers with this name, the last one whose counts have been reached is used;
+		// before any is reached, the first one.
+		EnemyAttackMaster skillTrigger = null;
+		foreach (EnemyAttackMaster master in MasterData.enemySkillTriggers)
+		{
+			if (master.name != skillTriggerName)
+			{
+				continue;
+			}
+			if (skillTrigger == null || (master.damageCount <= damageCount && master.attackCount <= attackCount))
+			{
+				skillTrigger = master;
+			}
+		}
+		return skillTrigger;
 	}
 }

@@ -15,13 +15,13 @@ public class EruptionCommand : SkillCommand
         EruptionProjectilePool projectilePoolManager = ProjectilePoolManager.Instance as EruptionProjectilePool;
         // Reset before the animation starts so the wait below ends only on this cast's finish.
         projectilePoolManager.isFinished = false;
-        this.user.Animator.Animator.SetTrigger(this.skillParameter.SkillAnimationTrigger);
-        this.user.Animator.Animator.SetBool(AnimatorParameters.Status.BOOL_ATTACK, true);
+        this.user.humanoid.SetTrigger(this.skillParameter.SkillAnimationTrigger);
+        this.user.humanoid.SetBool(AnimatorParameters.Status.BOOL_ATTACK, true);
 
         // Skips one frame before polling, so the attack flag stays on at least one frame.
         yield return null; // 물기둥이 다 튀어나올 때 까지 기다림
         while (projectilePoolManager.isFinished == false) { yield return null; }
 
-        this.user.Animator.Animator.SetBool(AnimatorParameters.Status.BOOL_ATTACK, false);
+        this.user.humanoid.SetBool(AnimatorParameters.Status.BOOL_ATTACK, false);
     }
 }

@@ -37,7 +37,7 @@ public class EruptionStrategy : ProjectileStrategy {
                 return;
 			#region Apply Damage
 			isHit = true;
-			Damage damage = new Damage(owner.CurrentDamage)
+			Damage damage = new Damage(owner.attackDamage)
             {
 				OriginPosition = projectile.transform.position,
             };

@@ -64,14 +64,14 @@ public class FireballStrategy : ProjectileStrategy
 
         // Hit handling: the projectile stops, and resets either when the struck object finishes
         // exploding or at once if it cannot explode.
-        EventBinder.BindEvent(projectile.onCollisionEnter, other =>
+        projectile.OnHit.AddListener(other =>
         {
             isHit = true;
             projectile.Stop();
 
             if (other.TryGetComponent<ICanExplode>(out var explodingComponent))
             {
-                EventBinder.BindEvent(explodingComponent.OnExplodeEnd, () => projectile.SendMessage("Reset"));
+                explodingComponent.OnExplodeEnd.AddListener(() => projectile.SendMessage("Reset"));
 
                 explodingComponent.Explode();
 
@@ -81,7 +81,7 @@ public class FireballStrategy : ProjectileStrategy
             projectile.SendMessage("Reset");
         });
 
-        StartCoroutine(projectile.CoMoveInterval(_moveDirection, () =>
+        projectile.StartCoroutine(projectile.CoMoveInterval(_moveDirection * Speed, () =>
         {
             var travelledDistance = Vector3.Distance(startPos, projectile.transform.position);
             // Movement ends at 50 units from the launch point or on the first hit; at speed 10 the

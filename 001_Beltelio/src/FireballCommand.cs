@@ -4,17 +4,22 @@ using UnityEngine;
 
 public class FireballCommand : SkillCommand
 {
+    public FireballCommand(Character user, SkillParameter skillParameter) : base(user, skillParameter)
+    {
+    }
+
     public override IEnumerator CoExecute(List<Vector3> worldInputs)
     {
         skillManager.onCurrentCommand?.Invoke(AttackType.TWO_STEP);
 
         // Turns toward the first enemy at 300 degrees per second until facing matches; with no
         // enemies the character does not turn.
-        if (user.enemyList.Count > 0)
+        var enemies = MainManager.instance.data.level.enemies;
+        if (enemies.Length > 0)
         {
-            while (user.currentDirection != user.GetDirection(user.enemyList[0].transform))
+            while (user.direction != (enemies[0].transform.position.x > user.transform.position.x ? 1 : -1))
             {
-                yield return Yields.WaitEndOfFrame;
+                yield return new WaitForEndOfFrame();
                 user.transform.Rotate(0f, 300f * Time.deltaTime, 0f);
             }
         }
@@ -30,15 +35,15 @@ public class FireballCommand : SkillCommand
         // Index 2 of the two step skill list is the attack that becomes the current attack after
         // launch.
         var extendSkill = user.skillData[AttackType.TWO_STEP][2];
-        var projectile = Managers.Pool.Pop<Fireball>();
+        var projectile = (Fireball)MainManager.instance.projectileFactory.GetIdleProjectile(ProjectileFactory.ProjectileType.Fireball);
         // Spawns at the right hand bone of the first skinned mesh, using the humanoid bone enum
         // value as the bone index.
-        projectile.transform.position = user.skin[0].bones[(int)SkillCharacterUtil.GetBone(BoneType.RIGHT_HAND)].position;
+        projectile.transform.position = user.humanoid.GetBoneTransform(SkillCharacterUtil.GetBone(BoneType.RightHand)).position;
         projectile.gameObject.SetActive(true);
         
         // The fireball sits at the hand with the hand attack bone active for 0.25 seconds before
         // it is launched.
-        yield return Yields.WaitForSeconds(0.25f);
+        yield return new WaitForSeconds(0.25f);
         
         ResetAttackBone();
 
@@ -48,6 +53,6 @@ public class FireballCommand : SkillCommand
 
         motion.ResetTrigger(Config.tap2StepKey);
         
-        motion.SetTrigger(extendSkill.motionName);
+        motion.SetTrigger(extendSkill.animationName);
     }
 }

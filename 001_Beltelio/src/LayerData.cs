@@ -39,5 +39,12 @@ public static class LayerData
 	[Token(Token = "0x60000FA")]
 	static LayerData()
 	{
+		ground = LayerMask.NameToLayer("Ground");
+		playerPuppet = LayerMask.NameToLayer("PlayerPuppet");
+		enemyPuppet = LayerMask.NameToLayer("EnemyPuppet");
+		playerHumanoid = LayerMask.NameToLayer("PlayerHumanoid");
+		enemyHumanoid = LayerMask.NameToLayer("EnemyHumanoid");
+		playerPuppetAttack = LayerMask.NameToLayer("PlayerPuppetAttack");
+		enemyPuppetAttack = LayerMask.NameToLayer("EnemyPuppetAttack");
 	}
 }

@@ -17,7 +17,15 @@ public class Level : MonoBehaviour
     /// </summary>
     public IEnumerator CoStartLevel( Data data )
     {
-        return null;
+        data.level.player = player;
+        data.level.enemies = enemies;
+        data.level.enemyIndex = 0;
+        data.level.enemy = enemies[0];
+        data.level.stage = stage;
+        data.level.camera = camera;
+        stage.StartLevel( data );
+        camera.StartLevel( data );
+        yield break;
     }
 
 
@@ -25,7 +33,7 @@ public class Level : MonoBehaviour
     /// Driven by the level's own loop with the shared Data rather than Unity's Update, so the order
     /// of steps each frame stays fixed.
     /// </summary>
-    private void ManualUpdate( Data data )
+    public void ManualUpdate( Data data )
     {
     }
 

@@ -123,7 +123,35 @@ public class LevelData
 		[Token(Token = "0x60000FB")]
 		get
 		{
-			return default(bool);
+			return levelLoopCount > 0;
 		}
+	}
+
+	public LevelData()
+	{
+		worldInputs = new List<Vector3>();
+		worldResampleInputs = new List<Vector3>();
+		playerAttacks = new List<AttackData>();
+		enemyAttacks = new List<AttackData>();
+		effects = new Dictionary<string, List<GameObject>>();
+		coroutines = new List<ManualCoroutine>();
+	}
+
+	/// <summary>
+	/// Clears what the last level left; retry and levelLoopCount are kept for the next one.
+	/// </summary>
+	public void StartLevel()
+	{
+		cleared = false;
+		failed = false;
+		worldInputs.Clear();
+		worldResampleInputs.Clear();
+		inputLength = 0f;
+		enemyIndex = 0;
+		playerAttacks.Clear();
+		enemyAttacks.Clear();
+		effects.Clear();
+		coroutines.Clear();
+		coCameraEffect = null;
 	}
 }

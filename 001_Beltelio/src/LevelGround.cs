@@ -6,5 +6,7 @@ public class LevelGround : MonoBehaviour {
 	/// NonSerialized, so Unity never saves this reference; it has to be assigned at runtime.
 	/// </summary>
 	[NonSerialized] public Collider collider;
-	public void StartLevel() {}
+	public void StartLevel() {
+		collider = GetComponent<Collider>();
+	}
 }

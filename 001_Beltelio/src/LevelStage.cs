@@ -21,5 +21,8 @@ public class LevelStage : MonoBehaviour {
 	public LevelStageItem[] items;
 	public LevelGround[] grounds;
 
-	public void StartLevel(Data data) {}
+	public void StartLevel(Data data) {
+		items.ForEach(item => item.StartLevel(data));
+		grounds.ForEach(ground => ground.StartLevel());
+	}
 }

@@ -8,7 +8,7 @@ public class LevelUiClearLevel : MonoBehaviour
 
     public void StartLevel()
     {
-        StartCoroutine(CoClearLevel(Singletons.Get<GameManager>().CurrentData));
+        StartCoroutine(CoClearLevel(MainManager.instance.data));
     }
 
     public IEnumerator CoClearLevel(Data data)

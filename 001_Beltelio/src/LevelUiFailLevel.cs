@@ -13,7 +13,7 @@ public class LevelUiFailLevel : MonoBehaviour
 
     public void StartLevel()
     {
-        StartCoroutine(CoFailLevel(Singletons.Get<GameManager>().CurrentData));
+        StartCoroutine(CoFailLevel(MainManager.instance.data));
     }
 
     public IEnumerator CoFailLevel(Data data)

@@ -9,7 +9,9 @@ using UnityEngine;
 /// </summary>
 public class LevelUiGrowth : MonoBehaviour
 {
+    [SerializeField]
     LevelUiHpGrowthButton hp;
+    [SerializeField]
     LevelUiAttackGrowthButton attack;
     Data data;
 

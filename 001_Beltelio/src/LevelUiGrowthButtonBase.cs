@@ -1,4 +1,5 @@
 using Beltelio;
+using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -21,15 +22,17 @@ public abstract class LevelUiGrowthButtonBase : UiButton
 
     protected abstract IPlayerParameterMaster GetMaster(int level);
     protected abstract int GetPlayerParameterLevel(Data data);
+    protected abstract void AddPlayerParameterLevel(Data data);
 
     public void Set(Data data)
     {
         // The master is looked up by the current level; a null result means the parameter is
         // maxed.
         NextLevelMaster = GetMaster(GetPlayerParameterLevel(data));
-        // reward is true when the stage reward covers growthCoinCost, e.g. 120 against a cost of
-        // 100.
-        this.reward = data.CalcStageReward() >= Instance<PlayerParameterManager>.I.growthCoinCost;
+        // reward is true when the coins cover the next level's cost, e.g. 120 against a cost of
+        // 100; at max there is no cost and it is false.
+        this.reward = data.user.coin >= NextLevelMaster?.Coin;
+        _systemService = data.game.system;
         if (NextLevelMaster is null)
         {
             Debug.Log("NextLevelMaster is null");
@@ -42,10 +45,10 @@ public abstract class LevelUiGrowthButtonBase : UiButton
         {
             Debug.Log("NextLevelMaster is not null");
             SetDisplay(data);
-            UpdateRewardedState(Instance<AdPlacementController>.I.IsRewardedAdReady(AdPlacement.GrowthTitle));
+            UpdateRewardedState(_systemService.RewardedReady);
             // This subscribes on every Set call, so repeated refreshes add the handler again and
             // it runs once per subscription.
-            Instance<AdPlacementController>.I.OnChangeState += UpdateRewardedState;
+            _systemService.OnRewardedStateUpdate.AddListener(UpdateRewardedState);
         }
     }
 
@@ -74,7 +77,7 @@ public abstract class LevelUiGrowthButtonBase : UiButton
     protected virtual void SetCoinDisplay(Data data)
     {
         // Only reached when NextLevelMaster is non-null, so cost is always available here.
-        coinText.text = Beltelio.StringUtilities.CreateShortenText(this.NextLevelMaster.cost);
+        coinText.text = this.NextLevelMaster.Coin.ToString();
     }
 
     /// <summary>
@@ -85,26 +88,12 @@ public abstract class LevelUiGrowthButtonBase : UiButton
     {
         Debug.Log($"UpdateRewardedState: {isRewardedAdReady}");
 
-        if (Instance<AdPlacementController>.I.IsCoinRewardReadyFake(AdPlacement.GrowthTitle))
+        if (isRewardedAdReady)
         {
-            movieRoot.gameObject.SetActive(true);
-
-            Instance<LoadIconAlpha>.I.Set(true);
-            coinRoot.gameObject.SetActive(false);
-        }
-        else if (Instance<AdPlacementController>.I.IsCoinRewardReadyAdFallback(AdPlacement.GrowthTitle))
-        {
-            movieRoot.gameObject.SetActive(true);
-            Instance<LoadIconAlpha>.I.Set(false);
-            coinRoot.gameObject.SetActive(false);
-        }
-        else if (Instance<AdPlacementController>.I.IsRewardedAdReady(AdPlacement.GrowthTitle))
-        {
-            // Only the real-ad branch hides the loading icon; the other branches leave it as it
+            // Only the real-ad branch hides the loading icon; the coin branch leaves it as it
             // was.
             rewardedAdLoadingIcon.SetActive(false);
             movieRoot.gameObject.SetActive(true);
-            Instance<LoadIconAlpha>.I.Set(true);
             coinRoot.gameObject.SetActive(false);
         }
         else
@@ -112,6 +101,20 @@ public abstract class LevelUiGrowthButtonBase : UiButton
             // With no reward of any kind available, fall back to the coin price.
             movieRoot.gameObject.SetActive(false);
             coinRoot.gameObject.SetActive(true);
+        }
+    }
+
+    /// <summary>
+    /// Shows a rewarded ad; the parameter goes up one level only when the reward was received.
+    /// </summary>
+    public IEnumerator CoShowReward()
+    {
+        yield return _systemService.CoShowRewarded();
+        if (_systemService.LastRewardedReceived)
+        {
+            var data = MainManager.instance.data;
+            AddPlayerParameterLevel(data);
+            data.user.Save();
         }
     }
 

@@ -2,27 +2,21 @@ using Beltelio.HyperCasual;
 using UnityEngine;
 
 /// <summary>
-/// Hit popup launcher; does nothing while the session mode is None.
+/// Hit popup launcher; does nothing while no level is playing.
 /// </summary>
 public class LevelUiHit : MonoBehaviour
 {
+    [SerializeField]
+    private LevelUiHitItem _item;
+
     public void StartLevel(Data data){}
 
     public void Play(Data data, AttackData attack){
-        if(data.GetSession().mode != GameSession.Mode.None){
-            var system = Instance<SystemService>.I;
-            system.cameraContext.TimeScaleAnimation((t)=>{
-                var item = Instance<LevelUiHitItem>.I;
-                item.PlayEffect((ratio)=>{
-                    var camera = system.cameraContext.hitCamera;
-                    AttackData newAttack = null;
-                    attack.targetPositions.ForEach((d)=>{
-                        // 1 - (1 - t)^3 is an ease-out cubic, e.g. t = 0.5 gives 0.875.
-                        newAttack = attack.CreateRatioData(1f - Mathf.Pow(1f - t, 3));
-                    });
-                    item.Play(data, newAttack);
-                });
-            });
+        if(data.IsPlaying()){
+            // Each hit gets its own popup, copied from the item kept under this object.
+            var item = Instantiate(_item, transform);
+            item.gameObject.SetActive(true);
+            item.Play(data, attack);
         }
     }
 }

@@ -17,15 +17,16 @@ public class LevelUiHitItem : MonoBehaviour
     }
 
     private IEnumerator CoPlay(Data data, AttackData attack){
-        var camera = Instance<SystemService>.I.cameraContext.hitCamera;
-        var text = Instance<SystemService>.I.uiHitEffectFactory.PrepareCreateHitEffect(data, attack);
+        var camera = Camera.main;
+        // The popup's text is its child; it shows the damage as a whole number.
+        var text = this.Get<Text>(true);
+        text.text = Mathf.RoundToInt(attack.damage).ToString();
 
-        var buttonColor = Style.GetButtonColor(data.time);
+        var buttonColor = text.color;
         buttonColor.a = 0;
 
-        // The popup starts at the screen position of the first target, so targetPositions must be
-        // non-empty.
-        var position = camera.WorldToScreenPoint(attack.targetPositions[0]);
+        // The popup starts at the screen position of the hit.
+        var position = camera.WorldToScreenPoint(attack.position);
         transform.position = position;
 
         Graphic[] graphics = new Graphic[]{
@@ -35,28 +36,28 @@ public class LevelUiHitItem : MonoBehaviour
         // only the first steps.
         for(var i = 0;i < 18;++i){
             float ratio = i / 5f;
-            float level = AnimationCurveCache.Exp * 2;
+            float level = Mathf.Exp(1f) * 2;
             float rotationZ = ratio * 360f;
             Color c = buttonColor;
 
             // Rise phase: the popup moves up by 20% of the ortho size and fades in, e.g. ratio 0.2
             // reaches 80%.
             if(ratio <= 0.25f){
-                position = Vector3.Lerp(attack.targetPositions[0], attack.targetPositions[0] + new Vector3(0f, camera.orthographicSize * 0.2f, 0f), ratio / 0.25f);
+                position = Vector3.Lerp(attack.position, attack.position + new Vector3(0f, camera.orthographicSize * 0.2f, 0f), ratio / 0.25f);
                 
                 // Repeat wraps every 0.15 and PingPong folds the result into a bounce added to y.
                 float ratioY = Mathf.Repeat(ratio, 0.15f) / 0.10f;
                 ratioY = Mathf.PingPong(ratioY, 0.5f) * 2f;
-                position.y += AnimationCurveCache.EaseInOut.Evaluate(ratioY) * level;
+                position.y += AnimationCurve.EaseInOut(0f, 0f, 1f, 1f).Evaluate(ratioY) * level;
 
                 c = Color.Lerp(new Color(c.r, c.g, c.b, 0), buttonColor, ratio / 0.25f);
             }
             else if(i <= 10){
-                position = Vector3.Lerp(attack.targetPositions[0] + new Vector3(0f, camera.orthographicSize * 0.2f, 0f), attack.targetPositions[0], (ratio - 0.25f) / 0.25f);
+                position = Vector3.Lerp(attack.position + new Vector3(0f, camera.orthographicSize * 0.2f, 0f), attack.position, (ratio - 0.25f) / 0.25f);
                 
                 float ratioY = Mathf.Repeat(ratio, 0.15f) / 0.10f;
                 ratioY = Mathf.PingPong(ratioY, 0.5f) * 2f;
-                position.y += AnimationCurveCache.EaseInOut.Evaluate(ratioY) * level;
+                position.y += AnimationCurve.EaseInOut(0f, 0f, 1f, 1f).Evaluate(ratioY) * level;
 
                 c = Color.Lerp(buttonColor, new Color(c.r, c.g, c.b, 0), (ratio - 0.25f) / 0.25f);
             }
@@ -66,8 +67,8 @@ public class LevelUiHitItem : MonoBehaviour
             if(0 < ratio){
                 System.Action<float> actionAlpha = (f) =>
                 {
-                    var camera = Instance<SystemService>.I.cameraContext.hitCamera;
-                    position = Vector2.Lerp(position, attack.Current.ratioPosition, f);
+                    var camera = Camera.main;
+                    position = Vector2.Lerp(position, attack.position, f);
                     float positionRatio = camera.WorldToViewportPoint(position).x;
                     foreach (var graphic in graphics)
                     {
@@ -76,14 +77,14 @@ public class LevelUiHitItem : MonoBehaviour
                         // step's base angle.
                         graphic.transform.rotation = Quaternion.Euler(0, 0, rotationZ + positionRatio * 360f * 2);
                         if(c.a <= 0){
-                            graphic.Hide();
+                            graphic.SetActive(false);
                         }
                         else{
-                            graphic.Show();
+                            graphic.SetActive(true);
                         }
                     }
                 };
-                AnimationPerformer.Create(actionAlpha, level);
+                StartCoroutine(Ease.CoLerp(level, actionAlpha));
             }
             yield return new WaitForSeconds(0.10f);
         }
@@ -91,14 +92,14 @@ public class LevelUiHitItem : MonoBehaviour
         // The final squash scales y by PingPong(ratio * 3), so it flickers 0 → 1 → 0 and back
         // before removal.
         var animationTime = 0.25f;
-        BypassAnimationPerformer.Create((ratio)=>
+        StartCoroutine(Ease.CoLerp(animationTime, (ratio)=>
         {
             foreach (var graphic in graphics)
             {
-                graphic.transform.localScale = new Vector3(1.25f, 0f, 1) * (AnimationCurveCache.Liner.Evaluate(Mathf.PingPong(ratio * 3, 1)));
+                graphic.transform.localScale = new Vector3(1.25f, 0f, 1) * (AnimationCurve.Linear(0f, 0f, 1f, 1f).Evaluate(Mathf.PingPong(ratio * 3, 1)));
             }
         }
-        , animationTime);
+        ));
         yield return new WaitForSeconds(animationTime);
 
         GameObject.Destroy(text.transform.parent.gameObject);

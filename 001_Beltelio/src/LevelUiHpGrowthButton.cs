@@ -10,12 +10,17 @@ public class LevelUiHpGrowthButton : LevelUiGrowthButtonBase
 {
     protected override int GetPlayerParameterLevel(Data data)
     {
-        return data.playerParams.hpLv;
+        return data.user.playerHpLevel;
+    }
+
+    protected override void AddPlayerParameterLevel(Data data)
+    {
+        data.user.playerHpLevel++;
     }
 
     protected override IPlayerParameterMaster GetMaster(int level)
     {
         // A null result here, meaning no row for this level, is what produces the MAX display.
-        return Instance<PlayerHpMaster>.I.Instances.FirstOrDefault(p => p.level == level);
+        return MasterData.playerHps.FirstOrDefault(p => p.level == level);
     }
 }

@@ -26,15 +26,15 @@ public class LevelUiHpGrowthButtonObdavia2 : LevelUiHpGrowthButton
 
     protected override void SetLevelDisplay(Data data)
     {
-        var playerHpManager = Instance<PlayerHpMaster>.I;
+        var playerHpManager = MasterData.playerHps;
 
         levelNumber.color = Color.white;
 
-        var currentMaster = playerHpManager.GetMaster(data.PlayerParams.hpLv);
+        var currentMaster = playerHpManager.Find(p => p.level == data.user.playerHpLevel);
         // The gain is 15% of current HP, truncated before the /10 display, e.g. 200 gives 30 shown
         // as 3.
-        var hpUp = (int)(currentMaster.currentHP * 0.15f);
-        beforeValue.text = GetDisplayValue(currentMaster.currentHP).ToString();
+        var hpUp = (int)(currentMaster.value * 0.15f);
+        beforeValue.text = GetDisplayValue(currentMaster.value).ToString();
         levelNumber.text = GetDisplayValue(hpUp).ToString();
 
         levelNumber.gameObject.SetActive(true);
@@ -44,7 +44,7 @@ public class LevelUiHpGrowthButtonObdavia2 : LevelUiHpGrowthButton
 
     protected override void SetLevelMaxDisplay(Data data)
     {
-        var playerHpManager= Instance<PlayerHpMaster>.I.GetMaster(data.PlayerParams.hpLv);
+        var playerHpManager= MasterData.playerHps.Find(p => p.level == data.user.playerHpLevel);
         levelNumber.text = "";
         beforeValue.text = "";
 
@@ -59,8 +59,8 @@ public class LevelUiHpGrowthButtonObdavia2 : LevelUiHpGrowthButton
     {
         base.SetCoinDisplay(data);
 
-        // The colour tracks data.reward, so affordability is shown by colour only.
-        if (data.reward)
+        // The colour tracks reward, so affordability is shown by colour only.
+        if (reward)
         {
             coinText.color = Color.white;
         }

@@ -12,13 +12,14 @@ public class LevelUiRetryButton : UiButton
             return;
         }
 
-        int stageReward = data.CalcStageReward();
+        int stageReward = data.user.coin;
         // The rounded 20% share, e.g. 47 gives 9, is computed but not used below.
         int stageRewardCoinRatio = Mathf.RoundToInt(stageReward * 0.2f);
-        var context = Instance<Data>.I.GetSession().context;
+        var context = MainManager.instance.data;
 
-        var stageStatus = context.InvokeAdditional<IStageStatusRecorder>().GetStageStatus();
-        var record = stageStatus.ReportStageRecord(GameSession.gameTime);
+        // The level's status and its time so far, also unused.
+        var stageStatus = context.level;
+        var record = context.time;
     }
 
     public void OnOpenReward()
@@ -31,8 +32,9 @@ public class LevelUiRetryButton : UiButton
         }
 
         this.GetComponent<Button>().interactable = false;
-        StartLevel(Instance<Data>.I);
-        CommonRetry();
+        StartLevel(MainManager.instance.data);
+        // The running level is marked for a retry; the level run acts on the flag.
+        MainManager.instance.data.level.retry = true;
     }
 
     public void StartSkillPreview()

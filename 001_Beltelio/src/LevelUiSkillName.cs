@@ -8,29 +8,30 @@ using UnityEngine.UI;
 /// </summary>
 public class LevelUiSkillName : MonoBehaviour
 {
+    [SerializeField]
     Text _text;
-    ManualCoroutine _coroutine;
+    ManualCoroutine _coroutine = new ManualCoroutine();
 
     public void StartLevel()
     {
-        var t = Instance<SkillNameTimer>.I.GetText();
-        // With no timer text, fall back to the first skill of the current character, if present.
+        var t = _text.text;
+        // With no name shown yet, fall back to the first skill of the player, if present.
         if (string.IsNullOrEmpty(t))
         {
-            var player = Instance<Data>.I.player.Current;
-            if (player != null && player.character != null)
+            var player = MainManager.instance.data.user;
+            if (player != null && player.skillNames != null)
             {
-                var skills = player.character.skillCharacteristics[0].skills;
-                if (skills != null && skills.Length > 0)
+                var skills = player.skillNames;
+                if (skills != null && skills.Count > 0)
                 {
-                    t = skills[0].displayed_name;
+                    t = skills[0];
                 }
             }
         }
 
         // Cancel before creating, so only one resize coroutine edits the text.
         _coroutine.Cancel();
-        _coroutine = ManualCoroutine.Create(CoSetSkill(new SkillMaster() { displayed_name = t }));
+        _coroutine = ManualCoroutine.Create(CoSetSkill(new SkillMaster() { skillName = t }));
     }
 
     public void SetSkill(SkillMaster skillMaster)
@@ -44,7 +45,7 @@ public class LevelUiSkillName : MonoBehaviour
         // Waits a frame so the layout has a width before measuring.
         yield return null;
 
-        _text.text = skillMaster.displayed_name;
+        _text.text = skillMaster.skillName;
 
         while (true)
         {
@@ -61,11 +62,11 @@ public class LevelUiSkillName : MonoBehaviour
 
             // Drops 1 point per frame and stops at size 10 even if the text still overflows.
             _text.fontSize = ((int)_text.fontSize) - 1;
-            _text.ShapeRebuild();
+            _text.SetAllDirty();
 
             if (_text.fontSize <= 10)
             {
-                _text.text = skillMaster.displayed_name;
+                _text.text = skillMaster.skillName;
                 break;
             }
         }
@@ -73,5 +74,6 @@ public class LevelUiSkillName : MonoBehaviour
 
     void Update()
     {
+        _coroutine.Next();
     }
 }

@@ -46,21 +46,23 @@ public class LevelUiTutorial : MonoBehaviour
             // only after a new change.
             data.uiStyle.onModified = false;
             _pointerImage.sprite = _pointerUp ? _pointerUpSprite : _pointerDownSprite;
-            Vector3 size = data.localUi.worldScale;
+            // The hint is laid out on the running level's transform.
+            Transform localUi = data.level.root.transform;
+            Vector3 size = localUi.lossyScale;
             if (data.uiStyle.showCaliper)
             {
-                MeshRenderer meshRenderer = Utils.instance.FindCollection<MeshRenderer>(data.localUi, "bar");
+                MeshRenderer meshRenderer = localUi.Find<MeshRenderer>("bar");
                 float barSize = meshRenderer.bounds.size.magnitude;
                 float distance = (data.uiStyle.pointer1 - data.uiStyle.pointer0).magnitude;
                 // Rescales the hint so the bar spans the pointer distance: with a bar bounds
                 // magnitude of 2 and pointers 4 apart, the scale doubles.
                 size = size / barSize * distance;
             }
-            _root.rotation = data.localUi.worldRotation;
-            _root.position = data.localUi.worldPosition;
+            _root.rotation = localUi.rotation;
+            _root.position = localUi.position;
             _root.localScale = size;
             string skillName = data.uiStyle.skillName;
-            SkillMaster skill = MainManager.instance.data.skills.Find(a => a.skillName == skillName);
+            SkillMaster skill = MasterData.skills.Find(a => a.skillName == skillName);
             IEnumerator it = CoText();
             // Steps the text coroutine by hand, one MoveNext per frame, instead of handing it to
             // Unity.

@@ -50,15 +50,20 @@ public class MainManager : MonoBehaviour
         // set up.
         _data = new Data();
         _data.Initialize();
+        _data.game.camera = _camera;
+        _data.game.level = _level;
+        _data.game.system = _system;
+        _data.game.adWrapper = _adWrapper;
+        _data.game.debug = _debug;
         // マネージャーの初期化
-        _input.Initialize(this);
-        _level.Initialize(this);
-        _system.Initialize(this);
+        _input.Initialize(_data);
+        _level.Initialize(_data);
+        _system.Initialize(_data);
         _adWrapper.Initialize();
-        _camera.Initialize(this);
-        _projectileFactory.Initialize(this);
+        _camera.Initialize(_data);
+        _projectileFactory.Initialize(_data);
         // その他の設定
-        _debug.Initialize(this);
+        _debug.Initialize();
         {
             // The UI style is assigned after the managers initialize, so their Initialize calls
             // must not read it.
@@ -81,6 +86,8 @@ public class MainManager : MonoBehaviour
     private IEnumerator CoInitialize()
     {
         yield return null;
+        yield return CoStartGame();
+        yield return CoStartLevel();
     }
     /// <summary>
     /// ゲーム起動時、最初に呼ばれる
@@ -91,7 +98,7 @@ public class MainManager : MonoBehaviour
         // handler.
         _input.onInputReceived = _level.Input;
         // 要素追加
-        _level.Start();
+        _level.ManualStart(_data);
         yield break;
     }
 
@@ -107,7 +114,7 @@ public class MainManager : MonoBehaviour
             yield return null;
         }
         // 要素追加
-        _level.Start();
+        _level.StartLevel(_data);
         {
             // The banner is requested after the level starts and is waited on frame by frame
             // through its iterator.
@@ -127,7 +134,7 @@ public class MainManager : MonoBehaviour
     {
         // The startup coroutine is advanced before the level update within the same frame.
         _coroutine.Next();
-        _level.Update();
+        _level.ManualUpdate(_data);
     }
 
     /// <summary>
@@ -135,7 +142,7 @@ public class MainManager : MonoBehaviour
     /// </summary>
     private void FixedUpdate()
     {
-        _level.FixedUpdate();
+        _level.ManualFixedUpdate(_data);
     }
 
     /// <summary>
@@ -143,9 +150,9 @@ public class MainManager : MonoBehaviour
     /// </summary>
     private void LateUpdate()
     {
-        _level.LateUpdate();
+        _level.ManualLateUpdate(_data);
         // Input is handled after the level's late update, so this frame's input state stays intact
         // until the level has read it.
-        _input.LateUpdate();
+        _input.ManualLateUpdate();
     }
 }

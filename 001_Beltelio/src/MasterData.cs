@@ -41,29 +41,50 @@ public static class MasterData
 	[Address(RVA = "0xCB5C9C", Offset = "0xCB5C9C", VA = "0xCB5C9C")]
 	private static void PlayerAttack(int level, double attack, int coin)
 	{
+		playerAttacks.Add(new PlayerAttackMaster { level = level, coin = coin, value = (float)attack });
 	}
 
 	[Token(Token = "0x600010B")]
 	[Address(RVA = "0xCB5BBC", Offset = "0xCB5BBC", VA = "0xCB5BBC")]
 	private static void PlayerHp(int level = 0, double hp = 0, int coin = 0)
 	{
+		playerHps.Add(new PlayerHpMaster { level = level, coin = coin, value = (float)hp });
 	}
 
 	[Token(Token = "0x600010C")]
 	[Address(RVA = "0xCB5D7C", Offset = "0xCB5D7C", VA = "0xCB5D7C")]
 	private static void EnemyLevel(int level, double hp, double attack, int combo, string skillTriggerName)
 	{
+		enemyLevels.Add(new EnemyLevelMaster { level = level, hp = (float)hp, attack = (float)attack, combo = combo, skillTriggerName = skillTriggerName });
 	}
 
 	[Token(Token = "0x600010D")]
 	[Address(RVA = "0xCB5E84", Offset = "0xCB5E84", VA = "0xCB5E84")]
 	private static void EnemySkillTrigger(string name, string skills, int damageCount, int attackCount, double idleMin, double idleMax, double damageMin, double damageMax)
 	{
+		// skills is one string of comma separated skill names.
+		enemySkillTriggers.Add(new EnemyAttackMaster
+		{
+			name = name,
+			skillTriggerNames = skills.Split(','),
+			damageCount = damageCount,
+			attackCount = attackCount,
+			idleMinTime = (float)idleMin,
+			idleMaxTime = (float)idleMax,
+			damageMinTime = (float)damageMin,
+			damageMaxTime = (float)damageMax,
+		});
 	}
 
 	[Address(RVA = "0xCB6010", Offset = "0xCB6010", VA = "0xCB6010")]
 	[Token(Token = "0x600010E")]
 	static MasterData()
 	{
+		skills = new List<SkillMaster>();
+		rewards = new List<string>();
+		playerAttacks = new List<PlayerAttackMaster>();
+		playerHps = new List<PlayerHpMaster>();
+		enemyLevels = new List<EnemyLevelMaster>();
+		enemySkillTriggers = new List<EnemyAttackMaster>();
 	}
 }

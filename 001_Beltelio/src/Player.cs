@@ -30,10 +30,10 @@ public class Player : Character {
 	}
 
 	public void StartLevel(Data data) {
-		_userData = data.userData;
+		_userData = data.user;
 
 		// Next(2, 6) excludes 6, so a level gets 2 to 5 skill buttons.
-		skillUis = new PlayerSkillUi[Game.instance.random.Next(2, 6)];
+		skillUis = new PlayerSkillUi[UnityEngine.Random.Range(2, 6)];
 		skillCount = skillUis.Length;
 
 		for (int i = 0; i < skillUis.Length; i++) {
@@ -70,7 +70,7 @@ public class Player : Character {
 			yield break;
 		}
 
-		var allPlayerAttackMasters = NormalPrefabWorld.instance.playerAttackMasters.All;
+		var allPlayerAttackMasters = MasterData.playerAttacks;
 
 		// Takes one master per bone type, the first that is charged. First throws if a bone has
 		// none charged.
@@ -89,7 +89,7 @@ public class Player : Character {
 			yield break;
 		}
 
-		var allPlayerAttackMasters = NormalPrefabWorld.instance.playerAttackMasters.All;
+		var allPlayerAttackMasters = MasterData.playerAttacks;
 
 		foreach (var playerSkill in data.playerSkill.OrderBy(a => a.boneType)) {
 			var playerAttackMasters = allPlayerAttackMasters.Where(a => a.boneType == playerSkill.boneType);
@@ -105,7 +105,7 @@ public class Player : Character {
 	}
 
 	public IEnumerator CoPlaySkillPreview(Data data, SkillTrigger skillTrigger) {
-		var playerAttackMaster = NormalPrefabWorld.instance.playerAttackMasters.All.Where(a => a.boneType == skillTrigger.boneType).First();
+		var playerAttackMaster = MasterData.playerAttacks.Where(a => a.boneType == skillTrigger.boneType).First();
 
 		data.playerBuff.ResetToBaseTorque(playerAttackMaster.boneType);
 		playerAttackMaster.ApplyTorque(data);
@@ -118,10 +118,11 @@ public class Player : Character {
 	/// bonus or random skip, so the loop ends well before 80 frames.
 	/// </summary>
 	public IEnumerator CoDamage(Data data, AttackData attack) {
-		var rigidbody = attack.collider.GetComponentInParent<Rigidbody>();
+		var rigidbody = attack.toHit;
+		var enemy = (Enemy)attack.toCharacter;
 
 		for (var i = 0; i < 80; i += 1) {
-			if (data.playerFinish.finishOn) {
+			if (data.level.cleared || data.level.failed) {
 				yield break;
 			}
 
@@ -140,19 +141,19 @@ public class Player : Character {
 				continue;
 			}
 
-			var rigidbodyVelocity = rigidbody.linearVelocity.magnitude;
+			var rigidbodyVelocity = rigidbody.velocity.magnitude;
 			var physicsDamage = 0f;
 
 			if (rigidbody.gameObject.name.Contains("Enemy") ||
 			    rigidbody.gameObject.name.Contains("Destructible") ||
 			    rigidbody.gameObject.name.Contains("ThrowableObject")) {
-				physicsDamage = Physics2D.OverlapPoint(rigidbody.position, Data.layerMaskHitReactor.value) ?
+				physicsDamage = Physics2D.OverlapPoint(rigidbody.position, 1 << LayerData.enemyHumanoid) ?
 					0.1f :
 					Mathf.Min(0.07f, rigidbodyVelocity / 25f);
 			} else {
 				var rpd = RigidbodyPhysicsData.instance;
 
-				rigidbodyVelocity = Mathf.Max(rigidbodyVelocity, rigidbody.linearVelocity.magnitude);
+				rigidbodyVelocity = Mathf.Max(rigidbodyVelocity, rigidbody.velocity.magnitude);
 
 				// Speed-to-damage steps. For example, a speed of 22 gives 0.04 before the mode
 				// multiplier.
@@ -217,14 +218,14 @@ public class Player : Character {
 			physicsDamage *= 1f + 1f * modePercent;
 
 			// A 15% chance to skip a strong hit and burn up to 6 ticks, which spaces out big hits.
-			if (Game.instance.random.NextDouble() < 0.15 && physicsDamage > 0.05f) {
-				i += Game.instance.random.Next(7);
+			if (UnityEngine.Random.value < 0.15 && physicsDamage > 0.05f) {
+				i += UnityEngine.Random.Range(0, 7);
 				yield return null;
 				continue;
 			}
 
 			// Sets a minimum damage, with a lower floor for K006.
-			physicsDamage = attack.enemy is K006 ?
+			physicsDamage = enemy.modelName == "K006" ?
 				Mathf.Max(0.0004f, physicsDamage) :
 				Mathf.Max(0.001f, physicsDamage);
 
@@ -252,10 +253,10 @@ public class Player : Character {
 				};
 			}
 
-			attack.enemy.Damage(data, new(data, physicsDamage));
+			enemy.Damage(data, new(data, physicsDamage));
 
 			if (data.gameIncompleteStatus.isCompleted) {
-				attack.enemy.StartCoroutine(attack.enemy.CoHitStop(data, rigidbodyVelocity));
+				enemy.StartCoroutine(enemy.CoHitStop(data, rigidbodyVelocity));
 			}
 
 			// Cooldown ticks after a hit grow with speed. For example, speed 30 waits 16. Speeds
@@ -303,12 +304,12 @@ public class Player : Character {
 			}
 
 			if (UnityEngine.Random.value > 0.6f) {
-				var vfxSplash = Instantiate(splash, attack.enemy.group.transform);
+				var vfxSplash = Instantiate(splash, enemy.transform);
 				vfxSplash.gameObject.SetActive(true);
 				vfxSplash.position = rigidbody.position - new Vector3(0f, 0.1f, 0f);
 			}
 
-			if (attack.enemy is K008) {
+			if (enemy.modelName == "K008") {
 				Debug.LogWarning($"damage - k008! {rigidbody.gameObject.name}");
 			}
 
@@ -329,7 +330,7 @@ public class Player : Character {
 			if ((modes.Contains("Pump FX") || modes.Contains("Powershot") || modes.Contains(":Power"))) {
 				// A gold star marks an enemy that is down to 1 HP, checking either the enemy
 				// itself or its first life.
-				if (attack.enemy.currentHp == 1 || attack.enemy.lives.FirstOrDefault()?.currentHp == 1) {
+				if (enemy.hp == 1 || data.level.enemies.FirstOrDefault()?.hp == 1) {
 					var goldStarParticle = Instantiate(NormalPrefabWorld.instance.goldStarParticle);
 					goldStarParticle.gameObject.SetActive(true);
 					goldStarParticle.position = rigidbody.position - new Vector3(0f, 0.1f, 0f);
@@ -345,16 +346,16 @@ public class Player : Character {
 				explosionStarParticle.position = rigidbody.position - new Vector3(0f, 0.1f, 0f);
 			}
 
-			if (attack.enemy is K008) {
-				Debug.Log($"d? {attack.enemy.coMooAttack} {attack.enemy.mooAttackCount}");
+			if (enemy.modelName == "K008") {
+				Debug.Log($"d? {enemy.coSkill} {enemy.attackCount}");
 			}
 
 			yield return null;
 		}
 
 		// After the loop, plays hit-stop on every life except the first.
-		for (var i = 1; i < attack.enemy.lives.Count; i += 1) {
-			attack.enemy.StartCoroutine(attack.enemy.CoHitStop(data, 0, i));
+		for (var i = 1; i < data.level.enemies.Length; i += 1) {
+			enemy.StartCoroutine(enemy.CoHitStop(data, 0, i));
 		}
 	}
 
@@ -365,16 +366,16 @@ public class Player : Character {
 
 		// The inverse of the world scale keeps skill buttons at a constant size. For example,
 		// scale 2 gives 0.5.
-		NormalPrefabWorld.instance.playerSkillUis.skillUiScale = 1 / data.transform.localScale.x;
+		NormalPrefabWorld.instance.playerSkillUis.skillUiScale = 1 / data.level.root.transform.localScale.x;
 	}
 
 	public void UpdateDirection(Data data, float ratio) {
 	}
 
 	public void ManualLateUpdate(Data data) {
-		skillUis.forEach(a => a.ManualLateUpdate(data));
+		skillUis.ForEach(a => a.ManualLateUpdate(data));
 
-		NormalPrefabWorld.instance.playerSkillUis.skillUiScale = 1 / data.transform.localScale.x;
+		NormalPrefabWorld.instance.playerSkillUis.skillUiScale = 1 / data.level.root.transform.localScale.x;
 	}
 
 	public void Attack(Data data, Enemy enemy) {
@@ -388,10 +389,17 @@ public class Player : Character {
 	}
 
 	/// <summary>
+	/// True when the body is one of the listed bodies.
+	/// </summary>
+	private bool ContainsRigidbody(List<Rigidbody> rigidbodies, Rigidbody rigidbody) {
+		return rigidbodies.Contains(rigidbody);
+	}
+
+	/// <summary>
 	/// A master counts as charged at 5%, or at 15% when the player HP master has postDisabled set.
 	/// </summary>
 	private bool IsAttackMasterCharged(Data data, PlayerAttackMaster playerAttackMaster) {
-		var playerHpMaster = data.characterHpMasters.OfType<PlayerHpMaster>().FirstOrDefault();
+		var playerHpMaster = MasterData.playerHps.OfType<PlayerHpMaster>().FirstOrDefault();
 
 		if (playerHpMaster?.postDisabled ?? false) {
 			return playerAttackMaster.currentNormalized >= 0.15f;
@@ -404,7 +412,7 @@ public class Player : Character {
 	/// A master counts as below full up to 95%, or up to 85% when postDisabled is set.
 	/// </summary>
 	private bool IsAttackMasterBelowFull(Data data, PlayerAttackMaster playerAttackMaster) {
-		var playerHpMaster = data.characterHpMasters.OfType<PlayerHpMaster>().FirstOrDefault();
+		var playerHpMaster = MasterData.playerHps.OfType<PlayerHpMaster>().FirstOrDefault();
 
 		if (playerHpMaster?.postDisabled ?? false) {
 			return playerAttackMaster.currentNormalized <= 0.85f;

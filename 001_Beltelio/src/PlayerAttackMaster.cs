@@ -18,6 +18,17 @@ public class PlayerAttackMaster : IPlayerParameterMaster
 	[FieldOffset(Offset = "0x18")]
 	public float value;
 
+	/// <summary>
+	/// Read by Player's skills: the bone this attack drives and how charged it is (0..1).
+	/// </summary>
+	public BoneType boneType;
+
+	public float currentNormalized;
+
+	public void ApplyTorque(Data data)
+	{
+	}
+
 	[Token(Token = "0x17000021")]
 	public int Level
 	{
@@ -25,7 +36,7 @@ public class PlayerAttackMaster : IPlayerParameterMaster
 		[Token(Token = "0x6000112")]
 		get
 		{
-			return 0;
+			return level;
 		}
 	}
 
@@ -36,7 +47,7 @@ public class PlayerAttackMaster : IPlayerParameterMaster
 		[Address(RVA = "0xC96E28", Offset = "0xC96E28", VA = "0xC96E28", Slot = "5")]
 		get
 		{
-			return 0;
+			return coin;
 		}
 	}
 
@@ -47,7 +58,7 @@ public class PlayerAttackMaster : IPlayerParameterMaster
 		[Address(RVA = "0xC96E30", Offset = "0xC96E30", VA = "0xC96E30", Slot = "6")]
 		get
 		{
-			return default(float);
+			return value;
 		}
 	}
 }

@@ -17,6 +17,11 @@ public class PlayerHpMaster : IPlayerParameterMaster
 	[FieldOffset(Offset = "0x18")]
 	public float value;
 
+	/// <summary>
+	/// Read by Player: raises the charge a skill needs from 5% to 15%.
+	/// </summary>
+	public bool postDisabled;
+
 	[Token(Token = "0x17000024")]
 	public int Level
 	{
@@ -24,7 +29,7 @@ public class PlayerHpMaster : IPlayerParameterMaster
 		[Token(Token = "0x6000116")]
 		get
 		{
-			return 0;
+			return level;
 		}
 	}
 
@@ -35,7 +40,7 @@ public class PlayerHpMaster : IPlayerParameterMaster
 		[Address(RVA = "0xC978BC", Offset = "0xC978BC", VA = "0xC978BC", Slot = "5")]
 		get
 		{
-			return 0;
+			return coin;
 		}
 	}
 
@@ -46,7 +51,7 @@ public class PlayerHpMaster : IPlayerParameterMaster
 		[Token(Token = "0x6000118")]
 		get
 		{
-			return default(float);
+			return value;
 		}
 	}
 }

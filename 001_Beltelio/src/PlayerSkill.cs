@@ -65,10 +65,10 @@ public class PlayerSkill : MonoBehaviour {
 				colliders :
 				// prevent mobile touch not work for sword pass through (since data.isAllIn always true)
 				colliders.TakeLast(1).ToArray())
-		).forEach(a => {
-			void OnTriggerExit2DListener(Collider2D a) => hasCollision = hasCollision.IS(true) || data.isAllIn.IS(allIn);
+		).ForEach(a => {
+			void OnTriggerExit2DListener(Collider2D a) => hasCollision = hasCollision == true || allIn;
 
-			a.gameObject.IgAddComponent<OnTriggerExit2DListener>().onTriggerExit2D += OnTriggerExit2DListener;
+			a.GetOrAdd<OnTriggerExit2DListener>().onTriggerExit2D += OnTriggerExit2DListener;
 		});
 
 		return hasCollision ? Damage.maxPower : 0;

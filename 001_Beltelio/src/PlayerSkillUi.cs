@@ -29,19 +29,35 @@ public partial class PlayerSkillUi : MonoBehaviour {
 		// Maps the button's bone to the player's transform. An unmapped bone type throws, so every
 		// BoneType used on a button needs an entry here.
 		var transform1 = boneType switch {
-			BoneType.Spine => data.player.spine,
-			BoneType.Head => data.player.head,
-			BoneType.UpperLeftLeg => data.player.upperLeftLeg,
-			BoneType.UpperRightLeg => data.player.upperRightLeg,
-			BoneType.CalfLeftLeg => data.player.calfLeftLeg,
-			BoneType.CalfRightLeg => data.player.calfRightLeg,
-			BoneType.UpperLeftArm => data.player.upperLeftArm,
-			BoneType.LowerLeftArm => data.player.lowerLeftArm,
-			BoneType.UpperRightArm => data.player.upperRightArm,
-			BoneType.LowerRightArm => data.player.lowerRightArm,
+			BoneType.Spine => data.level.player.humanoid.GetBoneTransform(HumanBodyBones.Spine),
+			BoneType.Head => data.level.player.humanoid.GetBoneTransform(HumanBodyBones.Head),
+			BoneType.UpperLeftLeg => data.level.player.humanoid.GetBoneTransform(HumanBodyBones.LeftUpperLeg),
+			BoneType.UpperRightLeg => data.level.player.humanoid.GetBoneTransform(HumanBodyBones.RightUpperLeg),
+			BoneType.CalfLeftLeg => data.level.player.humanoid.GetBoneTransform(HumanBodyBones.LeftLowerLeg),
+			BoneType.CalfRightLeg => data.level.player.humanoid.GetBoneTransform(HumanBodyBones.RightLowerLeg),
+			BoneType.UpperLeftArm => data.level.player.humanoid.GetBoneTransform(HumanBodyBones.LeftUpperArm),
+			BoneType.LowerLeftArm => data.level.player.humanoid.GetBoneTransform(HumanBodyBones.LeftLowerArm),
+			BoneType.UpperRightArm => data.level.player.humanoid.GetBoneTransform(HumanBodyBones.RightUpperArm),
+			BoneType.LowerRightArm => data.level.player.humanoid.GetBoneTransform(HumanBodyBones.RightLowerArm),
 			_ => throw new ArgumentOutOfRangeException(),
 		};
 
 		ManualLateUpdateCore(data, transform1);
+	}
+
+	public void JustPointerDown(Data data) {
+		pointerDown = true;
+	}
+
+	public void JustPointerUp(Data data) {
+		pointerDown = false;
+	}
+
+	/// <summary>
+	/// Keeps the button on screen over the given bone, or over target when one is set.
+	/// </summary>
+	private void ManualLateUpdateCore(Data data, Transform bone) {
+		var followed = target != null ? target : bone;
+		transform.position = _camera.WorldToScreenPoint(followed.position);
 	}
 }

@@ -58,6 +58,18 @@ public abstract class Projectile : MonoBehaviour {
 		this.OnHit.Invoke(other);
 	}
 
+	/// <summary>
+	/// Moves by velocity (units per second) each physics step until isDestroyed answers true, then
+	/// stops.
+	/// </summary>
+	public System.Collections.IEnumerator CoMoveInterval(Vector3 velocity, System.Func<bool> isDestroyed) {
+		while (!isDestroyed()) {
+			base.transform.position += velocity * Time.fixedDeltaTime;
+			yield return new WaitForFixedUpdate();
+		}
+		this.Stop();
+	}
+
 	public virtual void ToggleEffect(bool isOn) {
 	}
 

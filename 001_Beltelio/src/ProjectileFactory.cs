@@ -5,6 +5,16 @@ using UnityEngine;
 using Object = UnityEngine.Object;
 
 public class ProjectileFactory : MonoBehaviour {
+	/// <summary>
+	/// One prefab per type, loaded from Resources by the type's name, and an empty pool each.
+	/// </summary>
+	public void Initialize(Data data) {
+		foreach (ProjectileFactory.ProjectileType projectileType in Enum.GetValues(typeof(ProjectileFactory.ProjectileType))) {
+			this._prefabDictionary[projectileType] = Resources.Load<Projectile>(projectileType.ToString());
+			this._preparedProjectile[projectileType] = new List<Projectile>();
+		}
+	}
+
 	public Projectile GetIdleProjectile(ProjectileFactory.ProjectileType projectileType) {
 		// Picks the first idle projectile of this type and creates a new one only when all are
 		// busy.
@@ -22,9 +32,9 @@ public class ProjectileFactory : MonoBehaviour {
 		return projectile;
 	}
 
-	private readonly Dictionary<ProjectileFactory.ProjectileType, Projectile> _prefabDictionary;
+	private readonly Dictionary<ProjectileFactory.ProjectileType, Projectile> _prefabDictionary = new Dictionary<ProjectileFactory.ProjectileType, Projectile>();
 
-	private readonly Dictionary<ProjectileFactory.ProjectileType, List<Projectile>> _preparedProjectile;
+	private readonly Dictionary<ProjectileFactory.ProjectileType, List<Projectile>> _preparedProjectile = new Dictionary<ProjectileFactory.ProjectileType, List<Projectile>>();
 
 	public enum ProjectileType {
 		Fireball,

@@ -5,7 +5,7 @@ public abstract class ProjectileStrategy : IProjectileStrategy {
 
 	protected bool IsTarget(Collider other) {
 		// A hit counts only when the collider carries the owner's target tag.
-		return other.CompareTag(this.owner.TargetTag);
+		return other.CompareTag(this.owner.isPlayer ? "Enemy" : GameTagParameters.Player);
 	}
 
 	protected readonly Character owner;

@@ -11,17 +11,17 @@ public class RunningSlideCommand : SkillCommand
 
     public override IEnumerator CoExecute(List<Vector3> worldInputs)
     {
-        var humanoidRigidbody = user.Rigidbody;
+        var humanoidRigidbody = user.humanoidRigidbody;
 
-        user.Animator.Animator.SetTrigger(AnimatorParameters.Action.TRIGGER_RUNNING_SLIDING);
-        user.Animator.Animator.SetBool(AnimatorParameters.Status.BOOL_ATTACK, true);
+        user.humanoid.SetTrigger(AnimatorParameters.Action.TRIGGER_RUNNING_SLIDING);
+        user.humanoid.SetBool(AnimatorParameters.Status.BOOL_ATTACK, true);
         // Turns off the smooth mover so it does not fight the rigidbody moves during the slide.
-        user.FreeSmoothMover.enabled = false;
+        user.GetComponent<FreeSmoothMover>().enabled = false;
 
         // Only players and AI characters get their invincibility cleared partway through the
         // slide.
-        bool isInvincibleByRunningSlide = this.User.CompareTag(GameTagParameters.Player)
-            || this.User.CompareTag(GameTagParameters.AI);
+        bool isInvincibleByRunningSlide = this.user.CompareTag(GameTagParameters.Player)
+            || this.user.CompareTag(GameTagParameters.AI);
 
         void PhysicsCast(float ratio)
         {
@@ -46,11 +46,11 @@ public class RunningSlideCommand : SkillCommand
             {
                 if (!isInvincibleByRunningSlide) return;
                 
-                User.Damageable.IsInvincible = false;
+                user.damageable.IsInvincible = false;
                 
                 // The popper immunity flag is cleared only for the player.
-                if( User.CompareTag(GameTagParameters.Player))
-                    User.Damageable.soulImmuneByPopper = false;
+                if( user.CompareTag(GameTagParameters.Player))
+                    user.damageable.soulImmuneByPopper = false;
             }
         }
 

@@ -10,7 +10,7 @@ public static class SkillCharacterUtil
     public static IEnumerator CoDamageMotion(Character character, AttackData attack)
     {
         var motion = character.GetComponent<Animator>();
-        var actor = character.GetComponent<ActiveRagdollController>();
+        var actor = character.activeRagdoll;
         
         motion.SetTrigger(Config.HitKey);
         
@@ -18,20 +18,20 @@ public static class SkillCharacterUtil
         {
             // Facing forward pushes toward negative x, facing back pushes toward positive x, each
             // with an impulse of 50 on every connected body.
-            var direction = character.currentDirection == Direction.Forward ? -1 : 1;
+            var direction = character.direction > 0 ? -1 : 1;
             const float power = 50f;
             
-            actor.rbConnectedTo.ForEach(a => a.AddForce(new Vector3(direction, 0f, 0f) * power, ForceMode.Impulse));
+            actor.ragdollJoints.ForEach(a => a.rigidbody.AddForce(new Vector3(direction, 0f, 0f) * power, ForceMode.Impulse));
         }
 
-        yield return Yields.WaitForSeconds(0.2f);
+        yield return new WaitForSeconds(0.2f);
         
         bool isFloating = motion.GetBool(Config.IsFloatingKey);
         // Heavy attacks never start floating, and a character already floating is not set again.
         bool isCounter = attack is HeavyAttackData;
         if(!isFloating && !isCounter)
         {
-            actor.currentMuscleValue = 100f;
+            actor.SetRotationForce(100f);
             character.isFloating = true;
             motion.SetBool(Config.IsFloatingKey, true);
         }
@@ -47,7 +47,7 @@ public static class SkillCharacterUtil
         
         skins.ForEach(a => a.sharedMaterial = Config.Instance.damageMat);
 
-        yield return Yields.WaitForSeconds(0.08f);
+        yield return new WaitForSeconds(0.08f);
         
         skins.ForEach(a => a.sharedMaterial = Config.Instance.originalMat);
     }
@@ -67,11 +67,11 @@ public static class SkillCharacterUtil
             a.sharedMaterials = materials;
         });
     
-        yield return Yields.WaitForSeconds(0.22f);
+        yield return new WaitForSeconds(0.22f);
 
         for (int i = 0; i < 10; i++)
         {
-            yield return Yields.WaitForSeconds(Random.Range(0.02f, 0.05f));
+            yield return new WaitForSeconds(Random.Range(0.02f, 0.05f));
 
             skins.ForEach(a =>
             {
@@ -102,18 +102,18 @@ public static class SkillCharacterUtil
     {
         switch (boneType)
         {
-            case BoneType.RIGHT_FOOT: return HumanBodyBones.RightFoot;
-            case BoneType.LEFT_FOOT: return HumanBodyBones.LeftFoot;
-            case BoneType.RIGHT_UPPER_ARM: return HumanBodyBones.RightUpperArm;
-            case BoneType.LEFT_UPPER_ARM: return HumanBodyBones.LeftUpperArm;
-            case BoneType.RIGHT_LOWER_ARM: return HumanBodyBones.RightLowerArm;
-            case BoneType.LEFT_LOWER_ARM: return HumanBodyBones.LeftLowerArm;
-            case BoneType.RIGHT_HAND: return HumanBodyBones.RightHand;
-            case BoneType.LEFT_HAND: return HumanBodyBones.LeftHand;
-            case BoneType.UPPER_CHEST: return HumanBodyBones.UpperChest;
-            case BoneType.CHEST: return HumanBodyBones.Chest;
-            case BoneType.SPINE: return HumanBodyBones.Spine;
-            case BoneType.HIP: return HumanBodyBones.Hips;
+            case BoneType.RightFoot: return HumanBodyBones.RightFoot;
+            case BoneType.LeftFoot: return HumanBodyBones.LeftFoot;
+            case BoneType.UpperRightArm: return HumanBodyBones.RightUpperArm;
+            case BoneType.UpperLeftArm: return HumanBodyBones.LeftUpperArm;
+            case BoneType.LowerRightArm: return HumanBodyBones.RightLowerArm;
+            case BoneType.LowerLeftArm: return HumanBodyBones.LeftLowerArm;
+            case BoneType.RightHand: return HumanBodyBones.RightHand;
+            case BoneType.LeftHand: return HumanBodyBones.LeftHand;
+            case BoneType.UpperChest: return HumanBodyBones.UpperChest;
+            case BoneType.Chest: return HumanBodyBones.Chest;
+            case BoneType.Spine: return HumanBodyBones.Spine;
+            case BoneType.Hips: return HumanBodyBones.Hips;
         }
         
         // Thrown for any bone type not listed above.

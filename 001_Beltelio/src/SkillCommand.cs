@@ -7,6 +7,31 @@ using UnityEngine;
 public abstract class SkillCommand : ISkillCommand
 {
     protected readonly Character user;
+    protected readonly SkillParameter skillParameter;
+
+    protected SkillCommand(Character user, SkillParameter skillParameter)
+    {
+        this.user = user;
+        this.skillParameter = skillParameter;
+    }
+
+    /// <summary>
+    /// Length of the skill's motion in seconds.
+    /// </summary>
+    protected float clipLength = 1f;
+
+    /// <summary>
+    /// Calls each step every frame with the elapsed ratio (0..1) of the duration.
+    /// </summary>
+    protected IEnumerator ExecuteSkillCoroutine(float duration, params System.Action<float>[] steps)
+    {
+        for (var time = 0f; time < duration; time += Time.deltaTime)
+        {
+            var ratio = time / duration;
+            steps.ForEach(step => step(ratio));
+            yield return null;
+        }
+    }
 
     public abstract IEnumerator CoExecute(List<Vector3> worldInputs);
 
@@ -48,24 +73,24 @@ public abstract class SkillCommand : ISkillCommand
         // past from, mirrored away from to, and ends exactly on to.
         var tween = DOTween.To(() => lerp, x => lerp = x, 0f, lerp / speed).SetUpdate(UpdateType.Fixed);
         var from = user.transform.position;
-        var temp = Util.Throttler(() => user.transform.position = Vector3.Lerp(to, from, lerp));
+        var temp = new Throttler(() => user.transform.position = Vector3.Lerp(to, from, lerp));
         
         temp.End = () =>
         {
             tween.Kill();
             user.transform.position = to;
 
-            ActiveRagdollJoint filteredRbConnectedTo = user.actor.rbConnectedTo.Find(__ => 
+            ActiveRagdollJoint filteredRbConnectedTo = user.activeRagdoll.ragdollJoints.Find(__ => 
             {
-                bool isPositive = __ == user.actor.rbConnectedToDic[BoneType.LEFT_FOOT];
-                bool isNegative = __ == user.actor.rbConnectedToDic[BoneType.RIGHT_FOOT];
+                bool isPositive = __ == user.activeRagdoll.joints[HumanBodyBones.LeftFoot];
+                bool isNegative = __ == user.activeRagdoll.joints[HumanBodyBones.RightFoot];
                 return isPositive || isNegative;
             });
             if(filteredRbConnectedTo != null) filteredRbConnectedTo.enabled = false;
         };
         StartManager.Instance.SetAttackMotion(temp);
         
-        var direction = user.currentDirection == Direction.Forward ? 1f : -1f;
+        var direction = user.direction > 0 ? 1f : -1f;
         
     
         float addPower = 40;
@@ -74,7 +99,7 @@ public abstract class SkillCommand : ISkillCommand
         // The impulse grows with the remaining x distance to the target and doubles while the buff
         // is active.
         Vector3 substrac = new Vector3(user.transform.position.x - to.x, 0, 0);
-        user.rb.AddForce(new Vector3(direction * addPower, 0, 0) - substrac * buffPower, ForceMode.Impulse);
+        user.humanoidRigidbody.AddForce(new Vector3(direction * addPower, 0, 0) - substrac * buffPower, ForceMode.Impulse);
     }
 
     /// <summary>
@@ -83,20 +108,20 @@ public abstract class SkillCommand : ISkillCommand
     /// </summary>
     protected void MoveY(Vector3 from, Vector3 to)
     {
-        user.actor.rbConnectedTo.ForEach(__ => __.enabled = false); //바로 전원attachment enable true하면 어색하므로 , 지금 켜있던거도 times 초동안 꺼주면서 자연스럽게 바꿔줌.           
+        user.activeRagdoll.ragdollJoints.ForEach(__ => __.enabled = false); //바로 전원attachment enable true하면 어색하므로 , 지금 켜있던거도 times 초동안 꺼주면서 자연스럽게 바꿔줌.           
         var times = 1.3f;
         
         var lerp = times;
         // Here the factor runs from 1.3 to 0, so the body starts past to, moving away from from,
         // and converges on from until the end callback snaps it to to.
         var tween = DOTween.To(() => lerp, x => lerp = x, 0f, times).SetUpdate(UpdateType.Fixed);
-        var temp = Util.Throttler(() =>
+        var temp = new Throttler(() =>
         {
             // Once 0.2 seconds of the 1.3 second tween have passed, every bone is switched off on
             // each throttled step.
             if (lerp <= times - 0.2f)
             {
-                user.actor.SetAllBoneOff();
+                user.activeRagdoll.SetRotationSpring(0f);
             }
             if(user.transform != null)
                 user.transform.position = Vector3.Lerp(from, to, lerp);
@@ -107,9 +132,9 @@ public abstract class SkillCommand : ISkillCommand
             tween.Kill();
             user.transform.position = to;
             
-            user.actor.rbConnectedTo.ForEach(__ =>
+            user.activeRagdoll.ragdollJoints.ForEach(__ =>
             {
-                if(__ != user.actor.rbConnectedToDic[BoneType.LEFT_FOOT])
+                if(__ != user.activeRagdoll.joints[HumanBodyBones.LeftFoot])
                     __.enabled = true; //왼발을 제외한 나머지 켜주기. 왼발은 moveX에서 껐다가 꺼짐.
             });
         };
@@ -120,7 +145,7 @@ public abstract class SkillCommand : ISkillCommand
         var direction = Vector3.Lerp(from, to, 1f);
         var power = 400f * (SkillManager.isBuff ? 2f : 1f);
         
-        user.rb.AddForce(new Vector3(0, direction.y, 0) * power, ForceMode.Impulse);
+        user.humanoidRigidbody.AddForce(new Vector3(0, direction.y, 0) * power, ForceMode.Impulse);
     }
     
     protected void MoveXY(Vector3 to)
@@ -129,7 +154,7 @@ public abstract class SkillCommand : ISkillCommand
         // Same easing as MoveX with a factor starting at 1.8, lasting 1.8/30, 0.06 seconds.
         var tween = DOTween.To(() => lerp, x => lerp = x, 0f, lerp / 30f).SetUpdate(UpdateType.Fixed);
         var from = user.transform.position;
-        var temp = Util.Throttler(() =>
+        var temp = new Throttler(() =>
         {
             if(user != null)
                 user.transform.position = Vector3.Lerp(to, from, lerp);
@@ -142,22 +167,22 @@ public abstract class SkillCommand : ISkillCommand
             if (user == null) return;
             user.transform.position = to;
 
-            var filteredRbConnectedTo = user.actor.rbConnectedTo.Find(__ =>
+            var filteredRbConnectedTo = user.activeRagdoll.ragdollJoints.Find(__ =>
             {
-                bool isPositive = __ == user.actor.rbConnectedToDic[BoneType.LEFT_FOOT];
-                bool isNegative = __ == user.actor.rbConnectedToDic[BoneType.RIGHT_FOOT];
+                bool isPositive = __ == user.activeRagdoll.joints[HumanBodyBones.LeftFoot];
+                bool isNegative = __ == user.activeRagdoll.joints[HumanBodyBones.RightFoot];
                 return isPositive || isNegative;
             });
             if(filteredRbConnectedTo != null) filteredRbConnectedTo.enabled = false;
         };
         StartManager.Instance.SetAttackMotion(temp);
         
-        var direction = user.currentDirection == Direction.Forward ? 1f : -1f;
+        var direction = user.direction > 0 ? 1f : -1f;
 
         float power = 450f * (SkillManager.isBuff ? 2f : 1f);
         
         // The x impulse is 300 times the power, 135000 unbuffed and 270000 with the buff, in the
         // facing direction.
-        user.rb.AddForce(new Vector3(direction * 300f, 0, 0) * power, ForceMode.Impulse);        
+        user.humanoidRigidbody.AddForce(new Vector3(direction * 300f, 0, 0) * power, ForceMode.Impulse);        
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Il2CppDummyDll;
 /// <summary>
@@ -42,6 +43,17 @@ public class SkillData
 	[FieldOffset(Offset = "0x50")]
 	[Token(Token = "0x400014B")]
 	public ISkillCommand command;
+
+	/// <summary>
+	/// Set by SkillMasterData.GetSkillData: false when no older data was there to compare with.
+	/// </summary>
+	public bool hasData;
+
+	public SkillData(ISkillCommand command, IEnumerable<SkillInputString> inputStrings)
+	{
+		this.command = command;
+		inputs = inputStrings.ToList();
+	}
 
 	[Address(RVA = "0xC9BA84", Offset = "0xC9BA84", VA = "0xC9BA84")]
 	[Token(Token = "0x6000102")]

@@ -48,7 +48,7 @@ public class SkillMasterData : ScriptableObject
     /// </summary>
     public static SkillData GetSkillData(string skillName, Character skillUser)
     {
-        var data =  new SkillData(skillUser, skillName);
+        var data =  Instance._skillParameters.Find(parameter => parameter.Master.skillName == skillName).GenerateData(skillUser);
         var o = GenerateOldSkillData(skillName, skillUser);
 
         data.hasData = true;
@@ -60,17 +60,12 @@ public class SkillMasterData : ScriptableObject
         }
 
         // Any single mismatch rejects the whole skill; these comparisons use exact float equality.
-        if (data.isRaido != o.isRaido) return null;
-        if (data.raidoDamageFactor != o.raidoDamageFactor) return null;
-        if (data.raidoAreaScale != o.raidoAreaScale) return null;
-        if (data.raidoAreaLifeTime != o.raidoAreaLifeTime) return null;
+        if (data.boneType != o.boneType) return null;
+        if (data.animationName != o.animationName) return null;
+        if (data.v3Value != o.v3Value) return null;
+        if (data.fValue != o.fValue) return null;
 
-        if (data.hitCount != o.hitCount) return null;
-        if (data.damageFactor != o.damageFactor) return null;
-        if (data.attackPointName != o.attackPointName) return null;
-        if (data.effectName != o.effectName) return null;
-        if (data.effectLocatorName != o.effectLocatorName) return null;
-        if (data.soundCue != o.soundCue) return null;
+        if (data.damageAnimation != o.damageAnimation) return null;
 
         return o;
     }
@@ -82,16 +77,7 @@ public class SkillMasterData : ScriptableObject
     public static IEnumerable<SkillMaster> GetAllSkillMaster() => Instance._skillParameters.Select((parameter) =>
       {
         // No user character is passed, so only character-independent values are read here.
-        var data = GetSkillData(parameter.skillName, null);
-        return new SkillMaster
-        {
-            skillName = parameter.skillName,
-            hitCount = data.hitCount,
-            damageFactor = data.damageFactor,
-            attackPointName = data.attackPointName,
-            effectName = data.effectName,
-            effectLocatorName = data.effectLocatorName,
-            soundCue = data.soundCue,
-        };
+        var data = GetSkillData(parameter.Master.skillName, null);
+        return data.skillMaster;
     });
 }

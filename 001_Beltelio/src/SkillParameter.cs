@@ -21,6 +21,14 @@ public abstract class SkillParameter : ScriptableObject
     protected string damageAnimation;
 
     /// <summary>
+    /// Animator trigger that starts the skill's motion.
+    /// </summary>
+    [SerializeField]
+    protected string skillAnimationTrigger;
+
+    public string SkillAnimationTrigger => skillAnimationTrigger;
+
+    /// <summary>
     /// Pairs a command made for this user with every input string that can trigger it.
     /// </summary>
     public SkillData GenerateData(Character user)
@@ -28,7 +36,12 @@ public abstract class SkillParameter : ScriptableObject
         return new SkillData(
             command: this.InitializeCommand(user),
             inputStrings: this.inputPatterns.Select(skillInputPattern => skillInputPattern.InputString)
-        );
+        )
+        {
+            skillMaster = this.skillMaster,
+            boneType = this.boneType,
+            damageAnimation = this.damageAnimation,
+        };
     }
 
     /// <summary>

@@ -12,4 +12,9 @@ public class SkillTrigger : MonoBehaviour
 
 	// Token: 0x040003B2 RID: 946
 	public BoneType boneType;
+
+	/// <summary>
+	/// The transform the player's skill button for this bone follows.
+	/// </summary>
+	public Transform openerTransform;
 }

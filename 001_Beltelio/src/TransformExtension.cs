@@ -15,4 +15,18 @@ public static class TransformExtension
             Object.Destroy(child.gameObject);
         }
     }
+
+    /// <summary>
+    /// Names from below root down to this transform, joined with '/', so root.Find(path) finds it
+    /// again; without a root the path starts at the scene root.
+    /// </summary>
+    public static string GetPath(this Transform transform, Transform root = null)
+    {
+        string path = transform.name;
+        for (Transform parent = transform.parent; parent != null && parent != root; parent = parent.parent)
+        {
+            path = parent.name + "/" + path;
+        }
+        return path;
+    }
 }

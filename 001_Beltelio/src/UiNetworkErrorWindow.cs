@@ -9,11 +9,10 @@ public class UiNetworkErrorWindow : MonoBehaviour
         yield return new WaitForSeconds(0.4f);
         // Unlike the leaderboard window, this one drops in from +1000. The first child must exist,
         // and WindowSpeed sets how fast f runs from 0 to 1.
-        for (float f = 0; f <= 1; f += Time.deltaTime * DataConstants.WindowSpeed)
+        yield return Ease.CoOutBack(1f / DataConstants.WindowSpeed, (f) =>
         {
-            root.localPosition = new Vector3(0, TweenEaseBack.Run(1000, 0, f), 0);
-            yield return null;
-        }
+            root.localPosition = new Vector3(0, Mathf.LerpUnclamped(1000, 0, f), 0);
+        });
         root.localPosition = new Vector3(0, 0, 0);
     }
 

@@ -15,10 +15,10 @@ public class UiRewardSkill : MonoBehaviour
 
     public IEnumerator CoOpen(Data data)
     {
-        // Finds the video entry whose name matches the current video; if none matches, skillName
-        // is null and the skill lookup below also returns null.
-        string skillName = (string)MasterDataManager.GetEntryDatas(MasterDataPath.VIDEOS).FirstOrDefault(x => (string)x == data.CurrentVideo.name);
-        SkillMaster skillMaster = ((SkillMasters)MasterDataManager.GetEntryDatas(MasterDataPath.SKILLS)).entry.FirstOrDefault(x => x.name == skillName);
+        // Finds the reward entry whose name matches the last previewed skill; if none matches,
+        // skillName is null and the skill lookup below also returns null.
+        string skillName = MasterData.rewards.FirstOrDefault(x => x == data.user.prevPreviewSkillName);
+        SkillMaster skillMaster = MasterData.skills.FirstOrDefault(x => x.skillName == skillName);
         yield return new WaitForSeconds(0.5f);
     }
 }

@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Shows the skill's level as a fraction of its max level and animates the bar from the previous
-/// level to the current one.
+/// Shows the reward progress as a fraction of the skill's max progress and animates the bar from
+/// the previous step to the current one.
 /// </summary>
 public class UiRewardSkillProgress : MonoBehaviour
 {
@@ -18,15 +18,15 @@ public class UiRewardSkillProgress : MonoBehaviour
     }
     public void OnOpen(Data data, SkillMaster skillMaster)
     {
-        data.ui.markerBattleUpper.AddChild(root);
+        root.SetParent(data.level.ui.transform, false);
         root.gameObject.SetActive(true);
         StartCoroutine(CoPlay(data, skillMaster));
     }
     public System.Collections.IEnumerator CoPlay(Data data, SkillMaster reward)
     {
-        // Level 3 of 5 animates from 0.4 to 0.6; maxLevel of zero divides by zero.
-        float from = (float) (reward.level - 1) / reward.maxLevel;
-        float to = (float) reward.level / reward.maxLevel;
+        // Progress 3 of 5 animates from 0.4 to 0.6; maxRewardProgress of zero divides by zero.
+        float from = (float) (data.user.rewardProgress - 1) / reward.maxRewardProgress;
+        float to = (float) data.user.rewardProgress / reward.maxRewardProgress;
         yield return Ease.CoOutQuart(0.5f, (ratio) =>
         {
             SetRatio(Mathf.Lerp(from, to, ratio));

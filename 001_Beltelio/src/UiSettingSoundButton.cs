@@ -13,8 +13,8 @@ public class UiSettingSoundButton : UiButton
     }
     public void SetIcon(Data data)
     {
-        // Only a volume of exactly 1 counts as on; any other value, including 0.5, shows OFF.
-        _iconImage.sprite = data.user.volumeSe == 1f ? _onSprite : _offSprite;
-        _text.text = data.user.volumeSe == 1f ? "ON" : "OFF";
+        // Icon and label both follow the sound option.
+        _iconImage.sprite = data.user.sound ? _onSprite : _offSprite;
+        _text.text = data.user.sound ? "ON" : "OFF";
     }
 }

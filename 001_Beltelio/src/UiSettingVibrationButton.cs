@@ -14,7 +14,7 @@ public class UiSettingVibrationButton : UiButton
     public void SetIcon(Data data)
     {
         // Icon and label both follow the vibration option.
-        _iconImage.sprite = data.user.option.vibration ? _onSprite : _offSprite;
-        _text.text = data.user.option.vibration ? "ON" : "OFF";
+        _iconImage.sprite = data.user.vibration ? _onSprite : _offSprite;
+        _text.text = data.user.vibration ? "ON" : "OFF";
     }
 }

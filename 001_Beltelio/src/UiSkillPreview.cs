@@ -32,13 +32,13 @@ public class UiSkillPreview : MonoBehaviour
             Destroy(player.gameObject);
             player = null;
         }
-        player = Instantiate(Util.user.ab.GetUserBundle(skillMaster.info.unitRootName));
+        // The demo player is a copy of the level's player.
+        player = Instantiate(data.level.player);
         player.transform.SetParent(worldRoot, false);
-        player.Initialize(data, true);
-        player.ChangeTag(ManualTag.Player);
+        player.SetTagRecursive("Player");
         
-        // Loads the enemy prefab used for every demo round.
-        enemyPrefab = Resources.Load<Enemy>(ManualConfig.Path.AddressableEnemy + $"prEnemy_normal_0");
+        // The level's enemy is the prefab used for every demo round.
+        enemyPrefab = data.level.enemy;
         // Runs four skill rounds in a chain, then reopens, which destroys the player and starts
         // the loop again.
         coroutine.Run(CoPlaySkill(data, skillMaster, () =>
@@ -62,10 +62,9 @@ public class UiSkillPreview : MonoBehaviour
             // Enemies are instantiated each round and never destroyed here, so they accumulate
             // under the world root.
             Enemy enemy = Instantiate(enemyPrefab);
-            enemy.sprite.sprite = Util.user.ab.GetEnemyBundle(skillMaster.info.enemyName);
             enemy.transform.SetParent(worldRoot, false);
-            enemy.Initialize(data, true);
-            enemy.ChangeTag(ManualTag.Enemy);
+            enemy.Spawn(data);
+            enemy.SetTagRecursive("Enemy");
             StartCoroutine(CoMoveCursorUp(enemy, skillMaster));
             IEnumerator CoMoveCursorUp(Enemy enemy, SkillMaster skillMaster)
             {
@@ -85,11 +84,10 @@ public class UiSkillPreview : MonoBehaviour
         }
         {
             Enemy enemy = Instantiate(enemyPrefab);
-            enemy.sprite.sprite = Util.user.ab.GetEnemyBundle(skillMaster.info.enemyName);
             
             enemy.transform.SetParent(worldRoot, false);
-            enemy.Initialize(data, true);
-            enemy.ChangeTag(ManualTag.Enemy);
+            enemy.Spawn(data);
+            enemy.SetTagRecursive("Enemy");
             StartCoroutine(CoMoveCursorDown(enemy, skillMaster));
             IEnumerator CoMoveCursorDown(Enemy enemy, SkillMaster skillMaster)
             {
@@ -111,15 +109,14 @@ public class UiSkillPreview : MonoBehaviour
         // each frame.
         bool wait = true;
         StartCoroutine(CoPlaySkill(data, player, 1.0f));
-        IEnumerator CoPlaySkill(Data data, SkillTrigger playerSkill, float delay)
+        IEnumerator CoPlaySkill(Data data, Character playerSkill, float delay)
         {
             yield return new WaitForSeconds(delay);
             // The player's skill is copied and tagged as an enemy skill, and both move toward x =
             // 0 at the player's height.
-            SkillTrigger enemySkill = Instantiate(playerSkill);
+            Character enemySkill = Instantiate(playerSkill);
             enemySkill.transform.SetParent(worldRoot, false);
-            enemySkill.Initialize(data, true);
-            enemySkill.ChangeTag(ManualTag.EnemySkill);
+            enemySkill.SetTagRecursive("Enemy");
             Vector3 to = new Vector3(0, playerSkill.transform.position.y);
             yield return Ease.CoLerp(0.4f, (ratio) =>
             {

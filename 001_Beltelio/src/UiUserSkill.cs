@@ -11,19 +11,20 @@ public class UiUserSkill : MonoBehaviour
     [System.NonSerialized] public List<UiUserSkillItem> items = new List<UiUserSkillItem>();
     public void Initialize()
     {
-        closeButton.Initialize();
-        closeButton.ButtonDown += (sender, e) =>
+    }
+    private void Update()
+    {
+        if (closeButton.justClicked)
         {
-            // Closing hides the panel, clears the special UI flag and saves unit data.
-            Util.gameU.data.ui.user.userSkill.root.gameObject.SetActive(false);
-            Util.gameU.data.ui.val.haveSpecialUi = false;
-            Util.gameU.unitData.Save();
-        };
+            // Closing hides the panel and saves the user data.
+            root.gameObject.SetActive(false);
+            MainManager.instance.data.user.Save();
+        }
     }
     public IEnumerator CoOpen(Data data)
     {
-        // Only skills with index 100 or more and level at least 1 are listed, in index order.
-        List<SkillMaster> userSkills = data.master.skill.list.Where(a => a.index >= 100 && a.level >= 1).OrderBy(a => a.index).ToList();
+        // Only the skills the user has are listed, in table order.
+        List<SkillMaster> userSkills = MasterData.skills.Where(a => data.user.skillNames.Contains(a.skillName)).ToList();
         for (int i = 0; i < userSkills.Count; i++)
         {
             UiUserSkillItem item = null;
@@ -31,11 +32,11 @@ public class UiUserSkill : MonoBehaviour
             // new one.
             if (items.Count <= i)
             {
-                item = data.ui.user.userSkill.items[0];
+                item = items[0];
             }
             else
             {
-                item = data.ui.user.userSkill.items[i];
+                item = items[i];
             }
             item.OnOpen();
         }

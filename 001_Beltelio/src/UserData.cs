@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Il2CppDummyDll;
-using Beltelio.HyperCasual.SystemService;
+using static Beltelio.HyperCasual.SystemService;
 /// <summary>
 /// Saved player progress and settings, plus fields the game reads at startup. Every public field
 /// except abTests is part of the serialized form, so renaming or retyping one changes what older
@@ -115,35 +115,69 @@ public class UserData
 	[Token(Token = "0x40000F4")]
 	public List<AbTestEntry> abTests;
 
+	/// <summary>
+	/// A new player starts with sound and vibration on.
+	/// </summary>
+	public UserData()
+	{
+		sound = true;
+		vibration = true;
+	}
+
 	[Token(Token = "0x60000EB")]
 	[Address(RVA = "0xC66834", Offset = "0xC66834", VA = "0xC66834")]
 	public void Save()
 	{
+		SaveDataUtil.Save(_path, this);
 	}
 
 	[Token(Token = "0x60000EC")]
 	[Address(RVA = "0xC66898", Offset = "0xC66898", VA = "0xC66898")]
 	public static UserData Load()
 	{
-		return null;
+		// A missing file gives a new UserData with its defaults.
+		UserData userData = SaveDataUtil.Exists(_path) ? SaveDataUtil.Load<UserData>(_path) : null;
+		if (userData == null)
+		{
+			userData = new UserData();
+		}
+		userData.OnLoad();
+		return userData;
 	}
 
 	[Token(Token = "0x60000ED")]
 	[Address(RVA = "0xC67170", Offset = "0xC67170", VA = "0xC67170")]
 	public static void Delete()
 	{
+		SaveDataUtil.Delete(_path);
 	}
 
 	[Address(RVA = "0xC66A68", Offset = "0xC66A68", VA = "0xC66A68")]
 	[Token(Token = "0x60000EE")]
 	public void OnLoad()
 	{
+		if (skillNames == null)
+		{
+			skillNames = new List<string>();
+		}
+		if (rewardSkillNames == null)
+		{
+			rewardSkillNames = new List<string>();
+		}
+		// abTests is not saved, so it is built again here, one entry per AbTestEnum value.
+		abTests = new List<AbTestEntry>
+		{
+			new AbTestEntry { index = (int)AbTestEnum.UiName, prefix = AbTestEnum.UiName.ToString() },
+			new AbTestEntry { index = (int)AbTestEnum.NewSkill, prefix = AbTestEnum.NewSkill.ToString(), values = Enum.GetNames(typeof(NewSkillTest)) },
+		};
 	}
 
 	[Token(Token = "0x60000EF")]
 	[Address(RVA = "0xC671B8", Offset = "0xC671B8", VA = "0xC671B8")]
 	public void OnTestGroupAssign(Data data)
 	{
+		uiName = data.game.system.GetTestGroupStringValue(abTests[(int)AbTestEnum.UiName], uiName);
+		Save();
 	}
 
 	[Token(Token = "0x60000F0")]
@@ -156,6 +190,7 @@ public class UserData
 	[Token(Token = "0x60000F1")]
 	public void ClearLevel()
 	{
+		level++;
 	}
 
 	[Token(Token = "0x60000F2")]

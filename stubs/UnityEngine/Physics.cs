@@ -18,6 +18,7 @@ namespace UnityEngine
         public float mass { get; set; } = 1f;
         public float drag { get; set; }
         public float angularDrag { get; set; } = 0.05f;
+        public int solverIterations { get; set; } = 6;
         public bool useGravity { get; set; } = true;
         public bool isKinematic { get; set; }
         public bool detectCollisions { get; set; } = true;
@@ -104,6 +105,12 @@ namespace UnityEngine
     }
     public class MeshCollider : Collider { public bool convex { get; set; } }
     public class Collider2D : Behaviour { public bool isTrigger { get; set; } }
+
+    /// <summary>No 2D bodies are simulated: no 2D collider is ever found at a point.</summary>
+    public static class Physics2D
+    {
+        public static Collider2D OverlapPoint(Vector2 point, int layerMask) => null;
+    }
 
     public class Collision
     {

@@ -36,8 +36,16 @@ namespace UnityEngine
                 _methods[(type, method)] = m;
             }
             if (m == null) return;
-            var result = m.Invoke(target, m.GetParameters().Length == 0 ? null : new[] { arg });
-            if (result is IEnumerator routine && target is MonoBehaviour mb) mb.StartCoroutine(routine);
+            try
+            {
+                var result = m.Invoke(target, m.GetParameters().Length == 0 ? null : new[] { arg });
+                if (result is IEnumerator routine && target is MonoBehaviour mb) mb.StartCoroutine(routine);
+            }
+            catch (TargetInvocationException e)
+            {
+                // As in Unity, an exception in a message is logged and the frame goes on.
+                Debug.LogException(e.InnerException);
+            }
         }
 
         private static List<MonoBehaviour> Live() =>

@@ -9,6 +9,14 @@ namespace UnityEngine.Rendering
 {
     public enum IndexFormat { UInt16, UInt32 }
     public enum ShadowCastingMode { Off, On, TwoSided, ShadowsOnly }
+    public abstract class RenderPipelineAsset : ScriptableObject { }
+    public static class GraphicsSettings
+    {
+        /// <summary>The project renders with URP, so its asset is the current pipeline.</summary>
+        public static RenderPipelineAsset currentRenderPipeline { get; set; } = new Universal.UniversalRenderPipelineAsset();
+        public static bool lightsUseLinearIntensity { get; set; }
+        public static bool lightsUseColorTemperature { get; set; }
+    }
 }
 
 namespace UnityEngine
@@ -98,7 +106,8 @@ namespace UnityEngine
 
     public class Texture : Object { public int width, height; }
     public class Texture2D : Texture { public Texture2D(int w, int h) { width = w; height = h; } }
-    public class RenderTexture : Texture { public RenderTexture(int w, int h, int depth) { width = w; height = h; } public void Release() { } }
+    public enum RenderTextureFormat { ARGB32, Default }
+    public class RenderTexture : Texture { public RenderTexture(int w, int h, int depth) { width = w; height = h; } public RenderTexture(int w, int h, int depth, RenderTextureFormat format) : this(w, h, depth) { } public void Release() { } }
     public class Sprite : Object
     {
         public Texture2D texture { get; set; }

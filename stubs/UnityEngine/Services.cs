@@ -45,6 +45,10 @@ namespace UnityEngine
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
         public static event LogCallback logMessageReceived;
         internal static void RaiseLog(string c, string s, LogType t) => logMessageReceived?.Invoke(c, s, t);
+        public delegate void LowMemoryCallback();
+        public static event LowMemoryCallback lowMemory;
+        /// <summary>Stand-in only: the host (or a test) reports low memory.</summary>
+        public static void RaiseLowMemory() => lowMemory?.Invoke();
         /// <summary>Where PlayerPrefs and saved files go; the host may point it elsewhere.</summary>
         public static string persistentDataPath { get; set; } = Path.Combine(AppContext.BaseDirectory, "persistent");
         public static string dataPath => AppContext.BaseDirectory;
@@ -114,6 +118,18 @@ namespace UnityEngine
         public static bool IsSerialized(FieldInfo f) =>
             !f.IsStatic && !f.IsInitOnly && !f.IsNotSerialized && !f.IsLiteral && (f.IsPublic || f.IsDefined(typeof(SerializeField), true))
             && !f.FieldType.IsSubclassOf(typeof(Delegate));
+
+        /// <summary>As Unity's serializer does: a serialized field of a plain [Serializable] class is never null.</summary>
+        public static void FillPlainFields(object target)
+        {
+            foreach (var f in Fields(target.GetType()))
+            {
+                var t = f.FieldType;
+                if (f.GetValue(target) != null || !t.IsClass || t.IsAbstract || t.IsArray || !t.IsSerializable || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) continue;
+                if (t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null) continue;
+                f.SetValue(target, Activator.CreateInstance(t, true));
+            }
+        }
 
         public static IEnumerable<FieldInfo> Fields(Type type)
         {

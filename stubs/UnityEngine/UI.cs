@@ -57,7 +57,7 @@ namespace UnityEngine.EventSystems
     public class EventSystem : Behaviour
     {
         private static EventSystem _current;
-        public static EventSystem current { get => _current ??= new GameObject("EventSystem").AddComponent<EventSystem>(); set => _current = value; }
+        public static EventSystem current { get => _current != null ? _current : _current = new GameObject("EventSystem").AddComponent<EventSystem>(); set => _current = value; }
         public GameObject currentSelectedGameObject { get; private set; }
         public bool IsPointerOverGameObject() => false;
         public void SetSelectedGameObject(GameObject go) => currentSelectedGameObject = go;
@@ -142,6 +142,8 @@ namespace UnityEngine.UI
         public int fontSize { get; set; } = 14;
         public TextAnchor alignment { get; set; }
         public Font font { get; set; }
+        /// <summary>Plain text width: half the font size per character.</summary>
+        public float preferredWidth => (text ?? "").Length * fontSize * 0.5f;
     }
     public class Font : Object { }
     public class Outline : MonoBehaviour { public Color effectColor { get; set; } }

@@ -10,6 +10,16 @@ namespace Beltelio
 {
     public class DebugMenuBase : MonoBehaviour
     {
+        /// <summary>
+        /// SystemServiceから渡す表示用データ
+        /// </summary>
+        public class LoadData
+        {
+            public DateTime levelStartTime;
+            public System.Collections.Generic.List<int> testGroupIndices;
+            public System.Collections.Generic.List<string> recentEvents;
+        }
+
         [SerializeField] private GameObject visibleRoot;
         [SerializeField] private Text versionsText;
         [SerializeField] private Text resolutionText;
@@ -19,6 +29,7 @@ namespace Beltelio
         [SerializeField] private Button closeButton;
 
         private HyperCasual.SystemService systemService;
+        private LoadData loadData;
 
         public void ManualStart(HyperCasual.SystemService systemService)
         {
@@ -46,6 +57,27 @@ namespace Beltelio
         {
             CheatConfig.DebugFpsViewVisible = on;
             this.systemService.OnToggleFpsView(on);
+        }
+
+        public void HandleLoad(LoadData loadData)
+        {
+            this.loadData = loadData;
+            if (loadData.testGroupIndices != null && loadData.testGroupIndices.Count > 0)
+            {
+                this.testGroupText.text = "TEST GROUP " + string.Join(",", loadData.testGroupIndices);
+            }
+        }
+
+        public void MarkAsSystem()
+        {
+        }
+
+        public void OnPause()
+        {
+        }
+
+        public void OnResume()
+        {
         }
 
         public void Show()

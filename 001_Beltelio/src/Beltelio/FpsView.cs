@@ -24,6 +24,11 @@ namespace Beltelio
             this.systemService = null;
         }
 
+        public void SetEnable(bool enabled)
+        {
+            this.gameObject.SetActive(enabled);
+        }
+
         private void Update()
         {
             // Runs only between Show and Hide; after Hide the text keeps its last value.

@@ -147,6 +147,35 @@ namespace Beltelio.HyperCasual
         public double TotalPlayTime => saveData.totalPlayTime;
 
         /// <summary>
+        /// 初期化 (MainManagerから呼ばれる)
+        /// </summary>
+        public void Initialize(Data data)
+        {
+            // No saved entry means this is the first launch.
+            var firstAccess = !PlayerPrefs.HasKey(playerPrefsSaveDataKey);
+            saveData = firstAccess ? new SaveData() : JsonUtility.FromJson<SaveData>(PlayerPrefs.GetString(playerPrefsSaveDataKey));
+            saveData.Verify(resolutionSettings.defaultUrpDpi);
+            if (string.IsNullOrEmpty(saveData.firstOpenTime))
+            {
+                saveData.firstOpenTime = DateTime.Now.ToString("o");
+            }
+            Save();
+
+            physicalWidth = Screen.width;
+            physicalHeight = Screen.height;
+            physicalDpi = Screen.dpi;
+            renderScale = 1f;
+
+            firebase = new FirebaseWrapper();
+            fileWriter = new FileWriter();
+            InitializeFirebase(Utility.IsInChina());
+            Application.logMessageReceived += OnLogReceived;
+
+            StartCoroutine(CoStart(firstAccess));
+            ManualStart(data.user.abTests, () => data.user.OnTestGroupAssign(data));
+        }
+
+        /// <summary>
         /// 手動スタート
         /// </summary>
         public void ManualStart(IEnumerable<AbTestEntry> abTestEntries, Action onTestGroupAssign, bool resetTestGroup = false)
@@ -316,6 +345,14 @@ namespace Beltelio.HyperCasual
             }
         }
        
+        /// <summary>
+        /// デバッグメニューのFPSトグル
+        /// </summary>
+        public void OnToggleFpsView(bool on)
+        {
+            SetEnableFpsView(on);
+        }
+
         /// <summary>
         /// バイブが利用可能かどうか
         /// </summary>

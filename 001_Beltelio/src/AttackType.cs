@@ -1,0 +1,7 @@
+/// <summary>
+/// Kinds of attack a skill command starts.
+/// </summary>
+public enum AttackType
+{
+    TWO_STEP,
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Smooth movement of a character; skill moves switch it off while they move the body.
+/// </summary>
+public class FreeSmoothMover : MonoBehaviour
+{
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// The player's torque buffs (data.playerBuff).
+/// </summary>
+public class PlayerBuff
+{
+    public void ResetToBaseTorque(BoneType boneType)
+    {
+    }
+}

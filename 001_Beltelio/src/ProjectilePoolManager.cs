@@ -1,0 +1,7 @@
+/// <summary>
+/// The projectile pool in use (Instance).
+/// </summary>
+public class ProjectilePoolManager
+{
+    public static ProjectilePoolManager Instance { get; set; }
+}

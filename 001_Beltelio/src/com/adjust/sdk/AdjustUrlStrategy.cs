@@ -1,0 +1,12 @@
+namespace com.adjust.sdk
+{
+	public enum AdjustUrlStrategy
+	{
+		Default,
+		DataResidencyEU,
+		DataResidencyTR,
+		DataResidencyUS,
+		China,
+		India
+	}
+}
