@@ -1,7 +1,7 @@
 // Stand-in for the Firebase Unity SDK (Firebase.RemoteConfig, Firebase.Analytics, Firebase.Crashlytics):
 // remote config answers its defaults unless a value was set; analytics events are logged through
-// Debug.Log; crash reports are written to standard output (not Debug.Log, which the game forwards
-// to Crashlytics).
+// Debug.Log; crash reports (LogException) are written to standard output, not through Debug.Log,
+// since the game forwards its log to Crashlytics.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -78,11 +78,6 @@ namespace Firebase.Analytics
         {
             if (_enabled) Debug.Log($"[FirebaseAnalytics] {name} {string.Join(", ", parameters.Select(p => p.ToString()))}");
         }
-
-        public static void SetUserProperty(string name, string property)
-        {
-            if (_enabled) Debug.Log($"[FirebaseAnalytics] user property {name}={property}");
-        }
     }
 }
 
@@ -92,9 +87,15 @@ namespace Firebase.Crashlytics
     {
         public static bool IsCrashlyticsCollectionEnabled { get; set; } = true;
 
+        /// <summary>Stand-in only: the breadcrumbs kept for the next crash report (the game forwards every log line here, so they are not echoed).</summary>
+        public static readonly List<string> breadcrumbs = new List<string>();
+
         public static void Log(string message)
         {
-            if (IsCrashlyticsCollectionEnabled) Console.WriteLine("[Crashlytics] " + message);
+            if (!IsCrashlyticsCollectionEnabled) return;
+            breadcrumbs.Add(message);
+            // Only the latest ones go with a report.
+            if (breadcrumbs.Count > 64) breadcrumbs.RemoveAt(0);
         }
 
         public static void LogException(Exception exception)

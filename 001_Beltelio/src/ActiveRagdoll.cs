@@ -25,6 +25,11 @@ public class ActiveRagdoll : MonoBehaviour
     public void Initialize(Data data)
     {
         CreateRagdoll();
+        // 関節ごとに、対象ボーンとバネ・ダンパーを設定
+        foreach (var joint in ragdollJoints)
+        {
+            joint.Initialize(data, humanoid);
+        }
     }
 
     /// <summary>

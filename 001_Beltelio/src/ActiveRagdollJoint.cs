@@ -62,6 +62,7 @@ public class ActiveRagdollJoint : MonoBehaviour {
 		// Builds the joint's frame from its primary and secondary axes, so both axes must be set
 		// before this runs.
 		_worldToJointSpace = Quaternion.LookRotation(_configurableJoint.axis, _configurableJoint.secondaryAxis);
+		_jointToWorldSpace = Quaternion.Inverse(_worldToJointSpace);
 
 		// Transform into world space
 		_worldToJointSpace = Quaternion.Inverse(_worldToJointSpace) * _targetTransform.rotation;

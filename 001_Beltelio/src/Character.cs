@@ -43,6 +43,11 @@ public class Character : MonoBehaviour
     public float hp;
     [System.NonSerialized]
     public float maxHp;
+    /// <summary>
+    /// The attack row's value: what one of this character's skills takes off the other's hp.
+    /// </summary>
+    [System.NonSerialized]
+    public float attack;
     [System.NonSerialized]
     public int combo;
     [System.NonSerialized]
@@ -87,22 +92,86 @@ public class Character : MonoBehaviour
     /// </summary>
     protected void StartLevel(Data data, float hp, float attack, bool isPlayer)
     {
+        this.hp = hp;
+        maxHp = hp;
+        this.attack = attack;
+        this.isPlayer = isPlayer;
+        isEnemy = !isPlayer;
+        combo = 0;
+        killed = false;
+        isStun = false;
+        isFloating = false;
+        currentAttack = default;
+        humanoid = GetComponentInChildren<Animator>();
+        humanoidRigidbody = GetComponent<Rigidbody>();
+        humanoidCollider = GetComponent<CapsuleCollider>();
+        activeRagdoll = GetComponent<ActiveRagdoll>();
+        activeRagdoll.Initialize(data);
+        skill = GetComponent<SkillManager>();
+        trails = GetComponentsInChildren<TrailRenderer>();
+        damageEffects = new List<GameObject>();
+        skillSearchInputs = new List<Vector3>();
+        skillInputs = new List<Vector3>();
+        skillWorldInputs = new List<Vector3>();
+        coSkill = new ManualCoroutine();
+        coDamege = new ManualCoroutine();
+        coDamageMaterial = new ManualCoroutine();
+        coDamageMotion = new ManualCoroutine();
+        // The hp bar and the name label over the character, in the level so they go with it.
+        ui = Instantiate(Resources.Load<CharacterUi>("CharacterUi"), data.level.root.transform);
+        ui.Set(data, this);
     }
 
+    /// <summary>
+    /// A hit: the character is stunned, its skin flashes and its body is knocked back.
+    /// </summary>
     public void OnBeginDamage(Data data)
     {
+        isStun = true;
+        coDamageMaterial.Run(SkillCharacterUtil.CoDamageMaterial(this));
     }
 
+    /// <summary>
+    /// The hit is over: the body stands again at full joint force.
+    /// </summary>
     public void OnEndDamage(Data data)
     {
+        isStun = false;
+        isFloating = false;
+        humanoid.SetBool(Config.IsFloatingKey, false);
+        activeRagdoll.SetRotationForce(float.MaxValue);
     }
 
     public void OnBeginSKill(Data data, SkillData skillData)
     {
+        currentAttack = (skillData, this);
+        combo++;
+        humanoid.SetBool(AnimatorParameters.Status.BOOL_ATTACK, true);
     }
 
     public void OnEndSkill(Data data)
     {
+        currentAttack = default;
+        humanoid.SetBool(AnimatorParameters.Status.BOOL_ATTACK, false);
+    }
+
+    /// <summary>
+    /// This character's skill lands on the target: the attack the level deals next frame, of the
+    /// attack row's value, at the target's body.
+    /// </summary>
+    protected AttackData CreateAttack(Character target)
+    {
+        return new AttackData
+        {
+            startAt = System.DateTime.Now,
+            fromCharacter = this,
+            fromHit = humanoidRigidbody,
+            toCharacter = target,
+            toHit = target.humanoidRigidbody,
+            position = target.transform.position + Vector3.up,
+            skill = currentAttack.Item1,
+            damage = attack,
+        };
     }
 
     /// <summary>
@@ -111,6 +180,11 @@ public class Character : MonoBehaviour
     /// </summary>
     public void ManualFixedUpdate(Data data)
     {
+        // The body is held to its top speed.
+        if (maxVelocity > 0f)
+        {
+            humanoidRigidbody.velocity = Vector3.ClampMagnitude(humanoidRigidbody.velocity, maxVelocity);
+        }
     }
 
     /// <summary>
@@ -118,5 +192,9 @@ public class Character : MonoBehaviour
     /// </summary>
     public void ManualUpdate(Data data)
     {
+        coSkill.MoveNext();
+        coDamege.MoveNext();
+        coDamageMaterial.MoveNext();
+        coDamageMotion.MoveNext();
     }
 }

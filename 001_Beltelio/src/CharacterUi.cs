@@ -12,5 +12,9 @@ public class CharacterUi : MonoBehaviour
     /// </summary>
     public void Set(Data data, Character character)
     {
+        hp = GetComponentInChildren<CharacterUiHp>(true);
+        characterName = GetComponentInChildren<CharacterUiCharacterName>(true);
+        hp.Set(data, character);
+        characterName.Set(character);
     }
 }

@@ -16,15 +16,30 @@ public partial class CharacterUiCharacterName : MonoBehaviour
     /// </summary>
     public void Set(Character character)
     {
+        _camera = Camera.main;
+        _rectTransform = (RectTransform)transform;
+        _character = character;
+        _root = transform.GetChild(0);
+        _root.GetComponentInChildren<Text>().text = character.name;
+        _target = character.transform;
+        _coSet = new ManualCoroutine(CoSet());
     }
 
+    /// <summary>
+    /// The label moves onto its character in 0.3 seconds; LateUpdate keeps it there after.
+    /// </summary>
     private IEnumerator CoSet()
     {
-        return default;
+        yield return Ease.CoLerp(0.3f, UpdatePosition);
     }
 
+    /// <summary>
+    /// Moves the label the ratio of the way to its place just over the hp bar.
+    /// </summary>
     private void UpdatePosition(float ratio)
     {
+        var position = _camera.WorldToScreenPoint(_target.position + Vector3.up * 2.4f);
+        _rectTransform.position = Vector3.Lerp(_rectTransform.position, position, ratio);
     }
 
     /// <summary>
@@ -32,9 +47,14 @@ public partial class CharacterUiCharacterName : MonoBehaviour
     /// </summary>
     private void Update()
     {
+        _coSet.MoveNext();
     }
 
     private void LateUpdate()
     {
+        if (_coSet.IsRunning == false)
+        {
+            UpdatePosition(1f);
+        }
     }
 }

@@ -24,20 +24,50 @@ public partial class CharacterUiHp : MonoBehaviour
     /// </summary>
     public void Set(Data data, Character character)
     {
+        _camera = Camera.main;
+        _rectTransform = (RectTransform)transform;
+        _character = character;
+        // Root holds the frame, the bar that drains behind, and the bar of the hp now.
+        _root = transform.GetChild(0);
+        var images = _root.GetComponentsInChildren<Image>(true);
+        _image1 = images[0];
+        _image2 = images[1];
+        _image3 = images[2];
+        _image2.fillAmount = 1f;
+        _image3.fillAmount = 1f;
+        _target = character.transform;
+        _hp = character.hp;
+        _coSet = new ManualCoroutine(CoSet());
+        _coHp = new ManualCoroutine();
     }
 
+    /// <summary>
+    /// The bar moves onto its character in 0.3 seconds; LateUpdate keeps it there after.
+    /// </summary>
     private IEnumerator CoSet()
     {
-        return default;
+        yield return Ease.CoLerp(0.3f, UpdatePosition);
     }
 
+    /// <summary>
+    /// Moves the bar the ratio of the way to its place over the character's head.
+    /// </summary>
     private void UpdatePosition(float ratio)
     {
+        var position = _camera.WorldToScreenPoint(_target.position + Vector3.up * 2f);
+        _rectTransform.position = Vector3.Lerp(_rectTransform.position, position, ratio);
     }
 
+    /// <summary>
+    /// The front bar shows the hp at once; the bar behind drains to it after a short hold.
+    /// </summary>
     private IEnumerator CoPlay()
     {
-        return default;
+        var from = _image2.fillAmount;
+        var to = _hp / _character.maxHp;
+        _image3.fillAmount = to;
+        yield return ManualCoroutine.CoWait(0.2f);
+        yield return Ease.CoLerp(0.3f, from, to, (ratio) => _image2.fillAmount = ratio);
     }
 
     /// <summary>
@@ -46,9 +76,20 @@ public partial class CharacterUiHp : MonoBehaviour
     /// </summary>
     private void Update()
     {
+        _coSet.MoveNext();
+        if (_hp != _character.hp)
+        {
+            _hp = _character.hp;
+            _coHp.Run(CoPlay());
+        }
+        _coHp.MoveNext();
     }
 
     private void LateUpdate()
     {
+        if (_coSet.IsRunning == false)
+        {
+            UpdatePosition(1f);
+        }
     }
 }

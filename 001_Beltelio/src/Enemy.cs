@@ -33,23 +33,57 @@ public class Enemy : Character
     public override float attackDamage => 0f;
     public void StartLevel(Data data, EnemyLevelMaster enemyLevel)
     {
-    }
-
-    public void Spawn(Data data)
-    {
-    }
-
-    public IEnumerator CoDamage(Data data, AttackData attack)
-    {
-        yield break;
+        enemyLevelMaster = enemyLevel;
+        StartLevel(data, enemyLevel.hp, enemyLevel.attack, false);
+        combo = enemyLevel.combo;
+        damageCount = 0;
+        attackCount = 0;
+        originalPosition = transform.position;
+        playableDirector = GetComponentInChildren<PlayableDirector>();
+        UpdateDirection(data, 1f);
+        // The first skill comes after the idle timer of the trigger chosen at no counts.
+        enemyAttackMaster = enemyLevel.GetSkillTrigger(damageCount, attackCount);
+        skillTriggerTime = UnityEngine.Random.Range(enemyAttackMaster.idleMinTime, enemyAttackMaster.idleMaxTime);
     }
 
     /// <summary>
-    /// Takes the damage's value off hp.
+    /// Comes on at full hp, at its place or, with random spawn, a little beside it. With no level
+    /// row (the skill preview's copy) its hp is the one set on it and its place where it was put.
+    /// </summary>
+    public void Spawn(Data data)
+    {
+        if (enemyLevelMaster == null)
+        {
+            maxHp = _maxHp;
+            originalPosition = transform.position;
+        }
+        hp = maxHp;
+        killed = false;
+        transform.position = originalPosition + (_randomSpawn ? new Vector3(UnityEngine.Random.Range(-1f, 1f), 0f, 0f) : Vector3.zero);
+        gameObject.SetActive(true);
+    }
+
+    /// <summary>
+    /// The enemy's side of a hit (its hp is already lowered by the level): it counts the hit, is
+    /// knocked back, and fights back after the damage timer of the trigger its counts now choose.
+    /// </summary>
+    public IEnumerator CoDamage(Data data, AttackData attack)
+    {
+        damageCount++;
+        OnBeginDamage(data);
+        coDamageMotion.Run(SkillCharacterUtil.CoDamageMotion(this, attack));
+        yield return ManualCoroutine.CoWait(0.5f);
+        OnEndDamage(data);
+        enemyAttackMaster = enemyLevelMaster.GetSkillTrigger(damageCount, attackCount);
+        skillTriggerTime = UnityEngine.Random.Range(enemyAttackMaster.damageMinTime, enemyAttackMaster.damageMaxTime);
+    }
+
+    /// <summary>
+    /// Takes the damage's value off hp, down to no less than zero.
     /// </summary>
     public void Damage(Data data, Damage damage)
     {
-        hp -= damage.value;
+        hp = Mathf.Max(0f, hp - damage.value);
     }
 
     /// <summary>
@@ -65,38 +99,91 @@ public class Enemy : Character
     /// </summary>
     public IEnumerator CoPlaySkill(Data data, SkillTrigger skillTrigger, bool updateDirection = true)
     {
-        yield break;
+        if (updateDirection)
+        {
+            UpdateDirection(data, 1f);
+        }
+        OnBeginSKill(data, null);
+        humanoid.SetTrigger(skillTrigger.animationName);
+        // The wind-up, the hit, then the follow-through.
+        yield return ManualCoroutine.CoWait(0.4f);
+        Attack(data);
+        yield return ManualCoroutine.CoWait(0.4f);
+        OnEndSkill(data);
+        // The next skill comes after the idle timer of the trigger its counts now choose.
+        enemyAttackMaster = enemyLevelMaster.GetSkillTrigger(damageCount, attackCount);
+        skillTriggerTime = UnityEngine.Random.Range(enemyAttackMaster.idleMinTime, enemyAttackMaster.idleMaxTime);
     }
     
     /// <summary>
-    /// Always returns null, so callers must handle having no skill.
+    /// The skill to play now: null until the timer has run out, and while the enemy is busy with a
+    /// skill or a hit; then one of the trigger's skills, by chance.
     /// </summary>
     public SkillTrigger GetSkill(Data data)
     {
-        return null;
+        if (skillTriggerTime > 0f || coSkill.IsRunning || isStun || killed)
+        {
+            return null;
+        }
+        var skillTriggerName = enemyAttackMaster.skillTriggerNames[UnityEngine.Random.Range(0, enemyAttackMaster.skillTriggerNames.Length)];
+        return Array.Find(GetComponentsInChildren<SkillTrigger>(true), a => a.name == skillTriggerName);
     }
 
+    /// <summary>
+    /// Turns toward the player; ratio 1 turns at once, smaller ratios part of the way.
+    /// </summary>
     public void UpdateDirection(Data data, float ratio)
     {
+        direction = data.level.player.transform.position.x > transform.position.x ? 1 : -1;
+        transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(0f, direction > 0 ? 0f : 180f, 0f), ratio);
     }
 
+    /// <summary>
+    /// Steps its skill and hit, and runs its timer down while it is free.
+    /// </summary>
     public void ManualUpdate(Data data)
     {
+        base.ManualUpdate(data);
+        if (coSkill.IsRunning || isStun || killed)
+        {
+            return;
+        }
+        skillTriggerTime -= Time.deltaTime;
     }
 
     public void ManualLateUpdate(Data data)
     {
+        if (coSkill.IsRunning == false)
+        {
+            UpdateDirection(data, 0.1f);
+        }
     }
 
+    /// <summary>
+    /// The skill's hit on the player, counted and dealt by the level.
+    /// </summary>
     public void Attack(Data data)
     {
+        attackCount++;
+        data.level.enemyAttacks.Add(CreateAttack(data.level.player));
     }
 
+    /// <summary>
+    /// Beaten: it stops fighting and its body goes limp.
+    /// </summary>
     public void ClearLevel()
     {
+        killed = true;
+        coSkill.Stop();
+        activeRagdoll.SetRotationSpring(0f);
     }
 
+    /// <summary>
+    /// The player is down: it stops fighting.
+    /// </summary>
     public void FailLevel()
     {
+        coSkill.Stop();
+        humanoid.SetBool(AnimatorParameters.Status.BOOL_ATTACK, false);
     }
 }

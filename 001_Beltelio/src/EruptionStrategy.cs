@@ -7,6 +7,10 @@ public class EruptionStrategy : ProjectileStrategy {
 
 	private const int Speed = 10;
 
+	public EruptionStrategy(Character owner, int direction) : base(owner, direction) {
+		this._moveDirection = new Vector3(direction, 0f, 0f);
+	}
+
 	private const float MaxTravelDistance = 20f;
 
 	public override void Launch(Projectile projectile) {
@@ -27,6 +31,7 @@ public class EruptionStrategy : ProjectileStrategy {
 			}
 			this._isMoving = false;
 			projectile.Stop();
+			((EruptionProjectilePool)ProjectilePoolManager.Instance).isFinished = true;
 		});
 		projectile.OnHit.AddListener(delegate (Collider other) {
 			if (!base.IsTarget(other)) { //other가 this.owner.TargetTag != other인지를 판별

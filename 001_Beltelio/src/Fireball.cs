@@ -57,6 +57,11 @@ public class FireballStrategy : ProjectileStrategy
     private const int Speed = 10;
     private const float MaxTravelDistance = 50f;
 
+    public FireballStrategy(Character owner, int direction) : base(owner, direction)
+    {
+        _moveDirection = new Vector3(direction, 0f, 0f);
+    }
+
     public override void Launch(Projectile projectile)
     {
         var isHit = false;

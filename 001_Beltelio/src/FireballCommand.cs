@@ -47,7 +47,7 @@ public class FireballCommand : SkillCommand
         
         ResetAttackBone();
 
-        projectile.Launch(new FireballStrategy());
+        projectile.Launch(new FireballStrategy(user, user.direction));
         
         user.currentAttack = (extendSkill, user);
 

@@ -44,6 +44,16 @@ public class InputManager : MonoBehaviour, IPointerDownHandler, IPointerClickHan
         _data.input.justPointerDown = true;
         _data.input.pointerDown = true;
         _data.input.justPointerDownPosition = eventData.position;
+        // A new stroke starts; it is drawn from the player, wherever the finger touches the screen.
+        LevelData level = _data.level;
+        level.worldInputs.Clear();
+        level.worldResampleInputs.Clear();
+        level.inputLength = 0f;
+        if ( level.player != null )
+        {
+            level.justPointerDownScreenOffset = (Vector3)eventData.position - Camera.main.WorldToScreenPoint( level.player.transform.position );
+            AddWorldInput( eventData.position );
+        }
         onInputReceived?.Invoke( _data );
     }
 
@@ -75,7 +85,37 @@ public class InputManager : MonoBehaviour, IPointerDownHandler, IPointerClickHan
 
     public void OnDrag( PointerEventData eventData )
     {
+        if ( _data.level.player != null && _data.input.pointerDown )
+        {
+            AddWorldInput( eventData.position );
+        }
         onInputReceived?.Invoke( _data );
+    }
+
+
+    /// <summary>
+    /// Distance between the points of LevelData.worldResampleInputs, in world units.
+    /// </summary>
+    private const float ResampleDistance = 0.1f;
+
+
+    /// <summary>
+    /// The screen point, less the press offset, on the player's plane; the stroke's length and its
+    /// evenly spaced copy follow.
+    /// </summary>
+    private void AddWorldInput( Vector2 position )
+    {
+        LevelData level = _data.level;
+        Camera camera = Camera.main;
+        Vector3 screen = (Vector3)position - level.justPointerDownScreenOffset;
+        screen.z = camera.WorldToScreenPoint( level.player.transform.position ).z;
+        Vector3 world = camera.ScreenToWorldPoint( screen );
+        if ( level.worldInputs.Count > 0 )
+        {
+            level.inputLength += Vector3.Distance( level.worldInputs[level.worldInputs.Count - 1], world );
+        }
+        level.worldInputs.Add( world );
+        LineUtil.Resample( level.worldInputs, ResampleDistance, level.worldResampleInputs );
     }
 
 

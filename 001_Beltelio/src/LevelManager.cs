@@ -19,6 +19,8 @@ public class LevelManager : MonoBehaviour {
 	public void Initialize(Data data) {
 		_levelList = FindObjectOfType<LevelList>();
 		_maxLevel = _levelList.names.Count;
+		_ui.rewardSkill.Initialize(data);
+		_ui.userSkill.Initialize();
 	}
 	/// <summary>
 	/// Game start, once before the first level (MainManager.CoStartGame).
@@ -28,6 +30,8 @@ public class LevelManager : MonoBehaviour {
 	}
 	public void StartLevel(Data data) {
 		data.StartLevel();
+		// How many times the list has been played through; past the last level it starts over.
+		data.level.levelLoopCount = data.user.level / _maxLevel;
 		Level prefab = GetLevelPrefab(data.user.level);
 		Level level = _instantiate ? Instantiate(prefab, transform) : prefab;
 		level.gameObject.SetActive(true);
@@ -56,7 +60,15 @@ public class LevelManager : MonoBehaviour {
 		if (data.level.root == null) {
 			return;
 		}
-		_coroutine.MoveNext();
+		if (_coroutine.MoveNext() == false) {
+			// The level run has ended: a clear has advanced data.user.level, a fail or a retry
+			// keeps it, so the next or the same level takes the old one's place.
+			if (_instantiate) {
+				Destroy(data.level.root.gameObject);
+			}
+			StartLevel(data);
+			_coroutine.MoveNext();
+		}
 		data.level.root.ManualUpdate(data);
 	}
 	public void ManualFixedUpdate(Data data) {

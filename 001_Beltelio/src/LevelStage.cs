@@ -22,6 +22,19 @@ public class LevelStage : MonoBehaviour {
 	public LevelGround[] grounds;
 
 	public void StartLevel(Data data) {
+		if (overrideFogSettings) {
+			RenderSettings.fog = fogEnabled;
+			RenderSettings.fogColor = fogColor;
+			RenderSettings.fogDensity = fogDensity;
+		}
+		if (overrideStageMaterial) {
+			foreach (Renderer renderer in GetComponentsInChildren<Renderer>()) {
+				foreach (Material material in renderer.materials) {
+					material.SetColor("_AddColor", addColor);
+					material.SetColor("_EmissionColor", emissionColor);
+				}
+			}
+		}
 		items.ForEach(item => item.StartLevel(data));
 		grounds.ForEach(ground => ground.StartLevel());
 	}

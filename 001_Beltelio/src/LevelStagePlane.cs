@@ -7,5 +7,11 @@ public class LevelStagePlane : MonoBehaviour {
     /// Not serialized, so it is only set at runtime.
     /// </summary>
     private Material      _material;
-    public void Update() {}
+    /// <summary>
+    /// The propeller's turn, in degrees a second.
+    /// </summary>
+    private const float RotationSpeed = 720f;
+    public void Update() {
+        rotation.Rotate(0f, 0f, RotationSpeed * Time.deltaTime);
+    }
 }

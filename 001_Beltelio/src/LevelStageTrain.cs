@@ -8,7 +8,25 @@ public class LevelStageTrain : LevelStageItem {
 	/// Each train keeps its own coroutine handle alongside its root and rigidbody.
 	/// </summary>
 	ManualCoroutine   _coroutine;
-	public override void StartLevel(Data data) {}
-	public void Update() {}
-    IEnumerator CoAction(Data data) { yield break; }
+	/// <summary>
+	/// How fast the train runs, in units a second.
+	/// </summary>
+	private const float Speed = 10f;
+	public override void StartLevel(Data data) {
+		_rootRigidbody = GetComponentInChildren<Rigidbody>();
+		_root = _rootRigidbody.transform;
+		_coroutine = new ManualCoroutine(CoAction(data));
+	}
+	public void Update() {
+		_coroutine?.MoveNext();
+	}
+    /// <summary>
+    /// The body runs ahead along its forward axis.
+    /// </summary>
+    IEnumerator CoAction(Data data) {
+		while (true) {
+			_rootRigidbody.MovePosition(_root.position + _root.forward * Speed * Time.deltaTime);
+			yield return null;
+		}
+	}
 }

@@ -8,6 +8,19 @@ public class LevelStargeWater : LevelStageItem {
 	/// </summary>
 	Action<Collider>   onTriggerEnter;
 	List<Character>     characters;
-	public override void StartLevel(Data data) { }
-	public void OnTriggerEnter(Collider other) { }
+	/// <summary>
+	/// Each character that falls into the water is kept, once.
+	/// </summary>
+	public override void StartLevel(Data data) {
+		characters = new List<Character>();
+		onTriggerEnter = other => {
+			Character character = other.GetComponentInParent<Character>();
+			if (character != null && characters.Contains(character) == false) {
+				characters.Add(character);
+			}
+		};
+	}
+	public void OnTriggerEnter(Collider other) {
+		onTriggerEnter?.Invoke(other);
+	}
 }

@@ -22,6 +22,11 @@ public class LevelUi : MonoBehaviour
     public LevelUiTutorial tutorial;
     public LevelUiClearLevel clearLevel;
     public LevelUiFailLevel failLevel;
+    /// <summary>
+    /// The reward window opened after a clear, and the user skill list.
+    /// </summary>
+    public UiRewardSkill rewardSkill;
+    public UiUserSkill userSkill;
 
     private Data _data;
 
@@ -53,6 +58,8 @@ public class LevelUi : MonoBehaviour
         growth.StartLevel(data);
         hit.StartLevel(data);
         retryButton.StartLevel(data);
+        // A retry turned the button off; each level turns it on again.
+        retryButton.GetComponent<Button>().interactable = true;
         settingButton.StartLevel(data);
         incomeRewardButton.Set(data);
         skillName.StartLevel();

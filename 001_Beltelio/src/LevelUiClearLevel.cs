@@ -6,6 +6,11 @@ public class LevelUiClearLevel : MonoBehaviour
     [SerializeField]
     private GameObject _root;
 
+    /// <summary>
+    /// True while the banner is up; the level run waits for it to go.
+    /// </summary>
+    public bool shown => _root.activeSelf;
+
     public void StartLevel()
     {
         StartCoroutine(CoClearLevel(MainManager.instance.data));

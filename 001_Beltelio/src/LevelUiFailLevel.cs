@@ -6,6 +6,11 @@ public class LevelUiFailLevel : MonoBehaviour
     [SerializeField]
     private GameObject _root;
 
+    /// <summary>
+    /// True while the banner is up; the level run waits for it to go.
+    /// </summary>
+    public bool shown => _root.activeSelf;
+
     public void Initialize()
     {
         _root.SetActive(false);

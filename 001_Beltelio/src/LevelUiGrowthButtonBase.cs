@@ -105,17 +105,35 @@ public abstract class LevelUiGrowthButtonBase : UiButton
     }
 
     /// <summary>
-    /// Shows a rewarded ad; the parameter goes up one level only when the reward was received.
+    /// Buys the next level: with a rewarded ad when one is ready (the parameter goes up only when
+    /// the reward was received), otherwise with coins when they cover the cost. At MAX nothing
+    /// happens.
     /// </summary>
     public IEnumerator CoShowReward()
     {
-        yield return _systemService.CoShowRewarded();
-        if (_systemService.LastRewardedReceived)
+        var data = MainManager.instance.data;
+        if (NextLevelMaster is null)
         {
-            var data = MainManager.instance.data;
-            AddPlayerParameterLevel(data);
-            data.user.Save();
+            yield break;
         }
+        if (_systemService.RewardedReady)
+        {
+            yield return _systemService.CoShowRewarded();
+            if (_systemService.LastRewardedReceived == false)
+            {
+                yield break;
+            }
+        }
+        else if (data.user.coin >= NextLevelMaster.Coin)
+        {
+            data.user.coin -= NextLevelMaster.Coin;
+        }
+        else
+        {
+            yield break;
+        }
+        AddPlayerParameterLevel(data);
+        data.user.Save();
     }
 
     protected virtual void SetCoinMaxDisplay()

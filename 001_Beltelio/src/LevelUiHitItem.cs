@@ -23,7 +23,6 @@ public class LevelUiHitItem : MonoBehaviour
         text.text = Mathf.RoundToInt(attack.damage).ToString();
 
         var buttonColor = text.color;
-        buttonColor.a = 0;
 
         // The popup starts at the screen position of the hit.
         var position = camera.WorldToScreenPoint(attack.position);

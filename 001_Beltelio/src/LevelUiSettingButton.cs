@@ -3,21 +3,39 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// All entry points have no effect.
+/// Shown while a level is played; a click opens the setting window. Hidden during the skill
+/// preview and the reward.
 /// </summary>
 public class LevelUiSettingButton : UiButton
 {
     Transform _root;
+    [SerializeField] private UiSettingWindow _window;
+    private Data _data;
 
     public void StartLevel(Data data)
     {
+        _data = data;
+        _root = transform;
+        _root.gameObject.SetActive(true);
     }
 
     public void StartSkillPreview()
     {
+        _root.gameObject.SetActive(false);
     }
 
     public void OnOpenReward()
     {
+        _root.gameObject.SetActive(false);
+    }
+
+    private new void Update()
+    {
+        base.Update();
+        if (justClicked && !_window.gameObject.activeSelf)
+        {
+            _window.gameObject.SetActive(true);
+            _window.StartCoroutine(_window.CoOpen(_data));
+        }
     }
 }

@@ -63,6 +63,7 @@ public class LevelUiTutorial : MonoBehaviour
             _root.localScale = size;
             string skillName = data.uiStyle.skillName;
             SkillMaster skill = MasterData.skills.Find(a => a.skillName == skillName);
+            _text.text = skill != null ? skill.skillName : skillName;
             IEnumerator it = CoText();
             // Steps the text coroutine by hand, one MoveNext per frame, instead of handing it to
             // Unity.
@@ -91,6 +92,12 @@ public class LevelUiTutorial : MonoBehaviour
     /// </summary>
     private IEnumerator CoText()
     {
-        yield break;
+        // The skill's name pops in along the curve over one second.
+        for (float time = 0f; time < 1f; time += Time.deltaTime)
+        {
+            _text.transform.localScale = Vector3.one * _textCurve.Evaluate(time);
+            yield return null;
+        }
+        _text.transform.localScale = Vector3.one * _textCurve.Evaluate(1f);
     }
 }

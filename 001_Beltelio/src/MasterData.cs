@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Il2CppDummyDll;
 /// <summary>
 /// Static master tables shared by the whole game. They are filled by the static constructor and by
@@ -35,6 +36,8 @@ public static class MasterData
 	[Token(Token = "0x6000109")]
 	public static void Load(Data data)
 	{
+		// The skill table comes from the skill master asset; the rows of the static constructor stay.
+		skills = SkillMasterData.GetAllSkillMaster().ToList();
 	}
 
 	[Token(Token = "0x600010A")]
@@ -86,5 +89,26 @@ public static class MasterData
 		playerHps = new List<PlayerHpMaster>();
 		enemyLevels = new List<EnemyLevelMaster>();
 		enemySkillTriggers = new List<EnemyAttackMaster>();
+		// The skills the clears work toward, one after another (UiRewardSkill).
+		rewards.Add("Eruption");
+		rewards.Add("Fireball");
+		// The row of a level holds the value at that level and the coins the next step costs; past
+		// the last row the upgrade is at MAX.
+		PlayerHp(0, 1000, 100);
+		PlayerHp(1, 1150, 200);
+		PlayerHp(2, 1300, 300);
+		PlayerHp(3, 1500, 400);
+		PlayerHp(4, 1700, 500);
+		PlayerAttack(0, 100, 100);
+		PlayerAttack(1, 115, 200);
+		PlayerAttack(2, 130, 300);
+		PlayerAttack(3, 150, 400);
+		PlayerAttack(4, 170, 500);
+		EnemyLevel(0, 1000, 100, 1, "Normal");
+		EnemyLevel(1, 2000, 150, 2, "Normal");
+		EnemyLevel(2, 3000, 200, 3, "Strong");
+		EnemySkillTrigger("Normal", "Fireball", 0, 0, 2, 4, 1, 2);
+		EnemySkillTrigger("Normal", "Fireball,Eruption", 3, 2, 1.5, 3, 1, 2);
+		EnemySkillTrigger("Strong", "Fireball,Eruption", 0, 0, 1.5, 3, 0.5, 1.5);
 	}
 }

@@ -32,6 +32,12 @@ public class Player : Character {
 	public void StartLevel(Data data) {
 		_userData = data.user;
 
+		// Hp and attack from the rows of the player's growth levels; past the last row, its value.
+		StartLevel(data,
+			MasterData.playerHps.Last(a => a.level <= data.user.playerHpLevel).value,
+			MasterData.playerAttacks.Last(a => a.level <= data.user.playerAttackLevel).value,
+			true);
+
 		// Next(2, 6) excludes 6, so a level gets 2 to 5 skill buttons.
 		skillUis = new PlayerSkillUi[UnityEngine.Random.Range(2, 6)];
 		skillCount = skillUis.Length;
@@ -42,6 +48,11 @@ public class Player : Character {
 
 			newSkillUi.StartLevel(data);
 		}
+
+		// What the skills read: its facing, its attack trigger and the skills it can draw.
+		direction = data.level.enemy.transform.position.x > transform.position.x ? 1 : -1;
+		attackTriggers.Add(new AttackTrigger { isTrigger = true });
+		skillData[AttackType.TWO_STEP] = SkillMasterData.GetAllSkillMaster().Select(a => SkillMasterData.GetSkillData(a.skillName, this)).ToList();
 	}
 
 	public void JustPointerDown(Data data) {
@@ -51,6 +62,8 @@ public class Player : Character {
 	}
 
 	public void PointerDown(Data data) {
+		// The stroke drawn so far, evenly spaced, is what a skill will follow.
+		skillWorldInputs = data.level.worldResampleInputs;
 	}
 
 	public void JustPointerUp(Data data) {
@@ -85,6 +98,12 @@ public class Player : Character {
 	}
 
 	public IEnumerator CoPlaySkill(Data data, SkillData skillData) {
+		// The drawn skill's command runs first, on a copy of the stroke, as the next stroke clears it.
+		OnBeginSKill(data, skillData);
+		yield return skillData.command.CoExecute(new List<Vector3>(data.level.worldResampleInputs));
+		Attack(data, data.level.enemy);
+		OnEndSkill(data);
+
 		if (data.playerSkill.Any() == false) {
 			yield break;
 		}
@@ -360,6 +379,8 @@ public class Player : Character {
 	}
 
 	public void ManualUpdate(Data data) {
+		base.ManualUpdate(data);
+
 		foreach (var skillUi in skillUis) {
 			skillUi.ManualLateUpdate(data);
 		}
@@ -369,23 +390,44 @@ public class Player : Character {
 		NormalPrefabWorld.instance.playerSkillUis.skillUiScale = 1 / data.level.root.transform.localScale.x;
 	}
 
+	/// <summary>
+	/// Turns toward the enemy; ratio 1 turns at once, smaller ratios part of the way.
+	/// </summary>
 	public void UpdateDirection(Data data, float ratio) {
+		direction = data.level.enemy.transform.position.x > transform.position.x ? 1 : -1;
+		transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(0f, direction > 0 ? 0f : 180f, 0f), ratio);
 	}
 
 	public void ManualLateUpdate(Data data) {
+		UpdateDirection(data, 0.1f);
 		skillUis.ForEach(a => a.ManualLateUpdate(data));
 
 		NormalPrefabWorld.instance.playerSkillUis.skillUiScale = 1 / data.level.root.transform.localScale.x;
 	}
 
+	/// <summary>
+	/// The skill's hit on the enemy, dealt by the level.
+	/// </summary>
 	public void Attack(Data data, Enemy enemy) {
 		data.playerWin.StartWin(enemy);
+		data.level.playerAttacks.Add(CreateAttack(enemy));
 	}
 
+	/// <summary>
+	/// The enemy is down: no more skills.
+	/// </summary>
 	public void ClearLevel() {
+		StopAllCoroutines();
+		humanoid.SetBool(AnimatorParameters.Status.BOOL_ATTACK, false);
 	}
 
+	/// <summary>
+	/// Beaten: the body goes limp.
+	/// </summary>
 	public void FailLevel() {
+		killed = true;
+		StopAllCoroutines();
+		activeRagdoll.SetRotationSpring(0f);
 	}
 
 	/// <summary>

@@ -47,6 +47,7 @@ public partial class PlayerSkillUi : MonoBehaviour {
 
 	public void JustPointerDown(Data data) {
 		pointerDown = true;
+		data.level.justPointerDownPlayerSkillUi = this;
 	}
 
 	public void JustPointerUp(Data data) {

@@ -9,6 +9,7 @@ public class ProjectileFactory : MonoBehaviour {
 	/// One prefab per type, loaded from Resources by the type's name, and an empty pool each.
 	/// </summary>
 	public void Initialize(Data data) {
+		ProjectilePoolManager.Instance = new EruptionProjectilePool();
 		foreach (ProjectileFactory.ProjectileType projectileType in Enum.GetValues(typeof(ProjectileFactory.ProjectileType))) {
 			this._prefabDictionary[projectileType] = Resources.Load<Projectile>(projectileType.ToString());
 			this._preparedProjectile[projectileType] = new List<Projectile>();

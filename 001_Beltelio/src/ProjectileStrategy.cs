@@ -1,6 +1,14 @@
 using UnityEngine;
 
 public abstract class ProjectileStrategy : IProjectileStrategy {
+	/// <summary>
+	/// The character who launches, and its facing (1 or -1) along x.
+	/// </summary>
+	protected ProjectileStrategy(Character owner, int direction) {
+		this.owner = owner;
+		this.direction = direction;
+	}
+
 	public abstract void Launch(Projectile projectile);
 
 	protected bool IsTarget(Collider other) {

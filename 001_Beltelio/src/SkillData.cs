@@ -59,13 +59,26 @@ public class SkillData
 	[Token(Token = "0x6000102")]
 	private bool IsValidBoneType(BoneType playerBoneType)
 	{
-		return default(bool);
+		// A skill without an exclusive bone fits any; a pair fits either of its two bones.
+		switch (boneType)
+		{
+			case BoneType.None:
+			case BoneType.All:
+				return true;
+			case BoneType.LeftHand_RightHand:
+				return playerBoneType == BoneType.LeftHand || playerBoneType == BoneType.RightHand;
+			case BoneType.LeftFoot_RightFoot:
+				return playerBoneType == BoneType.LeftFoot || playerBoneType == BoneType.RightFoot;
+		}
+		return boneType == playerBoneType;
 	}
 
 	[Token(Token = "0x6000103")]
 	[Address(RVA = "0xC9BAD8", Offset = "0xC9BAD8", VA = "0xC9BAD8")]
 	public float Score(List<Vector3> playerInputs, BoneType playerBoneType)
 	{
-		return default(float);
+		// The best of the skill's input shapes; kept in score.
+		score = IsValidBoneType(playerBoneType) ? inputs.Select(a => a.Score(playerInputs)).DefaultIfEmpty(0f).Max() : 0f;
+		return score;
 	}
 }

@@ -40,7 +40,11 @@ public class SkillMasterData : ScriptableObject
         }
     }
 
-    private static SkillData GenerateOldSkillData(string skillName, Character skillUser) => null;
+    /// <summary>
+    /// The data of that skill the user already holds, null when there is none.
+    /// </summary>
+    private static SkillData GenerateOldSkillData(string skillName, Character skillUser) =>
+        skillUser?.skillData.Values.SelectMany(a => a).FirstOrDefault(a => a.skillMaster.skillName == skillName);
     
     /// <summary>
     /// Returns a fresh SkillData flagged hasData false when no older data exists, null when any

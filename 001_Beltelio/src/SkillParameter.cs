@@ -40,6 +40,7 @@ public abstract class SkillParameter : ScriptableObject
         {
             skillMaster = this.skillMaster,
             boneType = this.boneType,
+            animationName = this.skillAnimationTrigger,
             damageAnimation = this.damageAnimation,
         };
     }

@@ -17,22 +17,67 @@ public class UiButton : MonoBehaviour, IPointerClickHandler, IEventSystemHandler
     public bool justPointerUp { get; set; }
     public bool pointerDown { get; set; }
 
-    private void OnEnable() { }
-    private void OnDisable() { }
+    /// <summary>
+    /// The pointer-down tween: the target shrinks to this scale while held, at this speed per second.
+    /// </summary>
+    private const float PointerDownScale = 0.9f;
+    private const float PointerDownTweenSpeed = 2f;
 
-    public void OnPointerClick(PointerEventData eventData) { }
-    public void OnPointerDown(PointerEventData eventData) { }
-    public void OnPointerUp(PointerEventData eventData) { }
+    private void OnEnable() { ResetState(); }
+    private void OnDisable() { ResetState(); }
 
-    public virtual void SetActive(bool active) { }
+    /// <summary>
+    /// A button that is shown or hidden starts over: no flag is left set and the target is at full size.
+    /// </summary>
+    private void ResetState()
+    {
+        justClicked = false;
+        justPointerDown = false;
+        justPointerUp = false;
+        pointerDown = false;
+        if (pointerDownTween && pointerDownTweenTarget != null)
+        {
+            pointerDownTweenTarget.localScale = Vector3.one;
+        }
+    }
+
+    public void OnPointerClick(PointerEventData eventData) { justClicked = true; }
+    public void OnPointerDown(PointerEventData eventData) { justPointerDown = true; pointerDown = true; }
+    public void OnPointerUp(PointerEventData eventData) { justPointerUp = true; pointerDown = false; }
+
+    public virtual void SetActive(bool active) { gameObject.SetActive(active); }
 
     public bool IsDown() { return pointerDown; }
 
     /// <summary>
     /// Plays the named state of the button's look, e.g. "Normal".
     /// </summary>
-    public void Play(string stateName) { }
+    public void Play(string stateName)
+    {
+        if (TryGetComponent(out Animator animator))
+        {
+            animator.Play(stateName);
+        }
+    }
 
-    public void Update() { }
-    public void LateUpdate() { }
+    public void Update()
+    {
+        // Unscaled time, so the press still shows while the game is paused.
+        if (pointerDownTween && pointerDownTweenTarget != null)
+        {
+            float to = pointerDown ? PointerDownScale : 1f;
+            float scale = Mathf.MoveTowards(pointerDownTweenTarget.localScale.x, to, PointerDownTweenSpeed * Time.unscaledDeltaTime);
+            pointerDownTweenTarget.localScale = Vector3.one * scale;
+        }
+    }
+
+    /// <summary>
+    /// The just* flags set by this frame's events are cleared after every Update has read them.
+    /// </summary>
+    public void LateUpdate()
+    {
+        justClicked = false;
+        justPointerDown = false;
+        justPointerUp = false;
+    }
 }

@@ -8,6 +8,18 @@ public class UiCreditButton : UiButton
 
     private Transform _creditRoot;
 
+    /// <summary>
+    /// The panel is this button's own rect; its first child is the button, its second the credit.
+    /// It starts with the button shown.
+    /// </summary>
+    private void Start()
+    {
+        _rectTransform = (RectTransform)transform;
+        _buttonRoot = transform.GetChild(0);
+        _creditRoot = transform.GetChild(1);
+        Hide();
+    }
+
     public void OnOpen()
     {
         Show();

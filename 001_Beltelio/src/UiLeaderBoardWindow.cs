@@ -3,6 +3,14 @@ using UnityEngine;
 
 public class UiLeaderBoardWindow : MonoBehaviour
 {
+    /// <summary>
+    /// Called by the button the scene wires to it.
+    /// </summary>
+    public void Open()
+    {
+        StartCoroutine(CoOpen(MainManager.instance.data));
+    }
+
     public IEnumerator CoOpen(Data data)
     {
         Transform root = gameObject.transform.GetChild(0);

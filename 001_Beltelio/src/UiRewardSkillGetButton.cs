@@ -7,21 +7,29 @@ public class UiRewardSkillGetButton : UiButton
 
     public void Initialize(Data data)
     {
+        root = transform.GetChild(0);
+        root.gameObject.SetActive(false);
     }
 
     public void OnOpen(Data data)
     {
+        StartCoroutine(CoPlay());
     }
 
     /// <summary>
-    /// Finishes immediately without yielding a frame.
+    /// Pops in: scales from 3x down to 1x on realtime easing, as the reward button does.
     /// </summary>
     public IEnumerator CoPlay()
     {
-        yield break;
+        root.gameObject.SetActive(true);
+        yield return Ease.CoOutBack(0.5f, (ratio) =>
+        {
+            root.localScale = Vector3.Lerp(Vector3.one * 3f, Vector3.one, ratio);
+        }, true);
     }
 
-    public void Update()
+    public new void Update()
     {
+        base.Update();
     }
 }

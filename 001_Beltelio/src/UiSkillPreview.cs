@@ -33,7 +33,7 @@ public class UiSkillPreview : MonoBehaviour
             player = null;
         }
         // The demo player is a copy of the level's player.
-        player = Instantiate(data.level.player);
+        player = Copy(data.level.player);
         player.transform.SetParent(worldRoot, false);
         player.SetTagRecursive("Player");
         
@@ -59,9 +59,8 @@ public class UiSkillPreview : MonoBehaviour
     private IEnumerator CoPlaySkill(Data data, SkillMaster skillMaster, System.Action onComplete)
     {
         {
-            // Enemies are instantiated each round and never destroyed here, so they accumulate
-            // under the world root.
-            Enemy enemy = Instantiate(enemyPrefab);
+            // Enemies are instantiated each round and destroyed at its end with the skill copy.
+            Enemy enemy = Copy(enemyPrefab);
             enemy.transform.SetParent(worldRoot, false);
             enemy.Spawn(data);
             enemy.SetTagRecursive("Enemy");
@@ -83,7 +82,7 @@ public class UiSkillPreview : MonoBehaviour
             }
         }
         {
-            Enemy enemy = Instantiate(enemyPrefab);
+            Enemy enemy = Copy(enemyPrefab);
             
             enemy.transform.SetParent(worldRoot, false);
             enemy.Spawn(data);
@@ -114,7 +113,7 @@ public class UiSkillPreview : MonoBehaviour
             yield return new WaitForSeconds(delay);
             // The player's skill is copied and tagged as an enemy skill, and both move toward x =
             // 0 at the player's height.
-            Character enemySkill = Instantiate(playerSkill);
+            Character enemySkill = Copy(playerSkill);
             enemySkill.transform.SetParent(worldRoot, false);
             enemySkill.SetTagRecursive("Enemy");
             Vector3 to = new Vector3(0, playerSkill.transform.position.y);
@@ -133,7 +132,27 @@ public class UiSkillPreview : MonoBehaviour
             yield return null;
         }
         yield return (new WaitForSeconds(0.2f));
+        foreach (Transform child in worldRoot)
+        {
+            if (child != player.transform)
+            {
+                Destroy(child.gameObject);
+            }
+        }
         onComplete?.Invoke();
+    }
+    /// <summary>
+    /// A copy of one of the level's fighters without the hp bar and name the level gave it: the
+    /// demo shows none, and a copied one is not set up.
+    /// </summary>
+    private T Copy<T>(T character) where T : Character
+    {
+        T copy = Instantiate(character);
+        foreach (CharacterUi ui in copy.GetComponentsInChildren<CharacterUi>(true))
+        {
+            ui.gameObject.SetActive(false);
+        }
+        return copy;
     }
     private void Update()
     {

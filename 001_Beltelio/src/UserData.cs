@@ -177,6 +177,9 @@ public class UserData
 	public void OnTestGroupAssign(Data data)
 	{
 		uiName = data.game.system.GetTestGroupStringValue(abTests[(int)AbTestEnum.UiName], uiName);
+		// The new skill test's group is kept as its NewSkillTest number; Off (0) when none is given.
+		Enum.TryParse(data.game.system.GetTestGroupStringValue(abTests[(int)AbTestEnum.NewSkill], NewSkillTest.Off.ToString()), out NewSkillTest newSkillTest);
+		forcePreviewSkill = (int)newSkillTest;
 		Save();
 	}
 
@@ -191,6 +194,7 @@ public class UserData
 	public void ClearLevel()
 	{
 		level++;
+		Save();
 	}
 
 	[Token(Token = "0x60000F2")]

@@ -264,7 +264,8 @@ namespace UnityEngine
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) => new AnimatorStateInfo { hash = _state, time = (Time.time - _stateStart) * speed };
         public void Update(float dt) { }
         public void Rebind() { }
-        public Transform GetBoneTransform(HumanBodyBones bone) => null;
+        /// <summary>The avatar's bone: the child object named after it (e.g. "RightHand"), null when there is none.</summary>
+        public Transform GetBoneTransform(HumanBodyBones bone) => GetComponentsInChildren<Transform>(true).FirstOrDefault(t => t.name == bone.ToString());
     }
 
     public enum HumanBodyBones

@@ -1,7 +1,7 @@
 // Stand-in for Unity's services: Debug (to standard output and Application.logMessageReceived),
 // Application, PlayerPrefs (kept in a file), JsonUtility (public and [SerializeField] fields),
 // Resources (registered prefabs and files under a Resources folder), Screen and Input (fed by the host),
-// and the attributes the scripts carry.
+// the store review prompt (UnityEngine.iOS.Device) and the attributes the scripts carry.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -156,6 +156,20 @@ namespace UnityEngine
             foreach (var f in Serialization.Fields(info.Type))
             {
                 if (typeof(Object).IsAssignableFrom(f.FieldType)) continue;
+                // A list of other assets is read as their paths under Resources, as the build would link them.
+                var element = f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>) ? f.FieldType.GetGenericArguments()[0] : null;
+                if (element != null && typeof(Object).IsAssignableFrom(element))
+                {
+                    var paths = info.CreateJsonPropertyInfo(typeof(List<string>), f.Name);
+                    paths.Set = (o, v) =>
+                    {
+                        var list = (System.Collections.IList)Activator.CreateInstance(f.FieldType);
+                        foreach (var path in (List<string>)v) list.Add(Resources.Load(path, element));
+                        f.SetValue(o, list);
+                    };
+                    info.Properties.Add(paths);
+                    continue;
+                }
                 var p = info.CreateJsonPropertyInfo(f.FieldType, f.Name);
                 p.Get = o => f.GetValue(o);
                 p.Set = (o, v) => f.SetValue(o, v);
@@ -203,8 +217,12 @@ namespace UnityEngine
             if (file == null) return null;
             if (typeof(ScriptableObject).IsAssignableFrom(type))
             {
-                var so = ScriptableObject.CreateInstance(type);
-                JsonUtility.FromJsonOverwrite(File.ReadAllText(file), so);
+                var json = File.ReadAllText(file);
+                // As in Unity's asset files, m_Script names the asset's own class when a base class is asked for.
+                var script = JsonDocument.Parse(json).RootElement.TryGetProperty("m_Script", out var name)
+                    ? AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name.GetString())).FirstOrDefault(t => t != null) : null;
+                var so = ScriptableObject.CreateInstance(script ?? type);
+                JsonUtility.FromJsonOverwrite(json, so);
                 so.name = Path.GetFileName(path);
                 return so;
             }
@@ -276,5 +294,22 @@ namespace UnityEngine
         public Type m_Type0, m_Type1;
         public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
         public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
+    }
+}
+
+namespace UnityEngine.iOS
+{
+    /// <summary>The store review prompt: logged and counted, never shown.</summary>
+    public static class Device
+    {
+        /// <summary>Stand-in only: how many times the review prompt was asked for.</summary>
+        public static int storeReviewRequests;
+
+        public static bool RequestStoreReview()
+        {
+            storeReviewRequests++;
+            Debug.Log("[StoreReview] review requested");
+            return true;
+        }
     }
 }

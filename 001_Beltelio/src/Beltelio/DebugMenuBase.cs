@@ -30,6 +30,7 @@ namespace Beltelio
 
         private HyperCasual.SystemService systemService;
         private LoadData loadData;
+        private DateTime pauseTime;
 
         public void ManualStart(HyperCasual.SystemService systemService)
         {
@@ -68,16 +69,28 @@ namespace Beltelio
             }
         }
 
+        /// <summary>
+        /// システムのメニューとして、ゲームのUIより手前に表示する
+        /// </summary>
         public void MarkAsSystem()
         {
+            this.transform.SetAsLastSibling();
         }
 
         public void OnPause()
         {
+            this.pauseTime = DateTime.Now;
         }
 
+        /// <summary>
+        /// サスペンドしていた時間はレベルの経過時間に含めない
+        /// </summary>
         public void OnResume()
         {
+            if (this.loadData != null)
+            {
+                this.loadData.levelStartTime += DateTime.Now - this.pauseTime;
+            }
         }
 
         public void Show()

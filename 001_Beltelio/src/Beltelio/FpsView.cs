@@ -33,7 +33,7 @@ namespace Beltelio
         {
             // Runs only between Show and Hide; after Hide the text keeps its last value.
             if (this.systemService == null) return;
-            this.frameTime += 1f;
+            this.frameTime = Time.unscaledDeltaTime;
             this.frameTimePowered = this.Lerp(this.frameTimePowered, this.Spiked(this.frameTime, Time.deltaTime, 1f/this.spikePower), this.interpolation);
             this.text.text = $"{this.frameTimePowered:F2} FPS";
         }

@@ -12,6 +12,11 @@ namespace Beltelio.HyperCasual
     {
         private AdKeys adKeys;
 
+        // 読み込めていない広告を読み直す間隔 (秒)
+        private const float reloadInterval = 10f;
+        private float reloadTime;
+        private bool suspended;
+
         /// <summary>
         /// MAXの初期化が終わったかどうか
         /// </summary>
@@ -56,12 +61,41 @@ namespace Beltelio.HyperCasual
 
         public void Update()
         {
+            // 読み込めていない広告は一定間隔で読み直す (再生中とサスペンド中は除く)
+            if (!Initialized || AdPlaying || suspended)
+            {
+                return;
+            }
+
+            reloadTime += Time.unscaledDeltaTime;
+            if (reloadTime < reloadInterval)
+            {
+                return;
+            }
+
+            reloadTime = 0f;
+            if (!MaxSdk.IsInterstitialReady(adKeys.MaxInterstitialAdUnitId))
+            {
+                MaxSdk.LoadInterstitial(adKeys.MaxInterstitialAdUnitId);
+            }
+
+            if (!MaxSdk.IsRewardedAdReady(adKeys.MaxRewardedAdUnitId))
+            {
+                LoadRewarded();
+            }
         }
 
+        /// <summary>
+        /// 全画面広告から戻っても縦画面のままにする
+        /// </summary>
         public void ConfigureOrientation()
         {
+            Screen.orientation = ScreenOrientation.Portrait;
         }
 
+        /// <summary>
+        /// 最低限のトラッキング (計測SDKの開始) を有効にする。計測SDKはこのプロジェクトに含まれない
+        /// </summary>
         public void EnableTrackingMinimum()
         {
         }
@@ -120,11 +154,20 @@ namespace Beltelio.HyperCasual
 
         public IEnumerator CoSuspend()
         {
+            suspended = true;
             yield break;
         }
 
         public IEnumerator CoResume(bool shortSuspend)
         {
+            suspended = false;
+            // 長く離れていた場合は読み込み済みの広告が古くなっているので読み直す
+            if (!shortSuspend && Initialized)
+            {
+                MaxSdk.LoadInterstitial(adKeys.MaxInterstitialAdUnitId);
+                LoadRewarded();
+            }
+
             yield break;
         }
 

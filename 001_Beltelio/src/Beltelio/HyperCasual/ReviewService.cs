@@ -1,4 +1,5 @@
-using System;
+using UnityEngine;
+using UnityEngine.iOS;
 
 namespace Beltelio.HyperCasual
 {
@@ -10,16 +11,30 @@ namespace Beltelio.HyperCasual
         public static ReviewService Instance { get; } = new ReviewService();
 
         /// <summary>
-        /// レビューを依頼する時刻 (依頼されていなければnull)
+        /// レビューを依頼する時刻 (Time.realtimeSinceStartup、依頼されていなければnull)
         /// </summary>
-        public DateTime? DeferredRequestTime { get; private set; }
+        public float? DeferredRequestTime { get; private set; }
 
         /// <summary>
         /// 指定秒数後にレビューを依頼する
         /// </summary>
         public void RequestReviewDeferred(int seconds)
         {
-            DeferredRequestTime = DateTime.Now.AddSeconds(seconds);
+            DeferredRequestTime = Time.realtimeSinceStartup + seconds;
+        }
+
+        /// <summary>
+        /// 毎フレームの処理 (SystemServiceから呼ばれる)。時刻になったら一度だけ依頼する
+        /// </summary>
+        public void ManualUpdate()
+        {
+            if (DeferredRequestTime == null || Time.realtimeSinceStartup < DeferredRequestTime)
+            {
+                return;
+            }
+
+            DeferredRequestTime = null;
+            Device.RequestStoreReview();
         }
     }
 }

@@ -165,6 +165,14 @@ namespace Beltelio.HyperCasual
             physicalHeight = Screen.height;
             physicalDpi = Screen.dpi;
             renderScale = 1f;
+            if (!firstAccess)
+            {
+                // 保存されている解像度とMSAAを適用する (初回はCoStartで初期値を適用する)
+                UpdateResolution(saveData.urpDpi, saveData.msaa);
+            }
+
+            // 保存されているサウンド設定を適用する
+            soundManager.SetEnableSound(data.user.sound);
 
             firebase = new FirebaseWrapper();
             fileWriter = new FileWriter();
@@ -260,6 +268,12 @@ namespace Beltelio.HyperCasual
             // Frame count since OnLevelStart is passed along with elapsed seconds for the fps
             // metric.
             var frames = Time.frameCount - levelStartFrame;
+            // このレベルの平均フレーム時間で解像度を調整する
+            if (frames > 0)
+            {
+                TryChangeResolution((DateTime.Now - levelStartTime).TotalSeconds / frames);
+            }
+
             if (sendFirebaseEvent)
             {
                 var metrics = Firebase.OnLevelEndCore(Utility.GetMetrics(), (float) (DateTime.Now - levelStartTime).TotalSeconds, frames);
@@ -289,6 +303,12 @@ namespace Beltelio.HyperCasual
             }
 
             var frames = Time.frameCount - levelStartFrame;
+            // このレベルの平均フレーム時間で解像度を調整する
+            if (frames > 0)
+            {
+                TryChangeResolution((DateTime.Now - levelStartTime).TotalSeconds / frames);
+            }
+
             if (sendFirebaseEvent)
             {
                 var metrics = Firebase.OnLevelEndCore(Utility.GetMetrics(), (float) (DateTime.Now - levelStartTime).TotalSeconds, frames);
@@ -388,9 +408,9 @@ namespace Beltelio.HyperCasual
         public string GetTestGroupStringValue(int index, string prefix, string defaultValue = default)
         {
             var value = firebase.RemoteConfig.GetValue(prefix + index);
-            // A value whose source is DefaultValue counts as not delivered remotely, so the
-            // caller's defaultValue is used instead.
-            var source = value.Source != ValueSource.DefaultValue ? value.StringValue : defaultValue;
+            // Only a value delivered remotely counts; a default or static (missing) value gives
+            // the caller's defaultValue instead.
+            var source = value.Source == ValueSource.RemoteValue ? value.StringValue : defaultValue;
             
             if (saveData.testGroupValues == null)
             {
@@ -414,7 +434,7 @@ namespace Beltelio.HyperCasual
         public bool GetTestGroupBoolValue(int index, string prefix, bool defaultValue = false)
         {
             var value = firebase.RemoteConfig.GetValue(prefix + index);
-            var source = value.Source != ValueSource.DefaultValue ? value.BooleanValue : defaultValue;
+            var source = value.Source == ValueSource.RemoteValue ? value.BooleanValue : defaultValue;
             
             if (saveData.testGroupValues == null)
             {
@@ -440,7 +460,7 @@ namespace Beltelio.HyperCasual
         {
             var value = firebase.RemoteConfig.GetValue(prefix + index);
             // LongValue is narrowed to int, so remote values outside the int range wrap around.
-            var source = value.Source != ValueSource.DefaultValue ? (int)value.LongValue : defaultValue;
+            var source = value.Source == ValueSource.RemoteValue ? (int)value.LongValue : defaultValue;
             
             if (saveData.testGroupValues == null)
             {
@@ -462,7 +482,7 @@ namespace Beltelio.HyperCasual
         {
             var value = firebase.RemoteConfig.GetValue(prefix + index);
 
-            var source = value.Source != ValueSource.DefaultValue ? (float)value.DoubleValue : defaultValue;
+            var source = value.Source == ValueSource.RemoteValue ? (float)value.DoubleValue : defaultValue;
 
             if (saveData.testGroupValues == null)
             {
@@ -503,6 +523,13 @@ namespace Beltelio.HyperCasual
 
         private void Update()
         {
+            // 隠しコマンドでデバッグメニューを開く
+            if (hiddenCommand.IsReload())
+            {
+                ShowDebugMenu();
+            }
+
+            ReviewService.Instance.ManualUpdate();
             adService.Update();
             var currentFrameInterstitialAdReady = InterstitialReady;
             var currentFrameRewardedAdReady = RewardedReady;
@@ -763,9 +790,12 @@ namespace Beltelio.HyperCasual
                 return;
             }
 
+            firebase.TestGroupIndices.Clear();
             foreach (var entry in entries)
             {
                 InitializeAbTest(entry);
+                // 割り当てられたグループ番号 (Remote Config の "v" + index、未配信なら0)
+                firebase.TestGroupIndices.Add((int)firebase.RemoteConfig.GetValue("v" + entry.index).LongValue);
             }
         }
 
@@ -800,6 +830,7 @@ namespace Beltelio.HyperCasual
             if (debugMenu == null)
             {
                 var go = Instantiate(debugMenuPrefab, canvasTransform, false);
+                go.ManualStart(this);
 
                 var loadData = new DebugMenuBase.LoadData
                 {
@@ -812,7 +843,14 @@ namespace Beltelio.HyperCasual
                 go.MarkAsSystem();
 
                 debugMenu = go;
+
+                // FPS表示はデバッグメニューの中にあり、メニューを閉じても表示できる
+                fpsView = go.GetComponentInChildren<FpsView>(true);
+                fpsView.Show(this);
+                SetEnableFpsView(CheatConfig.DebugFpsViewVisible);
             }
+
+            debugMenu.Show();
         }
 
         private void OnLogReceived(string logString, string stackTrace, LogType type)

@@ -7,7 +7,21 @@ namespace com.adjust.sdk
 		/// </summary>
 		public static string ToLowerCaseString(this AdjustUrlStrategy strategy)
 		{
-			return null;
+			switch (strategy)
+			{
+				case AdjustUrlStrategy.China:
+					return "china";
+				case AdjustUrlStrategy.India:
+					return "india";
+				case AdjustUrlStrategy.DataResidencyEU:
+					return "data-residency-eu";
+				case AdjustUrlStrategy.DataResidencyTR:
+					return "data-residency-tr";
+				case AdjustUrlStrategy.DataResidencyUS:
+					return "data-residency-us";
+				default:
+					return string.Empty;
+			}
 		}
 	}
 }

@@ -1,0 +1,109 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class CombatTests : EngineTest
+{
+    private static Data StartFirstLevel()
+    {
+        Scene.Build();
+        PlayerLoop.RunFrames(60);
+        return MainManager.instance.data;
+    }
+
+    [Fact]
+    public void APlayersAttackLowersTheEnemysHpAndItsBarAndPopsUpTheHit()
+    {
+        var data = StartFirstLevel();
+        var enemy = data.level.enemy;
+        Assert.Equal(MasterData.enemyLevels[0].hp, enemy.hp);
+
+        data.level.player.Attack(data, enemy);
+        PlayerLoop.RunFrames(1);
+
+        var damage = MasterData.playerAttacks[0].value;
+        Assert.Equal(MasterData.enemyLevels[0].hp - damage, enemy.hp);
+        Assert.Equal(1, enemy.damageCount);
+        var hit = Object.FindObjectsOfType<LevelUiHitItem>().Single(a => a.isActiveAndEnabled);
+        Assert.Equal(Mathf.RoundToInt(damage).ToString(), hit.GetComponentInChildren<Text>().text);
+
+        // The front bar shows the new hp at once, the one behind has drained to it a moment later.
+        PlayerLoop.RunFrames(40);
+        var bars = enemy.ui.hp.GetComponentsInChildren<Image>();
+        Assert.Equal(enemy.hp / enemy.maxHp, bars[1].fillAmount, 3);
+        Assert.Equal(enemy.hp / enemy.maxHp, bars[2].fillAmount, 3);
+    }
+
+    [Fact]
+    public void TheEnemysSkillTriggerIsChosenByItsDamageAndAttackCounts()
+    {
+        var rows = new[]
+        {
+            new EnemyAttackMaster { name = "CombatTest", skillTriggerNames = new[] { "Fireball" }, damageCount = 0, attackCount = 0, idleMinTime = 5f, idleMaxTime = 5f },
+            new EnemyAttackMaster { name = "CombatTest", skillTriggerNames = new[] { "Eruption" }, damageCount = 2, attackCount = 1, idleMinTime = 1f, idleMaxTime = 1f },
+            new EnemyAttackMaster { name = "Other", skillTriggerNames = new[] { "Fireball" } },
+        };
+        MasterData.enemySkillTriggers.AddRange(rows);
+        try
+        {
+            var enemyLevel = new EnemyLevelMaster { skillTriggerName = "CombatTest" };
+            // Before the counts of the later row are both reached, the first row of the name.
+            Assert.Same(rows[0], enemyLevel.GetSkillTrigger(0, 0));
+            Assert.Same(rows[0], enemyLevel.GetSkillTrigger(2, 0));
+            Assert.Same(rows[0], enemyLevel.GetSkillTrigger(1, 5));
+            Assert.Same(rows[1], enemyLevel.GetSkillTrigger(2, 1));
+            Assert.Same(rows[1], enemyLevel.GetSkillTrigger(9, 9));
+            Assert.Null(new EnemyLevelMaster { skillTriggerName = "None" }.GetSkillTrigger(0, 0));
+
+            // In a level: two hits and one skill of its own move the enemy to the later row's
+            // skill and idle timer.
+            var data = StartFirstLevel();
+            var enemy = data.level.enemy;
+            enemy.StartLevel(data, new EnemyLevelMaster { hp = 1000f, attack = 10f, skillTriggerName = "CombatTest" });
+            Assert.Equal(5f, enemy.skillTriggerTime);
+            data.level.player.Attack(data, enemy);
+            data.level.player.Attack(data, enemy);
+            PlayerLoop.RunFrames(40);
+            Assert.Equal(2, enemy.damageCount);
+            enemy.skillTriggerTime = 0f;
+            PlayerLoop.RunFrames(1);
+            Assert.True(enemy.coSkill.IsRunning);
+            PlayerLoop.RunFrames(60);
+            Assert.Equal(1, enemy.attackCount);
+            Assert.Same(rows[1], enemy.enemyAttackMaster);
+            Assert.InRange(enemy.skillTriggerTime, 0.5f, 1f);
+            // Its timer not yet run out, no skill; then one of the later row's.
+            Assert.Null(enemy.GetSkill(data));
+            enemy.skillTriggerTime = 0f;
+            Assert.Equal("Eruption", enemy.GetSkill(data).name);
+        }
+        finally
+        {
+            rows.ToList().ForEach(a => MasterData.enemySkillTriggers.Remove(a));
+        }
+    }
+
+    [Fact]
+    public void DamageStopsAtZeroHpAndEndsTheLevel()
+    {
+        var data = StartFirstLevel();
+
+        // The enemy's hit on a player with less hp left than its attack fails the level.
+        data.level.player.hp = 30f;
+        data.level.enemy.Attack(data);
+        PlayerLoop.RunFrames(1);
+        Assert.Equal(0f, data.level.player.hp);
+        Assert.True(data.level.failed);
+
+        // The level starts again; the player's hit on an enemy with little hp left clears it.
+        PlayerLoop.RunFrames(240);
+        Assert.True(data.IsPlaying());
+        Assert.Equal(MasterData.playerHps[0].value, data.level.player.hp);
+        data.level.enemy.hp = 30f;
+        data.level.player.Attack(data, data.level.enemy);
+        PlayerLoop.RunFrames(1);
+        Assert.Equal(0f, data.level.enemy.hp);
+        Assert.True(data.level.cleared);
+    }
+}

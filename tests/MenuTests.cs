@@ -1,0 +1,109 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+public class MenuTests : EngineTest, System.IDisposable
+{
+    private readonly List<SkillMaster> _skills = MasterData.skills;
+    private readonly List<string> _rewards = MasterData.rewards;
+
+    private static SkillMaster Skill(string name, int maxRewardProgress = 5) =>
+        new SkillMaster { skillName = name, englishSkillName = name + "!", maxRewardProgress = maxRewardProgress };
+
+    private static Data Start()
+    {
+        Scene.Build();
+        MasterData.skills = new List<SkillMaster> { Skill("A"), Skill("B"), Skill("C") };
+        MasterData.rewards = new List<string> { "B", "C" };
+        PlayerLoop.RunFrames(60);
+        return MainManager.instance.data;
+    }
+
+    void System.IDisposable.Dispose()
+    {
+        MasterData.skills = _skills;
+        MasterData.rewards = _rewards;
+        Dispose();
+    }
+
+    private static void Click(string path)
+    {
+        EventSystem.current.Click(GameObject.Find(path), Vector2.zero);
+        PlayerLoop.RunFrame();
+    }
+
+    private static string Text(string path) => GameObject.Find(path).GetComponent<Text>().text;
+
+    [Fact]
+    public void AClickLastsOneFrameAndTheUserSkillWindowOpensToRest()
+    {
+        var data = Start();
+        var window = data.level.ui.userSkill;
+
+        Click("Canvas/LevelUi/UserSkillButton");
+        PlayerLoop.RunFrames(30);
+        Assert.True(window.root.gameObject.activeSelf);
+        Assert.Equal(Vector3.zero, window.root.localPosition);
+
+        var close = window.closeButton;
+        EventSystem.current.PointerDown(close.gameObject, Vector2.zero);
+        PlayerLoop.RunFrame();
+        Assert.False(close.justPointerDown);
+        Assert.True(close.pointerDown);
+        Assert.True(window.root.gameObject.activeSelf);
+
+        EventSystem.current.PointerUp(close.gameObject, Vector2.zero, true);
+        Assert.True(close.justClicked && close.justPointerUp);
+        PlayerLoop.RunFrame();
+        Assert.False(close.justClicked || close.justPointerUp || close.pointerDown);
+        Assert.False(window.root.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void TheUserSkillListShowsOnlyTheUsersSkillsInTableOrder()
+    {
+        var data = Start();
+        data.user.skillNames = new List<string> { "C", "A", "B" };
+        Click("Canvas/LevelUi/UserSkillButton");
+        data.user.skillNames = new List<string> { "C", "X", "A" };
+        Click("Canvas/LevelUi/UserSkillButton");
+
+        var items = data.level.ui.userSkill.items;
+        Assert.Equal(new[] { "A!", "C!" }, items.Where(a => a.gameObject.activeSelf).Select(a => a.GetComponentInChildren<Text>().text));
+        Assert.Equal(3, items.Count);
+    }
+
+    [Fact]
+    public void TheRewardProgressRisesByOneClearOfItsMaxAndAFullOneGivesTheSkill()
+    {
+        var data = Start();
+        var reward = data.level.ui.rewardSkill;
+        const string bar = "Canvas/LevelUi/ProgressRoot";
+        const string window = "Canvas/LevelUi/RewardSkill/Root";
+
+        data.user.rewardProgress = 2;
+        reward.ClearLevel(data);
+        PlayerLoop.RunFrames(120);
+        Assert.Equal(Vector3.zero, GameObject.Find(window).transform.localPosition);
+        Assert.Equal("60%", Text(bar + "/Ratio"));
+        Assert.Equal(240f, GameObject.Find(bar + "/Bg/Fg").GetComponent<RectTransform>().sizeDelta.x, 3);
+        Assert.False(GameObject.Find(window + "/GetButton/Root").activeSelf);
+        Click(window + "/NextButton");
+        Assert.False(GameObject.Find(window).activeSelf);
+        Assert.Equal(3, data.user.rewardProgress);
+
+        data.user.rewardProgress = 4;
+        reward.ClearLevel(data);
+        PlayerLoop.RunFrames(120);
+        Assert.Equal("100%", Text(bar + "/Ratio"));
+        Click(window + "/GetButton");
+        Assert.False(GameObject.Find(window).activeSelf);
+        Assert.Equal(0, data.user.rewardProgress);
+        Assert.Contains("B", data.user.skillNames);
+        Assert.Equal(new[] { "B" }, data.user.rewardSkillNames);
+        Assert.Equal("C", UiRewardSkill.NextRewardSkillName(data));
+    }
+}
