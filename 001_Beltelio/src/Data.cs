@@ -58,14 +58,6 @@ public partial class Data
         return level != null && level.root != null && !level.cleared && !level.failed;
     }
 
-    /// <summary>
-    /// Coins the current stage pays out.
-    /// </summary>
-    public int CalcStageReward()
-    {
-        return 0;
-    }
-
     public void StartGame()
     {
         game.initialize = true;
