@@ -26,6 +26,8 @@ public class MaxSdk : MaxSdkBase
     public static void SetDoNotSell(bool doNotSell) => _doNotSell = doNotSell;
     public static void SetVerboseLogging(bool enabled) => _verboseLogging = enabled;
 
+    public static void SetSdkKey(string sdkKey) { }
+
     private static bool _initialized;
 
     public static void InitializeSdk()
@@ -64,6 +66,16 @@ public class MaxSdk : MaxSdkBase
     public static void CreateBanner(string adUnitIdentifier, BannerPosition bannerPosition) { }
     public static void ShowBanner(string adUnitIdentifier) => bannerShown = true;
     public static void HideBanner(string adUnitIdentifier) => bannerShown = false;
+    /// <summary>Stand-in only: the banner's top-left corner in dp from the screen's top-left.</summary>
+    public static float bannerX, bannerY;
+    public static void UpdateBannerPosition(string adUnitIdentifier, float x, float y) { bannerX = x; bannerY = y; }
+}
+
+public static class MaxSdkUtils
+{
+    public static float GetScreenDensity() => Screen.dpi / 160f;
+    /// <summary>A phone's adaptive banner is 50 dp high.</summary>
+    public static float GetAdaptiveBannerHeight(float width = -1f) => 50f;
 }
 
 public static class MaxSdkCallbacks

@@ -28,8 +28,9 @@ public class CombatTests : EngineTest
         var hit = Object.FindObjectsOfType<LevelUiHitItem>().Single(a => a.isActiveAndEnabled);
         Assert.Equal(Mathf.RoundToInt(damage).ToString(), hit.GetComponentInChildren<Text>().text);
 
-        // The front bar shows the new hp at once, the one behind has drained to it a moment later.
-        PlayerLoop.RunFrames(40);
+        // The front bar shows the new hp at once, the one behind has drained to it a moment after
+        // the hit's physics damage (Player.CoDamage) has stopped.
+        PlayerLoop.RunFrames(200);
         var bars = enemy.ui.hp.GetComponentsInChildren<Image>();
         Assert.Equal(enemy.hp / enemy.maxHp, bars[1].fillAmount, 3);
         Assert.Equal(enemy.hp / enemy.maxHp, bars[2].fillAmount, 3);
@@ -105,5 +106,70 @@ public class CombatTests : EngineTest
         PlayerLoop.RunFrames(1);
         Assert.Equal(0f, data.level.enemy.hp);
         Assert.True(data.level.cleared);
+    }
+
+    [Fact]
+    public void AfterADrawnSkillTheFirstAttackRowNotYetNearlyFullDrivesTheJoints()
+    {
+        var data = StartFirstLevel();
+        var player = data.level.player;
+        var rows = MasterData.playerAttacks;
+        var joints = player.activeRagdoll.ragdollJoints;
+        var spring = data.character.torque.spring;
+        Assert.NotEmpty(data.playerSkill);
+        rows[0].currentNormalized = 0.96f;
+        rows[1].currentNormalized = 0.9f;
+        rows[2].currentNormalized = 0.5f;
+        try
+        {
+            // Up to 95% a row is below full: the 90% row drives the joints, its charge raising the spring.
+            player.StartCoroutine(player.CoPlaySkill(data, player.skillData[AttackType.TWO_STEP][0]));
+            PlayerLoop.RunFrames(30);
+            Assert.All(joints, a => Assert.Equal(spring * 1.9f, a.joint.angularXDrive.positionSpring, 1));
+
+            // With postDisabled on the hp row, full starts past 85%: the 50% row is taken.
+            MasterData.playerHps[0].postDisabled = true;
+            player.StartCoroutine(player.CoPlaySkill(data, player.skillData[AttackType.TWO_STEP][0]));
+            PlayerLoop.RunFrames(30);
+            Assert.All(joints, a => Assert.Equal(spring * 1.5f, a.joint.angularXDrive.positionSpring, 1));
+            Assert.All(joints, a => Assert.Equal(data.character.torque.damper, a.joint.angularXDrive.positionDamper));
+        }
+        finally
+        {
+            rows.ForEach(a => a.currentNormalized = 0f);
+            MasterData.playerHps[0].postDisabled = false;
+        }
+    }
+
+    [Fact]
+    public void TheEnemysSkillRunsTheCommandOfItsNameAndItsHitLandsOnce()
+    {
+        var data = StartFirstLevel();
+        var enemy = data.level.enemy;
+        var player = data.level.player;
+
+        // The Fireball trigger launches a fireball from the enemy's hand toward the player.
+        enemy.coSkill.Run(enemy.CoPlaySkill(data, enemy.GetComponentsInChildren<SkillTrigger>().First(a => a.name == "Fireball")));
+        PlayerLoop.RunFrames(30);
+        var fireball = Object.FindObjectsOfType<Fireball>().Single(a => a.IsActive);
+        Assert.True(fireball.transform.position.x < enemy.transform.position.x);
+        PlayerLoop.RunFrames(60);
+        Assert.Equal(1, enemy.attackCount);
+        Assert.Equal(MasterData.playerHps[0].value - MasterData.enemyLevels[0].attack, player.hp);
+    }
+
+    [Fact]
+    public void APlayersHitIsFollowedByItsPhysicsDamage()
+    {
+        var data = StartFirstLevel();
+        var enemy = data.level.enemy;
+        var hp = enemy.hp - MasterData.playerAttacks[0].value;
+
+        data.level.player.Attack(data, enemy);
+        PlayerLoop.RunFrames(1);
+        Assert.Equal(hp, enemy.hp);
+        // A body at rest takes the floor of the speed table, 0.01 a tick, for the ticks of the budget.
+        PlayerLoop.RunFrames(200);
+        Assert.InRange(enemy.hp, hp - 1f, hp - 0.1f);
     }
 }

@@ -11,7 +11,7 @@ public class MenuTests : EngineTest, System.IDisposable
     private readonly List<string> _rewards = MasterData.rewards;
 
     private static SkillMaster Skill(string name, int maxRewardProgress = 5) =>
-        new SkillMaster { skillName = name, englishSkillName = name + "!", maxRewardProgress = maxRewardProgress };
+        new SkillMaster { skillName = name, englishSkillName = name + "!", maxRewardProgress = maxRewardProgress, rewardEnemySkill = "Fireball" };
 
     private static Data Start()
     {
@@ -105,5 +105,31 @@ public class MenuTests : EngineTest, System.IDisposable
         Assert.Contains("B", data.user.skillNames);
         Assert.Equal(new[] { "B" }, data.user.rewardSkillNames);
         Assert.Equal("C", UiRewardSkill.NextRewardSkillName(data));
+    }
+
+    [Fact]
+    public void TheSkillPreviewPlaysTheRewardSkillRoundAfterRound()
+    {
+        Scene.Build();
+        PlayerLoop.RunFrames(60);
+        var data = MainManager.instance.data;
+        data.level.ui.rewardSkill.ClearLevel(data);
+        var world = GameObject.Find("Canvas/LevelUi/RewardSkill/Root/Preview").transform.Find("World");
+
+        // 0.5 s before the window opens, then the row's 1 s wait, the 0.4 s flight and its 0.25 s.
+        int frames = 0;
+        while (world.GetComponentsInChildren<Enemy>().Any(enemy => enemy.killed) == false && frames++ < 300)
+        {
+            PlayerLoop.RunFrame();
+        }
+        Assert.InRange(frames, 125, 140);
+        var player = world.GetComponentInChildren<Player>();
+        Assert.Equal(0f, player.transform.position.x, 1);
+        Assert.True(player.GetComponent<Animator>().GetBool("Eruption"));
+        Assert.Equal(0f, world.Find("Eruption(Clone)").position.x, 1);
+        Assert.All(world.GetComponentsInChildren<Enemy>(), enemy => Assert.True(enemy.killed));
+        PlayerLoop.RunFrames(5);
+        Assert.Equal(-2f, player.transform.localPosition.x, 1);
+        Assert.Equal(2, world.GetComponentsInChildren<Enemy>().Count(enemy => enemy.killed == false));
     }
 }

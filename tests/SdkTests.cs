@@ -139,6 +139,50 @@ public class SdkTests : EngineTest
     }
 
     [Fact]
+    public void TheBannerIsShownTheSpacingAboveTheScreensBottom()
+    {
+        StartGame();
+        var wrapper = UnityEngine.Object.FindObjectOfType<Beltelio.ScalabilityAdWrapper>();
+        wrapper.bannerEnabled = true;
+        var it = wrapper.CreateBanner(40f);
+        while (it.MoveNext()) { }
+        try
+        {
+            var bottom = (MaxSdk.bannerY + MaxSdkUtils.GetAdaptiveBannerHeight()) * MaxSdkUtils.GetScreenDensity();
+            Assert.Equal(Screen.height - 40f, bottom, 3);
+            Assert.True(MaxSdk.bannerShown);
+        }
+        finally
+        {
+            MaxSdk.bannerShown = false;
+        }
+    }
+
+    [Fact]
+    public void ARewardedAdWatchedForAGrowthRestartsTheInterstitialWait()
+    {
+        StartGame();
+        PlayerLoop.RunFrames(60);
+        var data = MainManager.instance.data;
+        data.user.firstTimeInterstitialDuration = 30;
+        typeof(AdData).GetField("_interstitialTime", Private).SetValue(data.game.ad, DateTime.Now.AddHours(-1));
+        MaxSdk.interstitialReady = MaxSdk.rewardedReady = true;
+        try
+        {
+            Assert.True(data.game.ad.IsShowInterstitial(data));
+            var hp = UnityEngine.Object.FindObjectOfType<LevelUiHpGrowthButton>();
+            hp.StartCoroutine(hp.CoShowReward());
+            PlayerLoop.RunFrames(2);
+            Assert.Equal(1, data.user.playerHpLevel);
+            Assert.False(data.game.ad.IsShowInterstitial(data));
+        }
+        finally
+        {
+            MaxSdk.interstitialReady = MaxSdk.rewardedReady = false;
+        }
+    }
+
+    [Fact]
     public void AdjustResponsesRoundTripAndGranularOptionsPairUp()
     {
         var success = new AdjustSessionSuccess();

@@ -47,6 +47,32 @@ public class SkillTests : EngineTest
     }
 
     [Fact]
+    public void TheFirstLevelHintsTheFirstSkillUntilOneIsPlayedAndTheCursorFollowsThePointer()
+    {
+        var input = Scene.Build();
+        PlayerLoop.RunFrames(60);
+        var data = MainManager.instance.data;
+        var hint = data.level.ui.tutorial;
+        var cursor = GameObject.Find("Canvas/LevelUi/Cursor/Root");
+        Assert.True(hint.gameObject.activeSelf);
+        Assert.Equal("Fireball", hint.GetComponentInChildren<UnityEngine.UI.Text>().text);
+
+        Input.SetPointer(new Vector2(500, 700), true);
+        PlayerLoop.RunFrame();
+        Assert.Equal(500f, cursor.transform.position.x);
+        Assert.True(cursor.transform.Find("PointerDown").gameObject.activeSelf);
+        Assert.False(cursor.transform.Find("PointerUp").gameObject.activeSelf);
+
+        Stroke(input, Enumerable.Range(0, 9).Select(i => new Vector2(300 + 50 * i, 700)).ToArray());
+        PlayerLoop.RunFrames(5);
+        Assert.False(data.level.tutorial);
+        Assert.False(hint.gameObject.activeSelf);
+        data.level.cleared = true;
+        PlayerLoop.RunFrame();
+        Assert.False(cursor.activeSelf);
+    }
+
+    [Fact]
     public void AMatchingShapeScoresAboveOneThatDoesNot()
     {
         var forward = Shape(InputDir.Fwd, InputDir.Fwd);

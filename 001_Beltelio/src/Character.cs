@@ -101,6 +101,7 @@ public class Character : MonoBehaviour
         killed = false;
         isStun = false;
         isFloating = false;
+        maxVelocity = data.character.maxVelocity;
         currentAttack = default;
         humanoid = GetComponentInChildren<Animator>();
         humanoidRigidbody = GetComponent<Rigidbody>();

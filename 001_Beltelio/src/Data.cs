@@ -22,7 +22,6 @@ public partial class Data
     public PlayerBuff playerBuff = new PlayerBuff();
     public PlayerWin playerWin = new PlayerWin();
     public GameStatus gameStatus = new GameStatus();
-    public GameIncompleteStatus gameIncompleteStatus = new GameIncompleteStatus();
     /// <summary>
     /// Ragdoll joint drive of the characters (ActiveRagdollJoint).
     /// </summary>
@@ -67,6 +66,8 @@ public partial class Data
     {
         user.StartLevel();
         level.StartLevel();
+        // The very first level teaches the first skill; it stays a tutorial until a skill is played.
+        level.tutorial = user.level == 0;
         attacks.Clear();
         inputs.Clear();
         time = 0f;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using Cinemachine;
 using UnityEngine;
 using UnityEngine.Playables;
@@ -41,6 +42,9 @@ public class Enemy : Character
         originalPosition = transform.position;
         playableDirector = GetComponentInChildren<PlayableDirector>();
         UpdateDirection(data, 1f);
+        // Its skills run the same commands as the player's, with an attack trigger of their own.
+        attackTriggers.Add(new AttackTrigger { isTrigger = true });
+        skillData[AttackType.TWO_STEP] = SkillMasterData.GetAllSkillMaster().Select(a => SkillMasterData.GetSkillData(a.skillName, this)).ToList();
         // The first skill comes after the idle timer of the trigger chosen at no counts.
         enemyAttackMaster = enemyLevel.GetSkillTrigger(damageCount, attackCount);
         skillTriggerTime = UnityEngine.Random.Range(enemyAttackMaster.idleMinTime, enemyAttackMaster.idleMaxTime);
@@ -91,11 +95,15 @@ public class Enemy : Character
     /// </summary>
     public IEnumerator CoHitStop(Data data, float velocity, int lifeIndex = 0)
     {
-        yield break;
+        // Its motion holds a hundredth of a second per unit of the hit's speed, at most 0.1 s.
+        var life = data.level.enemies[lifeIndex];
+        life.humanoid.speed = 0f;
+        yield return new WaitForSeconds(Mathf.Min(0.1f, velocity / 100f));
+        life.humanoid.speed = 1f;
     }
 
     /// <summary>
-    /// Completes immediately; updateDirection defaults to true.
+    /// Plays the trigger's skill, then its hit; updateDirection defaults to true.
     /// </summary>
     public IEnumerator CoPlaySkill(Data data, SkillTrigger skillTrigger, bool updateDirection = true)
     {
@@ -103,8 +111,11 @@ public class Enemy : Character
         {
             UpdateDirection(data, 1f);
         }
-        OnBeginSKill(data, null);
+        // The trigger's skill is the one of the same name: its command runs as the player's does.
+        var skillData = SkillMasterData.GetSkillData(skillTrigger.name, this);
+        OnBeginSKill(data, skillData);
         humanoid.SetTrigger(skillTrigger.animationName);
+        yield return skillData.command.CoExecute(skillTrigger.skillSearchInputs);
         // The wind-up, the hit, then the follow-through.
         yield return ManualCoroutine.CoWait(0.4f);
         Attack(data);

@@ -163,6 +163,7 @@ public class Level : MonoBehaviour
             return;
         }
         data.level.ui.skillName.SetSkill( skill.skillMaster );
+        data.level.ui.tutorial.EndTutorial( data );
         player.StartCoroutine( player.CoPlaySkill( data, skill ) );
     }
 

@@ -21,6 +21,7 @@ public class LevelManager : MonoBehaviour {
 		_maxLevel = _levelList.names.Count;
 		_ui.rewardSkill.Initialize(data);
 		_ui.userSkill.Initialize();
+		_ui.cursor.Initialize(data);
 	}
 	/// <summary>
 	/// Game start, once before the first level (MainManager.CoStartGame).

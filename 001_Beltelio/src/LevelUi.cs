@@ -20,6 +20,10 @@ public class LevelUi : MonoBehaviour
     public LevelUiIncomeRewardButton incomeRewardButton;
     public LevelUiSkillName skillName;
     public LevelUiTutorial tutorial;
+    /// <summary>
+    /// The cursor over the finger while a level plays.
+    /// </summary>
+    public UiCursor cursor;
     public LevelUiClearLevel clearLevel;
     public LevelUiFailLevel failLevel;
     /// <summary>
@@ -63,6 +67,7 @@ public class LevelUi : MonoBehaviour
         settingButton.StartLevel(data);
         incomeRewardButton.Set(data);
         skillName.StartLevel();
+        tutorial.StartLevel(data);
     }
 
     public void ClearLevel()

@@ -119,6 +119,7 @@ public abstract class LevelUiGrowthButtonBase : UiButton
         if (_systemService.RewardedReady)
         {
             yield return _systemService.CoShowRewarded();
+            data.game.ad.OnRewardedAdEnd();
             if (_systemService.LastRewardedReceived == false)
             {
                 yield break;

@@ -3,8 +3,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Shown while a level is played; a click opens the setting window. Hidden during the skill
-/// preview and the reward.
+/// Shown while a level is played; a click opens the setting window. Hidden while the reward
+/// window is open and shown again with the skill preview after it, as the level number is.
 /// </summary>
 public class LevelUiSettingButton : UiButton
 {
@@ -21,7 +21,7 @@ public class LevelUiSettingButton : UiButton
 
     public void StartSkillPreview()
     {
-        _root.gameObject.SetActive(false);
+        _root.gameObject.SetActive(true);
     }
 
     public void OnOpenReward()

@@ -19,6 +19,32 @@ public class LevelUiTutorial : MonoBehaviour
     private ManualCoroutine coroutine = new ManualCoroutine();
 
     /// <summary>
+    /// レベル開始時の処理: a tutorial level asks for the hint of the player's first skill, which
+    /// Set lays out on the next frame; any other level shows none.
+    /// </summary>
+    public void StartLevel(Data data)
+    {
+        coroutine.Stop();
+        gameObject.SetActive(false);
+        if (data.level.tutorial)
+        {
+            data.uiStyle.skillName = MasterData.skills[0].skillName;
+            data.uiStyle.onModified = true;
+        }
+    }
+
+    /// <summary>
+    /// スキル発動時の処理: the first skill played ends the tutorial and the hint goes.
+    /// </summary>
+    public void EndTutorial(Data data)
+    {
+        data.level.tutorial = false;
+        data.uiStyle.onModified = false;
+        coroutine.Stop();
+        gameObject.SetActive(false);
+    }
+
+    /// <summary>
     /// データが変更した時の時の処理
     /// </summary>
     public void Set(Data data)

@@ -53,6 +53,10 @@ public class Player : Character {
 		direction = data.level.enemy.transform.position.x > transform.position.x ? 1 : -1;
 		attackTriggers.Add(new AttackTrigger { isTrigger = true });
 		skillData[AttackType.TWO_STEP] = SkillMasterData.GetAllSkillMaster().Select(a => SkillMasterData.GetSkillData(a.skillName, this)).ToList();
+
+		// The skills the player carries drive its joints after each drawn skill (CoPlaySkill).
+		data.playerSkill = GetComponentsInChildren<PlayerSkill>().ToList();
+		data.playerSkill.ForEach(a => a.StartLevel());
 	}
 
 	public void JustPointerDown(Data data) {
@@ -151,7 +155,7 @@ public class Player : Character {
 
 			// Skipped ticks still spend the budget, so a stalled attack runs out instead of
 			// looping forever.
-			if (data.gameIncompleteStatus.isNotCompleted ||
+			if (data.IsPlaying() == false ||
 			    attack == null || rigidbody == null ||
 			    attack.isReachable == false ||
 			    rigidbody.gameObject.activeInHierarchy == false) {
@@ -274,7 +278,7 @@ public class Player : Character {
 
 			enemy.Damage(data, new(data, physicsDamage));
 
-			if (data.gameIncompleteStatus.isCompleted) {
+			if (data.IsPlaying()) {
 				enemy.StartCoroutine(enemy.CoHitStop(data, rigidbodyVelocity));
 			}
 
@@ -295,7 +299,7 @@ public class Player : Character {
 			i += rigidbodyPlayerWaitTime;
 			yield return null;
 
-			var splashes = data.gameIncompleteStatus.isCompleted ?
+			var splashes = data.IsPlaying() ?
 				NormalPrefabWorld.instance.explodeVfxSplashes :
 				NormalPrefabWorld.instance.splashVfxSplashes;
 

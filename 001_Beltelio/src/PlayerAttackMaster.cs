@@ -25,8 +25,15 @@ public class PlayerAttackMaster : IPlayerParameterMaster
 
 	public float currentNormalized;
 
+	/// <summary>
+	/// Drives the bone's joints with the base spring raised by the charge: a full charge doubles it.
+	/// </summary>
 	public void ApplyTorque(Data data)
 	{
+		foreach (var joint in data.playerBuff.GetJoints(data, boneType))
+		{
+			joint.SetRotationSpring(data.character.torque.spring * (1f + currentNormalized));
+		}
 	}
 
 	[Token(Token = "0x17000021")]

@@ -109,6 +109,7 @@ public class UiRewardSkill : MonoBehaviour
             if (rewardButton.justClicked)
             {
                 yield return data.game.system.CoShowRewarded();
+                data.game.ad.OnRewardedAdEnd();
                 if (data.game.system.LastRewardedReceived)
                 {
                     GetSkill(data, skillMaster);

@@ -17,12 +17,16 @@ public class UiSkillPreview : MonoBehaviour
     private ManualCoroutine coroutine = new ManualCoroutine();
     private Player player;
     private Enemy enemyPrefab;
+    private SkillTrigger[] skillTriggers;
+    private SkillTrigger skillTrigger;
     public void Initialize(Data data)
     {
         
         // Sized once from the screen at initialize; a later resolution change does not resize it.
         renderTexture = new RenderTexture(Screen.width, Screen.height, 16, RenderTextureFormat.ARGB32);
         camera.targetTexture = renderTexture;
+        // The demo's own skills, found before any round puts copies under the world root.
+        skillTriggers = GetComponentsInChildren<SkillTrigger>(true);
     }
     public IEnumerator CoOpen(Data data, SkillMaster skillMaster)
     {
@@ -36,6 +40,8 @@ public class UiSkillPreview : MonoBehaviour
         player = Copy(data.level.player);
         player.transform.SetParent(worldRoot, false);
         player.SetTagRecursive("Player");
+        // The demo's skill: the one the reward skill's row names.
+        skillTrigger = System.Array.Find(skillTriggers, a => a.name == skillMaster.rewardEnemySkill);
         
         // The level's enemy is the prefab used for every demo round.
         enemyPrefab = data.level.enemy;
@@ -58,6 +64,8 @@ public class UiSkillPreview : MonoBehaviour
     }
     private IEnumerator CoPlaySkill(Data data, SkillMaster skillMaster, System.Action onComplete)
     {
+        // Each round starts with the player back at the skill's place.
+        player.transform.localPosition = skillMaster.rewardPlayerOffset;
         {
             // Enemies are instantiated each round and destroyed at its end with the skill copy.
             Enemy enemy = Copy(enemyPrefab);
@@ -107,24 +115,34 @@ public class UiSkillPreview : MonoBehaviour
         // Set false by the inner coroutine once the skill motion finishes; the loop below polls it
         // each frame.
         bool wait = true;
-        StartCoroutine(CoPlaySkill(data, player, 1.0f));
-        IEnumerator CoPlaySkill(Data data, Character playerSkill, float delay)
+        StartCoroutine(CoPlaySkill(data, skillTrigger, skillMaster.rewardPlayerWaitTime));
+        IEnumerator CoPlaySkill(Data data, SkillTrigger playerSkill, float delay)
         {
             yield return new WaitForSeconds(delay);
+            // The player plays the skill: its motion and the joint drive of the skill's bone.
+            player.GetComponent<Animator>().SetTrigger(playerSkill.animationName);
+            StartCoroutine(player.CoPlaySkillPreview(data, playerSkill));
             // The player's skill is copied and tagged as an enemy skill, and both move toward x =
             // 0 at the player's height.
-            Character enemySkill = Copy(playerSkill);
+            SkillTrigger enemySkill = Instantiate(playerSkill);
             enemySkill.transform.SetParent(worldRoot, false);
+            enemySkill.transform.position = player.transform.position;
             enemySkill.SetTagRecursive("Enemy");
-            Vector3 to = new Vector3(0, playerSkill.transform.position.y);
+            Vector3 to = new Vector3(0, player.transform.position.y);
             yield return Ease.CoLerp(0.4f, (ratio) =>
             {
                 // Lerping from the current position each frame makes the motion ease out rather
                 // than move linearly.
-                playerSkill.transform.position = Vector3.Lerp(playerSkill.transform.position, to, ratio);
+                player.transform.position = Vector3.Lerp(player.transform.position, to, ratio);
                 enemySkill.transform.position = Vector3.Lerp(enemySkill.transform.position, to, ratio);
             });
-            yield return (new WaitForSeconds(0.25f));
+            yield return (new WaitForSeconds(skillMaster.rewardEnemyKillTime));
+            // The skill has reached the enemies: they are beaten and go limp.
+            foreach (Enemy enemy in worldRoot.GetComponentsInChildren<Enemy>())
+            {
+                enemy.killed = true;
+                enemy.GetComponent<ActiveRagdoll>().SetRotationSpring(0f);
+            }
             wait = false;
         }
         while (wait == true)

@@ -24,6 +24,8 @@ namespace Beltelio
         [SerializeField] private Text versionsText;
         [SerializeField] private Text resolutionText;
         [SerializeField] private Text testGroupText;
+        [SerializeField] private Text levelTimeText;
+        [SerializeField] private Text recentEventsText;
         [SerializeField] private Toggle fpsToggle;
         [SerializeField] private Button mediationDebuggerButton;
         [SerializeField] private Button closeButton;
@@ -39,6 +41,7 @@ namespace Beltelio
             this.closeButton.onClick.AddListener(this.OnClickClose);
             this.fpsToggle.onValueChanged.AddListener(this.OnToggleFpsView);
 
+            this.versionsText.text = "VERSION " + Application.version;
             this.testGroupText.text = "TEST GROUP " + "None";
             this.fpsToggle.SetIsOnWithoutNotify(CheatConfig.DebugFpsViewVisible);
             this.visibleRoot.SetActive(false);
@@ -106,6 +109,16 @@ namespace Beltelio
         private void Update()
         {
             this.UpdateResolutionText();
+            this.UpdateLoadDataText();
+        }
+
+        /// <summary>
+        /// レベルの経過時間 (サスペンド中を除く) と直近のイベント
+        /// </summary>
+        private void UpdateLoadDataText()
+        {
+            this.levelTimeText.text = $"LEVEL TIME {(DateTime.Now - this.loadData.levelStartTime).TotalSeconds:0.0}";
+            this.recentEventsText.text = "RECENT EVENTS\n" + string.Join("\n", this.loadData.recentEvents);
         }
 
         private void UpdateResolutionText()

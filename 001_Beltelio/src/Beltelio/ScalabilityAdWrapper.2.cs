@@ -22,7 +22,7 @@ namespace Beltelio
         }
 
         /// <summary>
-        /// バナーの用意ができるまで待ってから表示する
+        /// バナーの用意ができるまで待ってから、画面の下端からspacing (ピクセル) 空けて表示する
         /// </summary>
         public IEnumerator CreateBanner(float spacing)
         {
@@ -30,6 +30,11 @@ namespace Beltelio
             {
                 yield return null;
             }
+
+            // MAXの座標はdpで左上が原点。アダプティブバナーは画面の横幅いっぱい
+            var density = MaxSdkUtils.GetScreenDensity();
+            var y = (Screen.height - spacing) / density - MaxSdkUtils.GetAdaptiveBannerHeight();
+            MaxSdk.UpdateBannerPosition(this.adKeys.MaxBannerAdUnitId, 0f, y);
 
             if (this.bannerEnabled)
             {

@@ -24,6 +24,7 @@ namespace Beltelio
             MaxSdk.SetHasUserConsent(true);
             MaxSdk.SetDoNotSell(false);
             MaxSdk.SetVerboseLogging(false);
+            MaxSdk.SetSdkKey(this.adKeys.MaxSdkKey);
             MaxSdk.InitializeSdk();
         }
 
@@ -31,6 +32,7 @@ namespace Beltelio
         {
             if (this.hiddenCommand.IsReload())
             {
+                SceneManager.LoadScene(SceneManager.GetActiveScene().name);
             }
         }
 
