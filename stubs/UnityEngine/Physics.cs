@@ -144,7 +144,16 @@ namespace UnityEngine
         public static implicit operator int(LayerMask m) => m.value;
         public static implicit operator LayerMask(int v) => new LayerMask { value = v };
         public static int GetMask(params string[] names) => names.Aggregate(0, (m, n) => m | (1 << NameToLayer(n)));
-        public static int NameToLayer(string name) => name switch { "Default" => 0, "TransparentFX" => 1, "Ignore Raycast" => 2, "Water" => 4, "UI" => 5, _ => 8 + (System.Math.Abs(name.GetHashCode()) % 24) };
+        /// <summary>The project's layer list: Unity's built-in layers, then each new name takes the next free user layer.</summary>
+        private static readonly List<string> _layers = new List<string> { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI", null, null };
+        public static int NameToLayer(string name)
+        {
+            var index = _layers.IndexOf(name);
+            if (index >= 0) return index;
+            if (_layers.Count == 32) return -1;
+            _layers.Add(name);
+            return _layers.Count - 1;
+        }
     }
 
     public static class Physics
