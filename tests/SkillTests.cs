@@ -44,6 +44,11 @@ public class SkillTests : EngineTest
         var fireball = Object.FindObjectsOfType<Fireball>().Single();
         Assert.True(fireball.IsActive);
         Assert.True(fireball.transform.position.x > data.level.player.transform.position.x + 1f);
+
+        // It passes what is not its target and stops where it meets the enemy.
+        PlayerLoop.RunFrames(30);
+        Assert.False(fireball.IsActive);
+        Assert.InRange(fireball.transform.position.x, 0.5f, data.level.enemy.transform.position.x);
     }
 
     [Fact]

@@ -67,10 +67,15 @@ public class FireballStrategy : ProjectileStrategy
         var isHit = false;
         var startPos = projectile.transform.position;
 
-        // Hit handling: the projectile stops, and resets either when the struck object finishes
-        // exploding or at once if it cannot explode.
+        // Hit handling: on the owner's target the projectile stops, and resets either when the
+        // struck object finishes exploding or at once if it cannot explode.
         projectile.OnHit.AddListener(other =>
         {
+            // As the Eruption does, only the owner's target stops the fireball.
+            if (!IsTarget(other))
+            {
+                return;
+            }
             isHit = true;
             projectile.Stop();
 

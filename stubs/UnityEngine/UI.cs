@@ -14,7 +14,6 @@ namespace UnityEngine.Events
     {
         private readonly List<UnityAction> _listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) => _listeners.Add(call);
-        public void RemoveListener(UnityAction call) => _listeners.Remove(call);
         public void RemoveAllListeners() => _listeners.Clear();
         public void Invoke() { foreach (var l in _listeners.ToList()) l(); }
     }
@@ -22,8 +21,6 @@ namespace UnityEngine.Events
     {
         private readonly List<UnityAction<T0>> _listeners = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> call) => _listeners.Add(call);
-        public void RemoveListener(UnityAction<T0> call) => _listeners.Remove(call);
-        public void RemoveAllListeners() => _listeners.Clear();
         public void Invoke(T0 arg) { foreach (var l in _listeners.ToList()) l(arg); }
     }
 }
@@ -34,8 +31,6 @@ namespace UnityEngine.EventSystems
     public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
     public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
     public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
-    public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
-    public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
     public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
     public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
     public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
@@ -47,9 +42,7 @@ namespace UnityEngine.EventSystems
         public Vector2 position { get; set; }
         public Vector2 pressPosition { get; set; }
         public Vector2 delta { get; set; }
-        public int pointerId { get; set; }
         public GameObject pointerPress { get; set; }
-        public GameObject pointerEnter { get; set; }
         public bool dragging { get; set; }
     }
 
@@ -58,9 +51,6 @@ namespace UnityEngine.EventSystems
     {
         private static EventSystem _current;
         public static EventSystem current { get => _current != null ? _current : _current = new GameObject("EventSystem").AddComponent<EventSystem>(); set => _current = value; }
-        public GameObject currentSelectedGameObject { get; private set; }
-        public bool IsPointerOverGameObject() => false;
-        public void SetSelectedGameObject(GameObject go) => currentSelectedGameObject = go;
         private static void Execute<T>(GameObject target, Action<T> call) where T : IEventSystemHandler
         {
             if (target == null || !target.activeInHierarchy) return;
@@ -86,29 +76,7 @@ namespace UnityEngine.EventSystems
 
 namespace UnityEngine
 {
-    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
-    public class Canvas : Behaviour
-    {
-        public RenderMode renderMode { get; set; }
-        public Camera worldCamera { get; set; }
-        public int sortingOrder { get; set; }
-        public float scaleFactor { get; set; } = 1f;
-    }
-    public class CanvasGroup : Behaviour
-    {
-        public float alpha { get; set; } = 1f;
-        public bool interactable { get; set; } = true;
-        public bool blocksRaycasts { get; set; } = true;
-    }
-    public static class RectTransformUtility
-    {
-        public static bool ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint)
-        {
-            localPoint = (Vector2)rect.InverseTransformPoint(cam == null ? (Vector3)screenPoint : cam.ScreenToWorldPoint(new Vector3(screenPoint.x, screenPoint.y, 0)));
-            return true;
-        }
-        public static Vector2 WorldToScreenPoint(Camera cam, Vector3 world) => cam == null ? (Vector2)world : (Vector2)cam.WorldToScreenPoint(world);
-    }
+    public class Canvas : Behaviour { }
 }
 
 namespace UnityEngine.UI
@@ -117,48 +85,31 @@ namespace UnityEngine.UI
     public abstract class Graphic : UIBehaviour
     {
         public virtual Color color { get; set; } = Color.white;
-        public bool raycastTarget { get; set; } = true;
-        public virtual Material material { get; set; }
         public RectTransform rectTransform => transform as RectTransform;
-        public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) => color = new Color(color.r, color.g, color.b, alpha);
         public void SetAllDirty() { }
     }
-    public abstract class MaskableGraphic : Graphic { public bool maskable { get; set; } = true; }
+    public abstract class MaskableGraphic : Graphic { }
     public class Image : MaskableGraphic
     {
         public enum Type { Simple, Sliced, Tiled, Filled }
-        public enum FillMethod { Horizontal, Vertical, Radial90, Radial180, Radial360 }
         public Sprite sprite { get; set; }
         public Type type { get; set; }
-        public FillMethod fillMethod { get; set; }
         public float fillAmount { get; set; } = 1f;
-        public bool preserveAspect { get; set; }
-        public void SetNativeSize() { }
     }
-    public class RawImage : MaskableGraphic { public Texture texture { get; set; } public Rect uvRect { get; set; } }
+    public class RawImage : MaskableGraphic { public Texture texture { get; set; } }
     public class Text : MaskableGraphic
     {
         public virtual string text { get; set; } = "";
         public int fontSize { get; set; } = 14;
-        public TextAnchor alignment { get; set; }
-        public Font font { get; set; }
         /// <summary>Plain text width: half the font size per character.</summary>
         public float preferredWidth => (text ?? "").Length * fontSize * 0.5f;
     }
-    public class Font : Object { }
-    public class Outline : MonoBehaviour { public Color effectColor { get; set; } }
-    public class Shadow : MonoBehaviour { public Color effectColor { get; set; } }
-    public class Mask : MonoBehaviour { }
-    public class LayoutElement : MonoBehaviour { }
 
     public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler
     {
         public bool interactable { get; set; } = true;
-        public Graphic targetGraphic { get; set; }
-        public Image image { get => targetGraphic as Image; set => targetGraphic = value; }
         public virtual void OnPointerDown(PointerEventData eventData) { }
         public virtual void OnPointerUp(PointerEventData eventData) { }
-        public void Select() { }
     }
     public class Button : Selectable, IPointerClickHandler
     {
@@ -171,32 +122,15 @@ namespace UnityEngine.UI
         public class ToggleEvent : Events.UnityEvent<bool> { }
         private bool _isOn;
         public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
-        public Graphic graphic { get; set; }
         public bool isOn { get => _isOn; set { if (_isOn == value) return; _isOn = value; onValueChanged.Invoke(value); } }
         public void SetIsOnWithoutNotify(bool value) => _isOn = value;
         public virtual void OnPointerClick(PointerEventData eventData) { if (interactable) isOn = !isOn; }
     }
-    public class Slider : Selectable
-    {
-        public class SliderEvent : Events.UnityEvent<float> { }
-        public float value { get; set; }
-        public float minValue { get; set; }
-        public float maxValue { get; set; } = 1f;
-        public SliderEvent onValueChanged { get; set; } = new SliderEvent();
-    }
-    public class ScrollRect : UIBehaviour { public RectTransform content { get; set; } public Vector2 normalizedPosition { get; set; } public float verticalNormalizedPosition { get; set; } }
-    public class CanvasScaler : UIBehaviour { public Vector2 referenceResolution { get; set; } public float matchWidthOrHeight { get; set; } }
-    public class GraphicRaycaster : UIBehaviour { }
-}
-
-namespace UnityEngine
-{
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 }
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene { public string name { get; internal set; } public int buildIndex { get; internal set; } public bool IsValid() => true; }
+    public struct Scene { public string name { get; internal set; } }
     public enum LoadSceneMode { Single, Additive }
     /// <summary>Holds one scene; loading calls the host's scene builder, which the host sets.</summary>
     public static class SceneManager
@@ -205,6 +139,5 @@ namespace UnityEngine.SceneManagement
         private static Scene _active = new Scene { name = "Main" };
         public static Scene GetActiveScene() => _active;
         public static void LoadScene(string name, LoadSceneMode mode = LoadSceneMode.Single) { _active = new Scene { name = name }; sceneBuilder?.Invoke(name); }
-        public static void LoadScene(int index, LoadSceneMode mode = LoadSceneMode.Single) => LoadScene(_active.name, mode);
     }
 }
