@@ -148,11 +148,13 @@ public class CombatTests : EngineTest
         var enemy = data.level.enemy;
         var player = data.level.player;
 
-        // The Fireball trigger launches a fireball from the enemy's hand toward the player.
+        // The Fireball trigger launches a fireball from the enemy's hand; it stops where it meets the player.
         enemy.coSkill.Run(enemy.CoPlaySkill(data, enemy.GetComponentsInChildren<SkillTrigger>().First(a => a.name == "Fireball")));
-        PlayerLoop.RunFrames(30);
+        PlayerLoop.RunFrames(10);
         var fireball = Object.FindObjectsOfType<Fireball>().Single(a => a.IsActive);
-        Assert.True(fireball.transform.position.x < enemy.transform.position.x);
+        PlayerLoop.RunFrames(30);
+        Assert.False(fireball.IsActive);
+        Assert.InRange(fireball.transform.position.x, player.transform.position.x, player.transform.position.x + 1f);
         PlayerLoop.RunFrames(60);
         Assert.Equal(1, enemy.attackCount);
         Assert.Equal(MasterData.playerHps[0].value - MasterData.enemyLevels[0].attack, player.hp);

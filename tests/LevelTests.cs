@@ -65,4 +65,36 @@ public class LevelTests : EngineTest
         Assert.True(data.level.loop);
         Assert.Equal("Level001", data.game.level.GetLevelPrefab(6).name);
     }
+
+    [Fact]
+    public void TheStageItemsRunWithTheLevelAndTheWaterKeepsWhoFallsIn()
+    {
+        Scene.Build();
+        PlayerLoop.RunFrames(60);
+        var data = MainManager.instance.data;
+        var car = data.level.stage.transform.Find("Car/Body");
+        var wheel = car.Find("FrontWheel");
+        var propeller = data.level.stage.transform.Find("Plane/Propeller");
+        var start = car.position;
+        var turn = propeller.localRotation;
+        PlayerLoop.RunFrames(60);
+
+        // One second at 6 units a second along the car's forward, the wheels turning with it.
+        Assert.True(car.position == start + car.forward * 6f);
+        Assert.NotEqual(Quaternion.identity, wheel.localRotation);
+        Assert.NotEqual(turn, propeller.localRotation);
+
+        // The player steps past the ground's edge into the water, twice: it is kept once.
+        var player = data.level.player;
+        var water = data.level.stage.GetComponentInChildren<LevelStargeWater>();
+        var kept = (System.Collections.Generic.List<Character>)typeof(LevelStargeWater)
+            .GetField("characters", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(water);
+        player.transform.position = new Vector3(15f, 0f, 0f);
+        PlayerLoop.RunFrames(5);
+        player.transform.position = new Vector3(-2f, 0f, 0f);
+        PlayerLoop.RunFrames(5);
+        player.transform.position = new Vector3(15f, 0f, 0f);
+        PlayerLoop.RunFrames(5);
+        Assert.Equal(new Character[] { player }, kept);
+    }
 }
