@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -23,6 +24,9 @@ public abstract class EngineTest : IDisposable
         // MainManager keeps the first instance it saw; a new scene starts without one.
         typeof(MainManager).GetProperty("instance").SetValue(null, null);
     }
+
+    /// <summary>The text of the Text at this path.</summary>
+    protected static string Text(string path) => GameObject.Find(path).GetComponent<Text>().text;
 
     public void Dispose()
     {

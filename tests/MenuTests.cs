@@ -35,7 +35,6 @@ public class MenuTests : EngineTest, System.IDisposable
         PlayerLoop.RunFrame();
     }
 
-    private static string Text(string path) => GameObject.Find(path).GetComponent<Text>().text;
 
     [Fact]
     public void AClickLastsOneFrameAndTheUserSkillWindowOpensToRest()

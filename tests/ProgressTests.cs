@@ -5,7 +5,6 @@ using Xunit;
 
 public class ProgressTests : EngineTest
 {
-    private static string Text(string path) => GameObject.Find(path).GetComponent<Text>().text;
 
     private static T Button<T>(string name) where T : Component =>
         GameObject.Find("Canvas/LevelUi/Growth/" + name).GetComponent<T>();

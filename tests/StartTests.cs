@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class StartTests : EngineTest
@@ -15,7 +14,7 @@ public class StartTests : EngineTest
         var data = MainManager.instance.data;
         Assert.Same(data.game.level, Object.FindObjectOfType<LevelManager>());
         Assert.Equal("Level001(Clone)", data.level.root.name);
-        Assert.Equal("1", GameObject.Find("Canvas/LevelUi/LevelNumber/Root/Text").GetComponent<Text>().text);
+        Assert.Equal("1", Text("Canvas/LevelUi/LevelNumber/Root/Text"));
     }
 
     private static IEnumerator Steps(List<string> log, string name, IEnumerator nested = null)

@@ -84,9 +84,6 @@ namespace UnityEngine
             {
                 if (pair.Key is Component c && !(c is Transform)) CopyFields(c, pair.Value, map);
             }
-            copy.transform.localPosition = source.transform.localPosition;
-            copy.transform.localRotation = source.transform.localRotation;
-            copy.transform.localScale = source.transform.localScale;
             if (copy.activeInHierarchy) copy.AwakeTree();
             return copy;
         }
@@ -408,7 +405,7 @@ namespace UnityEngine
             return t;
         }
 
-        internal virtual void CopyTo(Transform other)
+        internal void CopyTo(Transform other)
         {
             other.localPosition = localPosition; other.localRotation = localRotation; other.localScale = localScale;
             other.parentField = parentField;
@@ -425,11 +422,6 @@ namespace UnityEngine
         public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
         public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
         public Rect rect => new Rect(-sizeDelta.x * pivot.x, -sizeDelta.y * pivot.y, sizeDelta.x, sizeDelta.y);
-        internal override void CopyTo(Transform other)
-        {
-            base.CopyTo(other);
-            if (other is RectTransform r) { r.sizeDelta = sizeDelta; r.anchorMin = anchorMin; r.anchorMax = anchorMax; r.pivot = pivot; }
-        }
         internal void CopyTo(RectTransform r) { r.sizeDelta = sizeDelta; r.anchorMin = anchorMin; r.anchorMax = anchorMax; r.pivot = pivot; }
     }
 
