@@ -23,6 +23,10 @@ public class LevelTests : EngineTest
         PlayerLoop.RunFrames(90);
         Assert.Same(first, data.level.root);
         Input.PressKey(KeyCode.Space);
+        // The reward window opens over the cleared level; the next level starts once it is closed.
+        PlayerLoop.RunFrames(600);
+        Assert.Same(first, data.level.root);
+        EventSystem.current.Click(GameObject.Find("Canvas/LevelUi/RewardSkill/Root/NextButton"), Vector2.zero);
         PlayerLoop.RunFrames(2);
         Assert.True(first == null);
         var second = data.level.root;

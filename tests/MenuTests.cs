@@ -90,14 +90,20 @@ public class MenuTests : EngineTest, System.IDisposable
         Assert.Equal("60%", Text(bar + "/Ratio"));
         Assert.Equal(240f, GameObject.Find(bar + "/Bg/Fg").GetComponent<RectTransform>().sizeDelta.x, 3);
         Assert.False(GameObject.Find(window + "/GetButton/Root").activeSelf);
+        // With no rewarded ad ready, GET NOW (AD) counts no ad and gives nothing.
+        Click(window + "/RewardButton");
+        Assert.Contains("\"rewardedCount\":0", PlayerPrefs.GetString("Beltelio.HyperCasual.SystemService.SaveData"));
+        Assert.True(GameObject.Find(window).activeSelf);
         Click(window + "/NextButton");
         Assert.False(GameObject.Find(window).activeSelf);
         Assert.Equal(3, data.user.rewardProgress);
 
-        data.user.rewardProgress = 4;
+        // A full progress stays full until the skill is got.
+        data.user.rewardProgress = 5;
         reward.ClearLevel(data);
         PlayerLoop.RunFrames(120);
         Assert.Equal("100%", Text(bar + "/Ratio"));
+        Assert.Equal(5, data.user.rewardProgress);
         Click(window + "/GetButton");
         Assert.False(GameObject.Find(window).activeSelf);
         Assert.Equal(0, data.user.rewardProgress);

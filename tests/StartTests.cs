@@ -9,7 +9,12 @@ public class StartTests : EngineTest
     public void TheGameStartsAndShowsTheFirstLevelNumber()
     {
         Scene.Build();
-        PlayerLoop.RunFrames(60);
+        // The cover fades from opaque to clear in 0.5 s, then hides.
+        PlayerLoop.RunFrames(16);
+        var fade = GameObject.Find("Canvas/LevelUi/Fade");
+        Assert.InRange(fade.GetComponent<UnityEngine.UI.Image>().color.a, 0.4f, 0.6f);
+        PlayerLoop.RunFrames(44);
+        Assert.False(fade.activeSelf);
 
         var data = MainManager.instance.data;
         Assert.Same(data.game.level, Object.FindObjectOfType<LevelManager>());

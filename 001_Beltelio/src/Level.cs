@@ -66,6 +66,11 @@ public class Level : MonoBehaviour
         if ( data.level.cleared )
         {
             data.level.ui.rewardSkill.ClearLevel( data );
+            // The next level starts once the reward window is closed.
+            while ( data.level.ui.rewardSkill.opened )
+            {
+                yield return null;
+            }
         }
         if ( data.game.ad.IsShowInterstitial( data ) )
         {

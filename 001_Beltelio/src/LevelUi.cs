@@ -36,17 +36,17 @@ public class LevelUi : MonoBehaviour
 
     /// <summary>
     /// The cover goes from opaque to clear in 0.5 seconds, then hides. The caller steps this with
-    /// MoveNext, so the fade is stepped here frame by frame rather than yielded as a nested
-    /// coroutine.
+    /// plain MoveNext, so the fade, whose curve is a nested coroutine, is stepped here frame by
+    /// frame through a ManualCoroutine.
     /// </summary>
     public IEnumerator CoFadeIn()
     {
         _fade.gameObject.SetActive(true);
         Color color = _fade.color;
-        IEnumerator it = Ease.CoLerp(0.5f, 1f, 0f, (alpha) =>
+        ManualCoroutine it = new ManualCoroutine(Ease.CoLerp(0.5f, 1f, 0f, (alpha) =>
         {
             _fade.color = new Color(color.r, color.g, color.b, alpha);
-        });
+        }));
         while (it.MoveNext())
         {
             yield return null;

@@ -13,6 +13,10 @@ public class UiRewardSkill : MonoBehaviour
     private UiSkillPreview preview;
     private RawImage rawImage;
     /// <summary>
+    /// True from a clear that opens the window until it is closed; the level waits on it.
+    /// </summary>
+    public bool opened { get; private set; }
+    /// <summary>
     /// The parts are children of the window, found here; the window starts hidden.
     /// </summary>
     public void Initialize(Data data)
@@ -43,8 +47,9 @@ public class UiRewardSkill : MonoBehaviour
 
     /// <summary>
     /// After a clear: the reward skill in progress moves one step and the window shows it, with
-    /// the get button once the progress is full. The window runs as its own coroutine while the
-    /// next level starts behind it. Opens nothing when no reward skill is left.
+    /// the get button once the progress is full; a full progress stays full until the skill is
+    /// got. The window runs as its own coroutine; the next level starts once it is closed. Opens
+    /// nothing when no reward skill is left.
     /// </summary>
     public void ClearLevel(Data data)
     {
@@ -53,8 +58,10 @@ public class UiRewardSkill : MonoBehaviour
         {
             return;
         }
-        data.user.rewardProgress++;
+        SkillMaster skillMaster = MasterData.skills.FirstOrDefault(x => x.skillName == data.user.prevPreviewSkillName);
+        data.user.rewardProgress = Mathf.Min(data.user.rewardProgress + 1, skillMaster.maxRewardProgress);
         data.user.Save();
+        opened = true;
         StartCoroutine(CoOpen(data));
     }
 
@@ -97,8 +104,8 @@ public class UiRewardSkill : MonoBehaviour
             root.localPosition = new Vector3(0, Mathf.LerpUnclamped(-1000, 0, f), 0);
         });
         root.localPosition = new Vector3(0, 0, 0);
-        // The get button gives the skill; the reward button gives it for a rewarded ad; next
-        // goes on without it.
+        // The get button gives the skill; the reward button gives it for a rewarded ad when one is
+        // ready; next goes on without it.
         while (true)
         {
             if (getButton.justClicked)
@@ -106,7 +113,7 @@ public class UiRewardSkill : MonoBehaviour
                 GetSkill(data, skillMaster);
                 break;
             }
-            if (rewardButton.justClicked)
+            if (rewardButton.justClicked && data.game.system.RewardedReady)
             {
                 yield return data.game.system.CoShowRewarded();
                 data.game.ad.OnRewardedAdEnd();
@@ -128,5 +135,6 @@ public class UiRewardSkill : MonoBehaviour
         nextButton.Initialize(data);
         progress.Initialize(data);
         data.level.ui.StartSkillPreview();
+        opened = false;
     }
 }

@@ -43,8 +43,8 @@ public class UiSkillPreview : MonoBehaviour
         // The demo's skill: the one the reward skill's row names.
         skillTrigger = System.Array.Find(skillTriggers, a => a.name == skillMaster.rewardEnemySkill);
         
-        // The level's enemy is the prefab used for every demo round.
-        enemyPrefab = data.level.enemy;
+        // Loads the enemy prefab used for every demo round.
+        enemyPrefab = Resources.Load<Enemy>(ManualConfig.Path.AddressableEnemy + $"prEnemy_normal_0");
         // Runs four skill rounds in a chain, then reopens, which destroys the player and starts
         // the loop again.
         coroutine.Run(CoPlaySkill(data, skillMaster, () =>
