@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -27,6 +28,13 @@ public abstract class EngineTest : IDisposable
 
     /// <summary>The text of the Text at this path.</summary>
     protected static string Text(string path) => GameObject.Find(path).GetComponent<Text>().text;
+
+    /// <summary>A click on the GameObject at this path, read in the next frame.</summary>
+    protected static void Click(string path)
+    {
+        EventSystem.current.Click(GameObject.Find(path), Vector2.zero);
+        PlayerLoop.RunFrame();
+    }
 
     public void Dispose()
     {

@@ -29,13 +29,6 @@ public class MenuTests : EngineTest, System.IDisposable
         Dispose();
     }
 
-    private static void Click(string path)
-    {
-        EventSystem.current.Click(GameObject.Find(path), Vector2.zero);
-        PlayerLoop.RunFrame();
-    }
-
-
     [Fact]
     public void AClickLastsOneFrameAndTheUserSkillWindowOpensToRest()
     {

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -66,10 +67,11 @@ public class ProgressTests : EngineTest
         hp.Set(data);
         Assert.Equal(1, hp.NextLevelMaster.Level);
         Assert.Equal("1", hp.levelNumber.text);
-        Assert.Equal(MasterData.playerHps[1].Coin.ToString(), hp.coinText.text);
+        Assert.Equal("200", hp.coinText.text);
         Assert.True(hp.coinRoot.gameObject.activeSelf);
 
-        data.user.playerHpLevel = MasterData.playerHps.Count;
+        // Past the last row the button shows MAX.
+        data.user.playerHpLevel = MasterData.playerHps.Count - 1;
         hp.Set(data);
         Assert.Null(hp.NextLevelMaster);
         Assert.Equal("MAX", hp.levelNumber.text);
@@ -80,26 +82,29 @@ public class ProgressTests : EngineTest
     public void AGrowthSpendsItsCostOnlyWhenTheCoinsCoverIt()
     {
         var data = Restart();
-        int cost = MasterData.playerAttacks[0].Coin;
-        data.user.coin = cost + 50;
+        data.user.coin = 150;
 
-        Key(KeyCode.Alpha2);
+        // A click on the button buys as its key does.
+        Click("Canvas/LevelUi/Growth/AttackGrowthButton");
         Assert.Equal(50, data.user.coin);
         Assert.Equal(1, data.user.playerAttackLevel);
         Assert.Equal(1, UserData.Load().playerAttackLevel);
-        Assert.Equal(MasterData.playerAttacks[1].Coin.ToString(), Text("Canvas/LevelUi/Growth/AttackGrowthButton/Coin/Cost"));
+        Assert.Equal("200", Text("Canvas/LevelUi/Growth/AttackGrowthButton/Coin/Cost"));
 
         // Too few coins: nothing is bought.
         Key(KeyCode.Alpha1);
         Assert.Equal(50, data.user.coin);
         Assert.Equal(0, data.user.playerHpLevel);
 
-        // At MAX nothing is bought whatever the coins.
+        // The last step raises the hp the level starts with; then at MAX nothing is bought.
         data.user.coin = 100000;
-        data.user.playerHpLevel = MasterData.playerHps.Count;
-        Button<LevelUiHpGrowthButton>("HpGrowthButton").Set(data);
+        data.user.playerHpLevel = MasterData.playerHps.Last().level;
+        Click("Canvas/LevelUi/RetryButton");
+        var hp = data.level.player.hp;
         Key(KeyCode.Alpha1);
-        Assert.Equal(100000, data.user.coin);
-        Assert.Equal(MasterData.playerHps.Count, data.user.playerHpLevel);
+        Key(KeyCode.Alpha1);
+        Assert.Equal(100000 - MasterData.playerHps.Last().Coin, data.user.coin);
+        Click("Canvas/LevelUi/RetryButton");
+        Assert.True(data.level.player.hp > hp);
     }
 }

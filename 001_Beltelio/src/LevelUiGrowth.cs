@@ -26,12 +26,12 @@ public class LevelUiGrowth : MonoBehaviour
 
     public void Update()
     {
-        if (Input.GetKeyDown(KeyCode.Alpha1))
+        if (Input.GetKeyDown(KeyCode.Alpha1) || hp.justClicked)
         {
             StartCoroutine(CoShowHpReward());
         }
 
-        if (Input.GetKeyDown(KeyCode.Alpha2))
+        if (Input.GetKeyDown(KeyCode.Alpha2) || attack.justClicked)
         {
             StartCoroutine(CoShowAttackReward());
         }

@@ -92,18 +92,19 @@ public static class MasterData
 		// The skills the clears work toward, one after another (UiRewardSkill).
 		rewards.Add("Eruption");
 		rewards.Add("Fireball");
-		// The row of a level holds the value at that level and the coins the next step costs; past
-		// the last row the upgrade is at MAX.
-		PlayerHp(0, 1000, 100);
-		PlayerHp(1, 1150, 200);
-		PlayerHp(2, 1300, 300);
-		PlayerHp(3, 1500, 400);
-		PlayerHp(4, 1700, 500);
-		PlayerAttack(0, 100, 100);
-		PlayerAttack(1, 115, 200);
-		PlayerAttack(2, 130, 300);
-		PlayerAttack(3, 150, 400);
-		PlayerAttack(4, 170, 500);
+		// The row of a level holds the coins of the step from that level and the value it raises
+		// to; the row of level -1 holds the value before any step; past the last row the upgrade
+		// is at MAX.
+		PlayerHp(-1, 1000, 0);
+		PlayerHp(0, 1150, 100);
+		PlayerHp(1, 1300, 200);
+		PlayerHp(2, 1500, 300);
+		PlayerHp(3, 1700, 400);
+		PlayerAttack(-1, 100, 0);
+		PlayerAttack(0, 115, 100);
+		PlayerAttack(1, 130, 200);
+		PlayerAttack(2, 150, 300);
+		PlayerAttack(3, 170, 400);
 		EnemyLevel(0, 1000, 100, 1, "Normal");
 		EnemyLevel(1, 2000, 150, 2, "Normal");
 		EnemyLevel(2, 3000, 200, 3, "Strong");

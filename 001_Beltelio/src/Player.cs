@@ -32,10 +32,10 @@ public class Player : Character {
 	public void StartLevel(Data data) {
 		_userData = data.user;
 
-		// Hp and attack from the rows of the player's growth levels; past the last row, its value.
+		// Hp and attack from the rows of the last steps bought, the rows below the growth levels.
 		StartLevel(data,
-			MasterData.playerHps.Last(a => a.level <= data.user.playerHpLevel).value,
-			MasterData.playerAttacks.Last(a => a.level <= data.user.playerAttackLevel).value,
+			MasterData.playerHps.Last(a => a.level < data.user.playerHpLevel).value,
+			MasterData.playerAttacks.Last(a => a.level < data.user.playerAttackLevel).value,
 			true);
 
 		// Next(2, 6) excludes 6, so a level gets 2 to 5 skill buttons.
