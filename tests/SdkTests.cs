@@ -141,21 +141,15 @@ public class SdkTests : EngineTest
     [Fact]
     public void TheBannerIsShownTheSpacingAboveTheScreensBottom()
     {
+        // The scene enables the banner; the level's start shows it.
+        MaxSdk.bannerShown = false;
         StartGame();
-        var wrapper = UnityEngine.Object.FindObjectOfType<Beltelio.ScalabilityAdWrapper>();
-        wrapper.bannerEnabled = true;
-        var it = wrapper.CreateBanner(40f);
+        PlayerLoop.RunFrames(60);
+        Assert.True(MaxSdk.bannerShown);
+        var it = UnityEngine.Object.FindObjectOfType<Beltelio.ScalabilityAdWrapper>().CreateBanner(40f);
         while (it.MoveNext()) { }
-        try
-        {
-            var bottom = (MaxSdk.bannerY + MaxSdkUtils.GetAdaptiveBannerHeight()) * MaxSdkUtils.GetScreenDensity();
-            Assert.Equal(Screen.height - 40f, bottom, 3);
-            Assert.True(MaxSdk.bannerShown);
-        }
-        finally
-        {
-            MaxSdk.bannerShown = false;
-        }
+        var bottom = (MaxSdk.bannerY + MaxSdkUtils.GetAdaptiveBannerHeight()) * MaxSdkUtils.GetScreenDensity();
+        Assert.Equal(Screen.height - 40f, bottom, 3);
     }
 
     [Fact]

@@ -130,14 +130,6 @@ namespace UnityEngine.UI
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene { public string name { get; internal set; } }
-    public enum LoadSceneMode { Single, Additive }
-    /// <summary>Holds one scene; loading calls the host's scene builder, which the host sets.</summary>
-    public static class SceneManager
-    {
-        public static Action<string> sceneBuilder;
-        private static Scene _active = new Scene { name = "Main" };
-        public static Scene GetActiveScene() => _active;
-        public static void LoadScene(string name, LoadSceneMode mode = LoadSceneMode.Single) { _active = new Scene { name = name }; sceneBuilder?.Invoke(name); }
-    }
+    /// <summary>The scripts import the namespace but call none of it, so only the namespace is kept.</summary>
+    internal static class NamespaceMarker { }
 }

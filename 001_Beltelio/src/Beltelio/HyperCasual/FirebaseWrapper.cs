@@ -31,7 +31,6 @@ namespace Beltelio.HyperCasual
         private const int recentEventCapacity = 10;
 
         private bool analyticsEnabled = true;
-        private bool performanceEnabled = true;
 
         public RemoteConfigWrapper RemoteConfig { get; } = new RemoteConfigWrapper();
 
@@ -63,7 +62,6 @@ namespace Beltelio.HyperCasual
 
         public void SetEnablePerformance(bool enabled)
         {
-            performanceEnabled = enabled;
         }
 
         public void OnLevelStart()

@@ -175,7 +175,6 @@ namespace Beltelio.HyperCasual
             soundManager.SetEnableSound(data.user.sound);
 
             firebase = new FirebaseWrapper();
-            fileWriter = new FileWriter();
             InitializeFirebase(Utility.IsInChina());
             Application.logMessageReceived += OnLogReceived;
 
