@@ -28,6 +28,13 @@ public class CombatTests : EngineTest
         var hit = Object.FindObjectsOfType<LevelUiHitItem>().Single(a => a.isActiveAndEnabled);
         Assert.Equal(Mathf.RoundToInt(damage).ToString(), hit.GetComponentInChildren<Text>().text);
 
+        // It is pushed back, away from the player, and floats 0.2 s after the hit.
+        Assert.All(enemy.activeRagdoll.ragdollJoints, a => Assert.Equal(50f, a.rigidbody.velocity.x));
+        PlayerLoop.RunFrames(10);
+        Assert.False(enemy.isFloating);
+        PlayerLoop.RunFrames(3);
+        Assert.True(enemy.isFloating);
+
         // The front bar shows the new hp at once, the one behind has drained to it a moment after
         // the hit's physics damage (Player.CoDamage) has stopped.
         PlayerLoop.RunFrames(200);
@@ -89,6 +96,10 @@ public class CombatTests : EngineTest
     public void DamageStopsAtZeroHpAndEndsTheLevel()
     {
         var data = StartFirstLevel();
+        var original = Config.Instance.originalMat = new Material();
+        var damaged = Config.Instance.damageMat = new Material();
+        var skin = data.level.player.gameObject.AddComponent<SkinnedMeshRenderer>();
+        skin.sharedMaterial = original;
 
         // The enemy's hit on a player with less hp left than its attack fails the level.
         data.level.player.hp = 30f;
@@ -96,6 +107,20 @@ public class CombatTests : EngineTest
         PlayerLoop.RunFrames(1);
         Assert.Equal(0f, data.level.player.hp);
         Assert.True(data.level.failed);
+
+        // The beaten player's skin holds the damage material, then blinks: the tenth toggle and the
+        // return to the original fall on one frame.
+        PlayerLoop.RunFrames(10);
+        Assert.Same(damaged, skin.sharedMaterial);
+        var changes = 0;
+        for (var i = 0; i < 45; i++)
+        {
+            var material = skin.sharedMaterial;
+            PlayerLoop.RunFrame();
+            changes += material == skin.sharedMaterial ? 0 : 1;
+        }
+        Assert.Equal(9, changes);
+        Assert.Same(original, skin.sharedMaterial);
 
         // The level starts again; the player's hit on an enemy with little hp left clears it.
         PlayerLoop.RunFrames(240);
@@ -148,16 +173,33 @@ public class CombatTests : EngineTest
         var enemy = data.level.enemy;
         var player = data.level.player;
 
-        // The Fireball trigger launches a fireball from the enemy's hand; it stops where it meets the player.
-        enemy.coSkill.Run(enemy.CoPlaySkill(data, enemy.GetComponentsInChildren<SkillTrigger>().First(a => a.name == "Fireball")));
+        var hp = MasterData.playerHps[0].value;
+        var attack = MasterData.enemyLevels[0].attack;
+        var trigger = enemy.GetComponentsInChildren<SkillTrigger>().First(a => a.name == "Fireball");
+
+        // The Fireball trigger launches a fireball from the enemy's hand; it stops where it meets the
+        // player, and its hit lands on that frame.
+        enemy.coSkill.Run(enemy.CoPlaySkill(data, trigger));
         PlayerLoop.RunFrames(10);
         var fireball = Object.FindObjectsOfType<Fireball>().Single(a => a.IsActive);
-        PlayerLoop.RunFrames(30);
-        Assert.False(fireball.IsActive);
+        while (fireball.IsActive)
+        {
+            Assert.Equal(hp, player.hp);
+            PlayerLoop.RunFrame();
+        }
         Assert.InRange(fireball.transform.position.x, player.transform.position.x, player.transform.position.x + 1f);
+        Assert.Equal(hp - attack, player.hp);
+
+        // The same fireball, launched again, hits once; one that meets no one deals nothing.
+        enemy.coSkill.Run(enemy.CoPlaySkill(data, trigger));
         PlayerLoop.RunFrames(60);
-        Assert.Equal(1, enemy.attackCount);
-        Assert.Equal(MasterData.playerHps[0].value - MasterData.enemyLevels[0].attack, player.hp);
+        Assert.Equal(hp - 2 * attack, player.hp);
+        player.transform.position += Vector3.up * 10f;
+        enemy.coSkill.Run(enemy.CoPlaySkill(data, trigger));
+        PlayerLoop.RunFrames(60);
+        Assert.True(fireball.transform.position.x < player.transform.position.x - 1f);
+        Assert.Equal(hp - 2 * attack, player.hp);
+        Assert.Equal(2, enemy.attackCount);
     }
 
     [Fact]

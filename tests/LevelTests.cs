@@ -79,8 +79,9 @@ public class LevelTests : EngineTest
         var turn = propeller.localRotation;
         PlayerLoop.RunFrames(60);
 
-        // One second at 6 units a second along the car's forward, the wheels turning with it.
-        Assert.True(car.position == start + car.forward * 6f);
+        // At 6 units a second along its forward, each frame's move lands at the next physics step:
+        // the 50 steps of a second take the body 5 units on, the wheels turning with it.
+        Assert.True(car.position == start + car.forward * 5f);
         Assert.NotEqual(Quaternion.identity, wheel.localRotation);
         Assert.NotEqual(turn, propeller.localRotation);
 

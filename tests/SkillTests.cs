@@ -31,24 +31,37 @@ public class SkillTests : EngineTest
         new SkillInputString(directions.Select(a => new SkillInput { direction = a, scoreModifier = 1f }).ToList());
 
     [Fact]
-    public void AStrokeForwardPlaysTheFireball()
+    public void AStrokeForwardPlaysTheFireballAndUpTheEruptionEachHittingWhereItTouches()
     {
         var input = Scene.Build();
         PlayerLoop.RunFrames(60);
+        var data = MainManager.instance.data;
+        var enemy = data.level.enemy;
+        var hp = enemy.hp;
+        var attack = MasterData.playerAttacks[0].value;
 
         Stroke(input, Enumerable.Range(0, 9).Select(i => new Vector2(300 + 50 * i, 700)).ToArray());
         PlayerLoop.RunFrames(30);
 
-        var data = MainManager.instance.data;
         Assert.Equal("Fireball", data.level.ui.skillName.GetComponentInChildren<UnityEngine.UI.Text>().text);
         var fireball = Object.FindObjectsOfType<Fireball>().Single();
         Assert.True(fireball.IsActive);
         Assert.True(fireball.transform.position.x > data.level.player.transform.position.x + 1f);
+        Assert.Equal(hp, enemy.hp);
 
-        // It passes what is not its target and stops where it meets the enemy.
+        // It passes what is not its target and stops where it meets the enemy: its hit lands then
+        // (the hit's physics damage follows).
         PlayerLoop.RunFrames(30);
         Assert.False(fireball.IsActive);
-        Assert.InRange(fireball.transform.position.x, 0.5f, data.level.enemy.transform.position.x);
+        Assert.InRange(fireball.transform.position.x, 0.5f, enemy.transform.position.x);
+        Assert.InRange(enemy.hp, hp - attack - 1f, hp - attack);
+
+        // The Eruption's pillar hits as it passes the enemy, long before the end of its run.
+        hp = enemy.hp;
+        Stroke(input, Enumerable.Range(0, 9).Select(i => new Vector2(300, 700 + 50 * i)).ToArray());
+        PlayerLoop.RunFrames(30);
+        Assert.True(Object.FindObjectsOfType<Eruption>().Single().IsActive);
+        Assert.InRange(enemy.hp, hp - attack - 1f, hp - attack);
     }
 
     [Fact]

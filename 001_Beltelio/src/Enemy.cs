@@ -74,8 +74,10 @@ public class Enemy : Character
     public IEnumerator CoDamage(Data data, AttackData attack)
     {
         damageCount++;
-        OnBeginDamage(data);
+        // The knockback's first step sees whether it was stunned before this hit.
         coDamageMotion.Run(SkillCharacterUtil.CoDamageMotion(this, attack));
+        coDamageMotion.MoveNext();
+        OnBeginDamage(data);
         yield return ManualCoroutine.CoWait(0.5f);
         OnEndDamage(data);
         enemyAttackMaster = enemyLevelMaster.GetSkillTrigger(damageCount, attackCount);
@@ -116,9 +118,13 @@ public class Enemy : Character
         OnBeginSKill(data, skillData);
         humanoid.SetTrigger(skillTrigger.animationName);
         yield return skillData.command.CoExecute(skillTrigger.skillSearchInputs);
-        // The wind-up, the hit, then the follow-through.
+        // The wind-up, the hit, then the follow-through; a projectile's hit lands where it touches
+        // (OnDamaged).
         yield return ManualCoroutine.CoWait(0.4f);
-        Attack(data);
+        if (skillData.command is not (FireballCommand or EruptionCommand))
+        {
+            Attack(data);
+        }
         yield return ManualCoroutine.CoWait(0.4f);
         OnEndSkill(data);
         // The next skill comes after the idle timer of the trigger its counts now choose.
@@ -180,13 +186,23 @@ public class Enemy : Character
     }
 
     /// <summary>
-    /// Beaten: it stops fighting and its body goes limp.
+    /// A projectile of the player's skill touched it: the player's hit lands now.
+    /// </summary>
+    private void OnDamaged(Damage damage)
+    {
+        var data = MainManager.instance.data;
+        data.level.player.Attack(data, this);
+    }
+
+    /// <summary>
+    /// Beaten: it stops fighting, its body goes limp and its skin blinks.
     /// </summary>
     public void ClearLevel()
     {
         killed = true;
         coSkill.Stop();
         activeRagdoll.SetRotationSpring(0f);
+        coDamageMaterial.Run(SkillCharacterUtil.CoKilled(this));
     }
 
     /// <summary>

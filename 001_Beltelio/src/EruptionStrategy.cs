@@ -17,8 +17,6 @@ public class EruptionStrategy : ProjectileStrategy {
 		Vector3 startPos = projectile.transform.position;
 		bool isHit = false;
 		this._isMoving = true;
-		// Listeners are added on each launch and never removed here, so a reused projectile
-		// gathers old handlers.
 		projectile.OnFixedUpdate.AddListener(delegate ()
 		{
 			if (!this._isMoving) {

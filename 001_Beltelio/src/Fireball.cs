@@ -67,8 +67,8 @@ public class FireballStrategy : ProjectileStrategy
         var isHit = false;
         var startPos = projectile.transform.position;
 
-        // Hit handling: on the owner's target the projectile stops, and resets either when the
-        // struck object finishes exploding or at once if it cannot explode.
+        // Hit handling: on the owner's target the projectile stops and deals its hit, and resets
+        // either when the struck object finishes exploding or at once if it cannot explode.
         projectile.OnHit.AddListener(other =>
         {
             // As the Eruption does, only the owner's target stops the fireball.
@@ -78,6 +78,7 @@ public class FireballStrategy : ProjectileStrategy
             }
             isHit = true;
             projectile.Stop();
+            other.SendMessage("OnDamaged", new Damage(owner.attackDamage), SendMessageOptions.DontRequireReceiver);
 
             if (other.TryGetComponent<ICanExplode>(out var explodingComponent))
             {

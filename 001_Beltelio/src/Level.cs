@@ -193,8 +193,10 @@ public class Level : MonoBehaviour
 
     private IEnumerator CoDamagePlayer( Data data, AttackData attack )
     {
-        player.OnBeginDamage( data );
+        // The knockback's first step sees whether the player was stunned before this hit.
         player.coDamageMotion.Run( SkillCharacterUtil.CoDamageMotion( player, attack ) );
+        player.coDamageMotion.MoveNext();
+        player.OnBeginDamage( data );
         yield return ManualCoroutine.CoWait( 0.5f );
         player.OnEndDamage( data );
     }

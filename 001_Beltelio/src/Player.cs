@@ -105,7 +105,10 @@ public class Player : Character {
 		// The drawn skill's command runs first, on a copy of the stroke, as the next stroke clears it.
 		OnBeginSKill(data, skillData);
 		yield return skillData.command.CoExecute(new List<Vector3>(data.level.worldResampleInputs));
-		Attack(data, data.level.enemy);
+		// A projectile's hit lands where it touches (OnDamaged); a skill without one hits at its end.
+		if (skillData.command is not (FireballCommand or EruptionCommand)) {
+			Attack(data, data.level.enemy);
+		}
 		OnEndSkill(data);
 
 		if (data.playerSkill.Any() == false) {
@@ -418,6 +421,14 @@ public class Player : Character {
 	}
 
 	/// <summary>
+	/// A projectile of the enemy's skill touched the player: the enemy's hit lands now.
+	/// </summary>
+	private void OnDamaged(Damage damage) {
+		var data = MainManager.instance.data;
+		data.level.enemy.Attack(data);
+	}
+
+	/// <summary>
 	/// The enemy is down: no more skills.
 	/// </summary>
 	public void ClearLevel() {
@@ -426,12 +437,13 @@ public class Player : Character {
 	}
 
 	/// <summary>
-	/// Beaten: the body goes limp.
+	/// Beaten: the body goes limp and its skin blinks.
 	/// </summary>
 	public void FailLevel() {
 		killed = true;
 		StopAllCoroutines();
 		activeRagdoll.SetRotationSpring(0f);
+		coDamageMaterial.Run(SkillCharacterUtil.CoKilled(this));
 	}
 
 	/// <summary>

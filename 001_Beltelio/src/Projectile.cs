@@ -51,6 +51,9 @@ public abstract class Projectile : MonoBehaviour {
 		this.IsActive = true;
 		base.enabled = true;
 		this.ToggleEffect(true);
+		// A pooled projectile drops the handlers of its last launch, so each hit is dealt once.
+		this.OnFixedUpdate.RemoveAllListeners();
+		this.OnHit.RemoveAllListeners();
 		strategy.Launch(this);
 	}
 

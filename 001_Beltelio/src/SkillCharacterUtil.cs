@@ -24,7 +24,7 @@ public static class SkillCharacterUtil
             actor.ragdollJoints.ForEach(a => a.rigidbody.AddForce(new Vector3(direction, 0f, 0f) * power, ForceMode.Impulse));
         }
 
-        yield return new WaitForSeconds(0.2f);
+        yield return ManualCoroutine.CoWait(0.2f);
         
         bool isFloating = motion.GetBool(Config.IsFloatingKey);
         // Heavy attacks never start floating, and a character already floating is not set again.
@@ -47,7 +47,7 @@ public static class SkillCharacterUtil
         
         skins.ForEach(a => a.sharedMaterial = Config.Instance.damageMat);
 
-        yield return new WaitForSeconds(0.08f);
+        yield return ManualCoroutine.CoWait(0.08f);
         
         skins.ForEach(a => a.sharedMaterial = Config.Instance.originalMat);
     }
@@ -67,11 +67,11 @@ public static class SkillCharacterUtil
             a.sharedMaterials = materials;
         });
     
-        yield return new WaitForSeconds(0.22f);
+        yield return ManualCoroutine.CoWait(0.22f);
 
         for (int i = 0; i < 10; i++)
         {
-            yield return new WaitForSeconds(Random.Range(0.02f, 0.05f));
+            yield return ManualCoroutine.CoWait(Random.Range(0.02f, 0.05f));
 
             skins.ForEach(a =>
             {

@@ -1,6 +1,7 @@
 // Stand-in for Unity's physics (Rigidbody, colliders, joints, Physics): not a physics engine.
-// Bodies move by their velocity and impulses each fixed step; overlapping colliders (a plain bounds
-// test) get OnTriggerEnter / OnCollisionEnter; joints only keep the values set on them.
+// Bodies move by their velocity and impulses, and to their MovePosition, each fixed step; overlapping
+// colliders (a plain bounds test) get OnTriggerEnter / OnCollisionEnter; joints only keep the values
+// set on them.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -16,7 +17,9 @@ namespace UnityEngine
         public bool useGravity { get; set; } = true;
         public bool isKinematic { get; set; }
         public Vector3 position { get => transform.position; set => transform.position = value; }
-        public void MovePosition(Vector3 p) => transform.position = p;
+        private Vector3? _moveTo;
+        /// <summary>As in Unity, the body goes there at the next physics step; the last call before it wins.</summary>
+        public void MovePosition(Vector3 p) => _moveTo = p;
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
         {
             if (isKinematic) return;
@@ -31,7 +34,10 @@ namespace UnityEngine
 
         internal void Step(float dt)
         {
-            if (isKinematic || destroyed || !gameObject.activeInHierarchy) return;
+            if (destroyed || !gameObject.activeInHierarchy) return;
+            if (_moveTo is Vector3 to) transform.position = to;
+            _moveTo = null;
+            if (isKinematic) return;
             if (useGravity) velocity += Physics.gravity * dt;
             transform.position += velocity * dt;
         }

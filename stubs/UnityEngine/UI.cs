@@ -21,6 +21,7 @@ namespace UnityEngine.Events
     {
         private readonly List<UnityAction<T0>> _listeners = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> call) => _listeners.Add(call);
+        public void RemoveAllListeners() => _listeners.Clear();
         public void Invoke(T0 arg) { foreach (var l in _listeners.ToList()) l(arg); }
     }
 }
