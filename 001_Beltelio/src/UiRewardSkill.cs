@@ -58,9 +58,6 @@ public class UiRewardSkill : MonoBehaviour
         {
             return;
         }
-        SkillMaster skillMaster = MasterData.skills.FirstOrDefault(x => x.skillName == data.user.prevPreviewSkillName);
-        data.user.rewardProgress = Mathf.Min(data.user.rewardProgress + 1, skillMaster.maxRewardProgress);
-        data.user.Save();
         opened = true;
         StartCoroutine(CoOpen(data));
     }
@@ -82,6 +79,9 @@ public class UiRewardSkill : MonoBehaviour
         // skillName is null and the skill lookup below also returns null.
         string skillName = MasterData.rewards.FirstOrDefault(x => x == data.user.prevPreviewSkillName);
         SkillMaster skillMaster = MasterData.skills.FirstOrDefault(x => x.skillName == skillName);
+        // The step is taken as the coroutine starts, on the frame of the clear.
+        data.user.rewardProgress = Mathf.Min(data.user.rewardProgress + 1, skillMaster.maxRewardProgress);
+        data.user.Save();
         yield return new WaitForSeconds(0.5f);
         bool full = data.user.rewardProgress >= skillMaster.maxRewardProgress;
         // The level's number and setting button hide behind the window.
