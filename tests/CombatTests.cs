@@ -30,7 +30,15 @@ public class CombatTests : EngineTest
 
         // It is pushed back, away from the player, and floats 0.2 s after the hit.
         Assert.All(enemy.activeRagdoll.ragdollJoints, a => Assert.Equal(50f, a.rigidbody.velocity.x));
-        PlayerLoop.RunFrames(10);
+        // Its skin flashes the damage material for 0.08 s from the next frame on.
+        var skin = enemy.GetComponentInChildren<SkinnedMeshRenderer>();
+        PlayerLoop.RunFrames(1);
+        Assert.Same(Config.Instance.damageMat, skin.sharedMaterial);
+        PlayerLoop.RunFrames(4);
+        Assert.Same(Config.Instance.damageMat, skin.sharedMaterial);
+        PlayerLoop.RunFrames(1);
+        Assert.Same(Config.Instance.originalMat, skin.sharedMaterial);
+        PlayerLoop.RunFrames(4);
         Assert.False(enemy.isFloating);
         PlayerLoop.RunFrames(3);
         Assert.True(enemy.isFloating);
@@ -96,10 +104,10 @@ public class CombatTests : EngineTest
     public void DamageStopsAtZeroHpAndEndsTheLevel()
     {
         var data = StartFirstLevel();
-        var original = Config.Instance.originalMat = new Material();
-        var damaged = Config.Instance.damageMat = new Material();
-        var skin = data.level.player.gameObject.AddComponent<SkinnedMeshRenderer>();
-        skin.sharedMaterial = original;
+        var original = Config.Instance.originalMat;
+        var damaged = Config.Instance.damageMat;
+        var skin = data.level.player.GetComponentInChildren<SkinnedMeshRenderer>();
+        Assert.Same(original, skin.sharedMaterial);
 
         // The enemy's hit on a player with less hp left than its attack fails the level.
         data.level.player.hp = 30f;

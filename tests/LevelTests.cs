@@ -33,6 +33,9 @@ public class LevelTests : EngineTest
         Assert.Equal("Level002(Clone)", second.name);
         Assert.Equal(1, UserData.Load().level);
         Assert.Equal("2", GameObject.Find("Canvas/LevelUi/LevelNumber/Root/Text").GetComponent<UnityEngine.UI.Text>().text);
+        // The first level's skill buttons went with it.
+        var skillUis = GameObject.Find("Canvas/PlayerSkillUis").transform;
+        Assert.Equal(data.level.player.skillUis.Length, skillUis.childCount);
 
         data.level.player.hp = 0f;
         PlayerLoop.RunFrames(2);
@@ -53,6 +56,7 @@ public class LevelTests : EngineTest
         Assert.True(third == null);
         Assert.Equal("Level002(Clone)", data.level.root.name);
         Assert.False(data.level.retry);
+        Assert.Equal(data.level.player.skillUis.Length, skillUis.childCount);
     }
 
     [Fact]

@@ -429,6 +429,13 @@ public class Player : Character {
 	}
 
 	/// <summary>
+	/// The level is destroyed: the skill buttons its player made go with it.
+	/// </summary>
+	private void OnDestroy() {
+		skillUis?.ForEach(a => Destroy(a.gameObject));
+	}
+
+	/// <summary>
 	/// The enemy is down: no more skills.
 	/// </summary>
 	public void ClearLevel() {
