@@ -150,6 +150,8 @@ public class CombatTests : EngineTest
         var joints = player.activeRagdoll.ragdollJoints;
         var spring = data.character.torque.spring;
         Assert.NotEmpty(data.playerSkill);
+        // A joint whose bone has not turned since the start holds that pose.
+        Assert.All(joints, a => Assert.Equal(1f, Mathf.Abs(a.joint.targetRotation.w), 3));
         rows[0].currentNormalized = 0.96f;
         rows[1].currentNormalized = 0.9f;
         rows[2].currentNormalized = 0.5f;

@@ -8,6 +8,9 @@ public class StartTests : EngineTest
     [Fact]
     public void TheGameStartsAndShowsTheFirstLevelNumber()
     {
+        var logs = new List<string>();
+        Application.LogCallback callback = (text, stack, type) => logs.Add(text);
+        Application.logMessageReceived += callback;
         Scene.Build();
         // The cover fades from opaque to clear in 0.5 s, then hides.
         PlayerLoop.RunFrames(16);
@@ -20,6 +23,9 @@ public class StartTests : EngineTest
         Assert.Same(data.game.level, Object.FindObjectOfType<LevelManager>());
         Assert.Equal("Level001(Clone)", data.level.root.name);
         Assert.Equal("1", Text("Canvas/LevelUi/LevelNumber/Root/Text"));
+        // The user properties carry the language's bit, 8 for English, in five digits.
+        Application.logMessageReceived -= callback;
+        Assert.Contains(logs, a => a.Contains("set_user_properties applications_version=00008,"));
     }
 
     private static IEnumerator Steps(List<string> log, string name, IEnumerator nested = null)

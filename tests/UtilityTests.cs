@@ -76,7 +76,7 @@ public class UtilityTests : EngineTest
         Assert.Null(new List<string>().GetRandom());
 
         var array = new[] { new GameObject("x"), null, new GameObject("y") };
-        Assert.Equal(-1, array.IndexOf(g => g.name == "y"));
+        Assert.Equal(2, array.IndexOf(g => g.name == "y"));
         Assert.Equal("x", array.Find(g => g != null && g.name == "x").name);
     }
 
@@ -95,6 +95,12 @@ public class UtilityTests : EngineTest
         Assert.Equal(20f, values[2]);
         Assert.True(values[0] > 10f && values[0] < values[1]);
         Assert.Equal(0.25f, Ease.FixedLerp(Vector3.zero, Vector3.one, 10f, 1f / 60f).x, 3);
+        // Without a delta time the frame's own is taken.
+        Assert.Equal(Ease.FixedLerp(0f, 1f, 0.5f, Time.deltaTime), Ease.FixedLerp(0f, 1f, 0.5f));
+        Assert.True(Ease.FixedLerp(Vector3.zero, Vector3.one, 0.5f).x > 0f);
+        var turn = Quaternion.Euler(0f, 90f, 0f);
+        Assert.True(Ease.FixedLerp(Quaternion.identity, turn, 0.5f).y > 0f);
+        Assert.True(Ease.FixedSlerp(Quaternion.identity, turn, 0.5f).y > 0f);
     }
 
     [Fact]
@@ -107,6 +113,10 @@ public class UtilityTests : EngineTest
         var rect = new GameObject("rect", typeof(RectTransform)).GetComponent<RectTransform>();
         rect.sizeDelta = new Vector2(1080f, 1920f);
         Assert.Equal(Vector2.zero, PositionUtil.ScreenPositionToCanvasOverlayLocalPosition(rect, new Vector2(540f, 960f)));
+        // A world point is taken to the screen before it is measured from the rect.
+        var camera = new GameObject("camera").AddComponent<Camera>();
+        rect.position = new Vector3(1f, 2f, 0f);
+        Assert.Equal(Vector2.zero, PositionUtil.WorldPositionToCanvasScreenLocalPosition(camera, rect, new Vector2(1f, 2f)));
 
         var body = new GameObject("body").transform;
         var torque = RigidbodyUtil.TorqueSpring(body, Vector3.right);
@@ -137,9 +147,13 @@ public class UtilityTests : EngineTest
     [Fact]
     public void LinesAreResampledAndSmoothed()
     {
-        // The half step left over from the first segment carries into the second one.
+        // The half step left over from the first segment carries into the second one; each point
+        // comes once, the last one too when a step lands on it.
         var points = LineUtil.Resample(new List<Vector3> { Vector3.zero, new Vector3(0.5f, 0f, 0f), new Vector3(3f, 0f, 0f) }, 1f);
-        Assert.Equal(new[] { 0f, 1f, 2f, 2f, 3f }, points.ConvertAll(p => p.x));
+        Assert.Equal(new[] { 0f, 1f, 2f, 3f }, points.ConvertAll(p => p.x));
+        // A step that lands on a segment's end keeps that end, and the next step counts from it.
+        points = LineUtil.Resample(new List<Vector3> { Vector3.zero, new Vector3(0.5f, 0f, 0f), Vector3.right, new Vector3(2.5f, 0f, 0f) }, 1f);
+        Assert.Equal(new[] { 0f, 1f, 2f, 2.5f }, points.ConvertAll(p => p.x));
 
         var spline = LineUtil.BSpline(new List<Vector3> { Vector3.zero, Vector3.up, Vector3.right, Vector3.one }, 6, 3, false);
         Assert.Equal(6, spline.Count);
@@ -156,7 +170,8 @@ public class UtilityTests : EngineTest
         {
             var point = new GameObject("p" + i);
             point.transform.SetParent(go.transform);
-            point.transform.localPosition = new Vector3(0f, i, 0f);
+            // The last segment is level.
+            point.transform.localPosition = new Vector3(i / 2, Mathf.Min(i, 1), 0f);
         }
         typeof(LineGenerator).GetField("_tubeVertices", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
             .SetValue(generator, new List<Vector3> { new Vector3(1, 0, 0), new Vector3(0, 0, 1), new Vector3(-1, 0, 0) });
@@ -167,6 +182,9 @@ public class UtilityTests : EngineTest
         Assert.Equal(9, mesh.vertexCount);
         Assert.Equal(2 * 3 * 2 * 3, mesh.triangles.Length);
         Assert.Equal(9, mesh.normals.Length);
+        Assert.All(mesh.normals, n => Assert.Equal(1f, n.magnitude, 3));
+        // A quad's two triangles share its next to j + count diagonal.
+        Assert.Equal(new[] { 1, 0, 3, 1, 3, 4 }, mesh.triangles[..6]);
     }
 
     [Fact]

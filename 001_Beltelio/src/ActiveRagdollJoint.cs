@@ -47,22 +47,23 @@ public class ActiveRagdollJoint : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Returns early when no target bone was found, which leaves the start pose and the joint
-	/// drives untouched.
+	/// Captures the start pose, then returns early when no target bone was found, which leaves the
+	/// joint drives untouched.
 	/// </summary>
 	public void Initialize(Data data, Animator humanoid) {
+		_startPosition = _configurableJoint.transform.localPosition;
+		_startLocalRotation = _configurableJoint.transform.localRotation;
+
 		if (_targetTransform == null) {
 			Debug.Log($"no Spine Animator : {targetBone}");
 			return;
 		}
 
-		_startPosition = _configurableJoint.transform.localPosition;
-		_startLocalRotation = _configurableJoint.transform.localRotation;
-
 		// Builds the joint's frame from its primary and secondary axes, so both axes must be set
 		// before this runs.
 		_worldToJointSpace = Quaternion.LookRotation(_configurableJoint.axis, _configurableJoint.secondaryAxis);
-		_jointToWorldSpace = Quaternion.Inverse(_worldToJointSpace);
+		// That frame is the turn from joint space into world space.
+		_jointToWorldSpace = _worldToJointSpace;
 
 		// Transform into world space
 		_worldToJointSpace = Quaternion.Inverse(_worldToJointSpace) * _targetTransform.rotation;

@@ -33,9 +33,8 @@ public static class ArrayExtension
         if (array == null) return -1;
         for (int i = 0; i < array.Length; i++)
         {
-            // Stops at the first null element and reports -1, so matches after a null are never
-            // found.
-            if (array[i] == null) return -1;
+            // A null element is skipped, so a match after it is still found.
+            if (array[i] == null) continue;
             if (action(array[i])) return i;
         }
 

@@ -109,21 +109,25 @@ public static class Ease
         }, realTime);
     }
     /// <summary>
-    /// With the default sentinel, deltaTime times 2 gives -2, so the lerp factor is clamped to 0
-    /// and from is returned.
+    /// With the default sentinel, this frame's Time.deltaTime is used.
     /// </summary>
     public static float FixedLerp(float from, float to, float ratio, float deltaTime = DIVIDE_TAP_DELTA_TIME)
     {
         const float FPS_RATIO = 2f;
+        if (deltaTime == DIVIDE_TAP_DELTA_TIME)
+        {
+            deltaTime = Time.deltaTime;
+        }
         return Mathf.Lerp(from, to, ratio * (deltaTime * FPS_RATIO));
     }
     public static Vector3 FixedLerp(Vector3 from, Vector3 to, float ratio, float deltaTime = DIVIDE_TAP_DELTA_TIME)
     {
         if (deltaTime == DIVIDE_TAP_DELTA_TIME)
         {
-            // With the sentinel, the ratio is shaped by an out-cubic curve, but the negative
-            // deltaTime still makes the final lerp factor clamp to 0.
+            // With the sentinel, the ratio is shaped by an out-cubic curve and this frame's
+            // Time.deltaTime is used.
             ratio *= 1f - Mathf.Pow(1f - ratio, 3f);
+            deltaTime = Time.deltaTime;
         }
         return Vector3.Lerp(from, to, ratio * deltaTime * FPS_TO_DELTA_TIME_RATIO);
     }
@@ -132,6 +136,7 @@ public static class Ease
         if (deltaTime == DIVIDE_TAP_DELTA_TIME)
         {
             ratio *= 1f - Mathf.Pow(1f - ratio, 3f);
+            deltaTime = Time.deltaTime;
         }
         return Quaternion.Lerp(from, to, ratio * deltaTime * FPS_TO_DELTA_TIME_RATIO);
     }
@@ -143,8 +148,8 @@ public static class Ease
     {
         if (deltaTime == DIVIDE_TAP_DELTA_TIME)
         {
-            // The factor is 0 at the default sentinel, so Slerp returns from.
             ratio *= 1f - Mathf.Pow(1f - ratio, 3f);
+            deltaTime = Time.deltaTime;
         }
         return Quaternion.Slerp(from, to, ratio * deltaTime * FPS_TO_DELTA_TIME_RATIO);
     }

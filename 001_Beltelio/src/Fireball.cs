@@ -14,6 +14,8 @@ public class Fireball : Projectile, ICanExplode
     
     public UnityEvent OnExplodeEnd { get; } = new();
 
+    private Coroutine _explosionCoroutine;
+
     public override void ToggleEffect(bool isOn)
     {
         _trail.ForEach(ps =>
@@ -25,7 +27,7 @@ public class Fireball : Projectile, ICanExplode
 
     public void Explode()
     {
-        StartCoroutine(CoPlayExplosionEffect());
+        _explosionCoroutine = StartCoroutine(CoPlayExplosionEffect());
     }
 
     private IEnumerator CoPlayExplosionEffect()
@@ -39,9 +41,8 @@ public class Fireball : Projectile, ICanExplode
     
     protected override void Reset()
     {
-        // A fresh iterator is passed here, so this call does not stop the coroutine started by
-        // Explode.
-        StopCoroutine(CoPlayExplosionEffect());
+        // Stops the explosion that Explode started, so a reused fireball does not play it.
+        if (_explosionCoroutine != null) StopCoroutine(_explosionCoroutine);
         _explosion.ForEach(ps => ps.Stop());
         // Drops every listener, including the one bound at launch, so a reused fireball never
         // resets the previous projectile.

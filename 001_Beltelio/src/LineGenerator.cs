@@ -118,10 +118,10 @@ public partial class LineGenerator : MonoBehaviour
 
         var points = GetPoints();
 
-        // Needs at least two points. The side axis stays in the XY plane and breaks down when a
-        // segment has zero y direction.
+        // Needs at least two points. The side axis stays in the XY plane, square to the segment and
+        // on its +x side; a level segment is taken as rising.
         var dir = (points[1] - points[0]).normalized;
-        var sideDir = new Vector3(1, -dir.x / dir.y, 0).normalized;
+        var sideDir = new Vector3(Mathf.Abs(dir.y), -dir.x * Mathf.Sign(dir.y), 0).normalized;
         var fwdDir = Vector3.Cross(sideDir, dir);
 
         for (int i = 0; i < _tubeVertices.Count; i++)
@@ -135,7 +135,7 @@ public partial class LineGenerator : MonoBehaviour
         for (int i = 1; i < points.Count; i++)
         {
             dir = (points[i] - points[i - 1]).normalized;
-            sideDir = new Vector3(1, -dir.x / dir.y, 0).normalized;
+            sideDir = new Vector3(Mathf.Abs(dir.y), -dir.x * Mathf.Sign(dir.y), 0).normalized;
             fwdDir = Vector3.Cross(sideDir, dir);
 
             var lastCalculatedTubeVerticesCount = _calculatedTubeVertices.Count;
@@ -254,8 +254,8 @@ public partial class LineGenerator : MonoBehaviour
     private void AddQuadIndices(int i0, int i1, int i2, int i3)
     {
         AddTriangleIndices(i0, i1, i2);
-        // These two triangles share the j to next+count diagonal, and their winding sets which way
+        // These two triangles share the next to j+count diagonal, and their winding sets which way
         // the faces point.
-        AddTriangleIndices(i1, i3, i2);
+        AddTriangleIndices(i0, i2, i3);
     }
 }

@@ -13,11 +13,12 @@ public class LineUtil
     /// <summary>
     /// Clears result first, so a reused list holds only this call's points. distance must be
     /// greater than zero, or the inner loop never advances. One input point gives just that point;
-    /// an empty list throws at the final Add.
+    /// an empty list throws at the first Add.
     /// </summary>
     public static void Resample(List<Vector3> inputs, float distance, List<Vector3> result)
     {
         result.Clear();
+        result.Add(inputs[0]);
         // acc is the path length walked since the last emitted point, carried across segments.
         var acc = 0f;
         for (var i=0; i<inputs.Count-1; i++)
@@ -32,12 +33,12 @@ public class LineUtil
                 if (acc + d < distance) // less than
                 {
                     acc = acc + d;
-                    result.Add(s);
                     break;
                 }
                 else if (acc + d == distance) // equal
                 {
-                    result.Add(s);
+                    result.Add(e);
+                    acc = 0f;
                     break;
                 }
                 else // greater than
@@ -51,8 +52,10 @@ public class LineUtil
                 }
             }
         }
-        // The last input point is always kept, whatever the spacing.
-        result.Add(inputs[inputs.Count-1]);
+        // The last input point is always kept, whatever the spacing; it is there already when the
+        // last step landed on it.
+        if (acc > 0f)
+            result.Add(inputs[inputs.Count-1]);
     }
 
     public static List<Vector3> BSpline(List<Vector3> points, int div, int degree, bool cyclic)

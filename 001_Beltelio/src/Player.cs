@@ -307,7 +307,7 @@ public class Player : Character {
 				NormalPrefabWorld.instance.splashVfxSplashes;
 
 			var splash = UnityEngine.Random.value switch {
-				_ when modePercent > 0f => splashes.First(),
+				_ when modePercent > 1f => splashes.First(),
 				var value when value < 0.75f => splashes.FirstOrDefault(a => a.name == "splash-25") ?? splashes.First(),
 				var value when value < 0.80f => splashes.FirstOrDefault(a => a.name == "splash-35") ?? splashes.First(),
 				var value when value < 0.85f => splashes.FirstOrDefault(a => a.name == "splash-45") ?? splashes.First(),

@@ -33,6 +33,7 @@ public class PlayerSkill : MonoBehaviour {
 			case var _ when boneType == BoneType.UpperLeftLeg:
 			case var _ when boneType == BoneType.CalfLeftLeg:
 			case var _ when boneType == BoneType.LowerLeftArm:
+			case var _ when boneType == BoneType.LowerRightArm:
 				score = ScoreHit(data, true);
 				break;
 		}
@@ -68,7 +69,7 @@ public class PlayerSkill : MonoBehaviour {
 		).ForEach(a => {
 			void OnTriggerExit2DListener(Collider2D a) => hasCollision = hasCollision == true || allIn;
 
-			a.GetOrAdd<OnTriggerExit2DListener>().onTriggerExit2D += OnTriggerExit2DListener;
+			a.GetOrAdd<OnTriggerExit2DListener>().onTriggerExit2D = OnTriggerExit2DListener;
 		});
 
 		return hasCollision ? Damage.maxPower : 0;

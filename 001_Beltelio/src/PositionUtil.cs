@@ -33,6 +33,6 @@ public class PositionUtil
 
     public static Vector2 WorldPositionToCanvasScreenLocalPosition(Camera camera, RectTransform rectTransform, Vector2 worldPosition)
     {
-        return worldPosition - (Vector2)camera.WorldToScreenPoint(rectTransform.position);
+        return WorldPositionToScreenPosition(camera, worldPosition) - (Vector2)camera.WorldToScreenPoint(rectTransform.position);
     }
 }

@@ -112,8 +112,8 @@ public abstract class SkillCommand : ISkillCommand
         var times = 1.3f;
         
         var lerp = times;
-        // Here the factor runs from 1.3 to 0, so the body starts past to, moving away from from,
-        // and converges on from until the end callback snaps it to to.
+        // Here the factor runs from 1.3 to 0, so the body holds at from while it is above 1, then
+        // converges on to, where the end callback sets it.
         var tween = DOTween.To(() => lerp, x => lerp = x, 0f, times).SetUpdate(UpdateType.Fixed);
         var temp = new Throttler(() =>
         {
@@ -124,7 +124,7 @@ public abstract class SkillCommand : ISkillCommand
                 user.activeRagdoll.SetRotationSpring(0f);
             }
             if(user.transform != null)
-                user.transform.position = Vector3.Lerp(from, to, lerp);
+                user.transform.position = Vector3.Lerp(to, from, lerp);
         });
     
         temp.End = () =>

@@ -41,7 +41,7 @@ public class UiCursor : MonoBehaviour
         // restLeft and restRight are the screen margins needed to keep the scaled child fully
         // visible; the pointer x is clamped between them.
         float restLeft = -_rectTransform.localPosition.x + width * 0.5f;
-        float restRight = _rectTransform.localPosition.x + restLeft;
+        float restRight = _rectTransform.localPosition.x + width * 0.5f;
         if (Screen.width - restRight < position.x)
         {
             // Y is offset by the child's height so the cursor sits above the finger; the whole

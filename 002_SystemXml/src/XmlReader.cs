@@ -20,15 +20,15 @@ namespace System.Xml
 		{
 			// IsTextualNode
 			int isTextualBitmap = 1 << (int)XmlNodeType.Text | 1 << (int)XmlNodeType.CDATA | 1 << (int)XmlNodeType.Whitespace | 1 << (int)XmlNodeType.SignificantWhitespace;
-			IsTextualNodeBitmap = (uint)(isTextualBitmap | isTextualBitmap << 8 | isTextualBitmap << 16 | isTextualBitmap << 24);
+			IsTextualNodeBitmap = (uint)isTextualBitmap;
 
 			// CanReadContentAs
-			int canReadContentAsBitmap = 1 << (int)XmlNodeType.Element | 1 << (int)XmlNodeType.Attribute | 1 << (int)XmlNodeType.Text | 1 << (int)XmlNodeType.CDATA | 1 << (int)XmlNodeType.Comment | 1 << (int)XmlNodeType.Whitespace | 1 << (int)XmlNodeType.SignificantWhitespace;
-			CanReadContentAsBitmap = (uint)(canReadContentAsBitmap | canReadContentAsBitmap << 8 | canReadContentAsBitmap << 16 | canReadContentAsBitmap << 24);
+			int canReadContentAsBitmap = 1 << (int)XmlNodeType.Attribute | 1 << (int)XmlNodeType.Text | 1 << (int)XmlNodeType.CDATA | 1 << (int)XmlNodeType.Comment | 1 << (int)XmlNodeType.Whitespace | 1 << (int)XmlNodeType.SignificantWhitespace;
+			CanReadContentAsBitmap = (uint)canReadContentAsBitmap;
 
 			// HasValue
 			int hasValueBitmap = 1 << (int)XmlNodeType.Attribute | 1 << (int)XmlNodeType.Text | 1 << (int)XmlNodeType.CDATA | 1 << (int)XmlNodeType.Comment | 1 << (int)XmlNodeType.Whitespace | 1 << (int)XmlNodeType.SignificantWhitespace;
-			HasValueBitmap = (uint)(hasValueBitmap | hasValueBitmap << 8 | hasValueBitmap << 16 | hasValueBitmap << 24);
+			HasValueBitmap = (uint)hasValueBitmap;
 		}
 	}
 }

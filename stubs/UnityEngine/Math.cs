@@ -142,6 +142,8 @@ namespace UnityEngine
         public static float Tan(float f) => MathF.Tan(f);
         public static float Exp(float f) => MathF.Exp(f);
         public static float Sqrt(float f) => MathF.Sqrt(f);
+        public static float Abs(float f) => MathF.Abs(f);
+        public static float Sign(float f) => f >= 0f ? 1f : -1f;
         public static float Pow(float f, float p) => MathF.Pow(f, p);
         public static float Min(float a, float b) => a < b ? a : b;
         public static int Min(int a, int b) => a < b ? a : b;

@@ -570,6 +570,7 @@ namespace Beltelio.HyperCasual
                     }
                     else if (inSuspend)
                     {
+                        inSuspend = false;
                         // Tells the ad service whether the pause was short. The flag is true only
                         // when the app was suspended for less than 180 seconds; for example, 179
                         // seconds passes true and 200 seconds passes false.
@@ -906,7 +907,7 @@ namespace Beltelio.HyperCasual
             }
 
             // Privacy Policy の URLカスタムパラメータ
-            var appVersion = $"{version:5}";
+            var appVersion = $"{version:D5}";
 
             var dict = new Dictionary<string, object>();
             dict.Add("applications_version", appVersion);
