@@ -2,7 +2,8 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 
-public partial class CharacterUiCharacterName : MonoBehaviour
+// Token: 0x02000020 RID: 32
+public class CharacterUiCharacterName : MonoBehaviour
 {
     private Camera _camera;
     private RectTransform _rectTransform;

@@ -2,7 +2,8 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 
-public partial class CharacterUiHp : MonoBehaviour
+// Token: 0x02000022 RID: 34
+public class CharacterUiHp : MonoBehaviour
 {
     private Camera _camera;
     private RectTransform _rectTransform;
