@@ -10,14 +10,14 @@ public static class ArrayExtension
     /// <summary>
     /// ある配列から条件に一致する最初の要素
     /// </summary>
-    public static T Find<T>(this T[] array, Func<T, bool> action) where T : class
+    public static T Find<T>(this T[] array, Func<T, bool> predicate) where T : class
     {
         // Returns null both for a null array and when nothing matches, so the two cases cannot be
         // told apart.
         if (array == null) return null;
         foreach (var e in array)
         {
-            if (action(e))
+            if (predicate(e))
             {
                 return e;
             }
@@ -28,14 +28,14 @@ public static class ArrayExtension
     /// <summary>
     /// ある配列から条件に一致する最初のインデックス
     /// </summary>
-    public static int IndexOf<T>(this T[] array, Func<T, bool> action) where T : UnityEngine.Object
+    public static int IndexOf<T>(this T[] array, Func<T, bool> predicate) where T : UnityEngine.Object
     {
         if (array == null) return -1;
         for (int i = 0; i < array.Length; i++)
         {
             // A null element is skipped, so a match after it is still found.
             if (array[i] == null) continue;
-            if (action(array[i])) return i;
+            if (predicate(array[i])) return i;
         }
 
         return -1;

@@ -8,9 +8,9 @@ public class CharacterUiHp : MonoBehaviour
     private Camera _camera;
     private RectTransform _rectTransform;
     private Character _character;
-    private Image _image1;
-    private Image _image2;
-    private Image _image3;
+    private Image _frameImage;
+    private Image _drainImage;
+    private Image _fillImage;
     private ManualCoroutine _coSet;
     private ManualCoroutine _coHp;
     private Transform _root;
@@ -31,11 +31,11 @@ public class CharacterUiHp : MonoBehaviour
         // Root holds the frame, the bar that drains behind, and the bar of the hp now.
         _root = transform.GetChild(0);
         var images = _root.GetComponentsInChildren<Image>(true);
-        _image1 = images[0];
-        _image2 = images[1];
-        _image3 = images[2];
-        _image2.fillAmount = 1f;
-        _image3.fillAmount = 1f;
+        _frameImage = images[0];
+        _drainImage = images[1];
+        _fillImage = images[2];
+        _drainImage.fillAmount = 1f;
+        _fillImage.fillAmount = 1f;
         _target = character.transform;
         _hp = character.hp;
         _coSet = new ManualCoroutine(CoSet());
@@ -64,11 +64,11 @@ public class CharacterUiHp : MonoBehaviour
     /// </summary>
     private IEnumerator CoPlay()
     {
-        var from = _image2.fillAmount;
+        var from = _drainImage.fillAmount;
         var to = _hp / _character.maxHp;
-        _image3.fillAmount = to;
+        _fillImage.fillAmount = to;
         yield return ManualCoroutine.CoWait(0.2f);
-        yield return Ease.CoLerp(0.3f, from, to, (ratio) => _image2.fillAmount = ratio);
+        yield return Ease.CoLerp(0.3f, from, to, (ratio) => _drainImage.fillAmount = ratio);
     }
 
     /// <summary>

@@ -11,7 +11,7 @@ public static class Ease
     /// <summary>
     /// A sentinel meaning no delta time was passed; the FixedLerp overloads compare against it.
     /// </summary>
-    private const float DIVIDE_TAP_DELTA_TIME = -1f;
+    private const float NO_DELTA_TIME = -1f;
     public static IEnumerator CoLerp(float duration, float from, float to, Action<float> onUpdate, bool realTime = false)
     {
         yield return CoLerp(duration, (ratio) =>
@@ -111,18 +111,18 @@ public static class Ease
     /// <summary>
     /// With the default sentinel, this frame's Time.deltaTime is used.
     /// </summary>
-    public static float FixedLerp(float from, float to, float ratio, float deltaTime = DIVIDE_TAP_DELTA_TIME)
+    public static float FixedLerp(float from, float to, float ratio, float deltaTime = NO_DELTA_TIME)
     {
         const float FPS_RATIO = 2f;
-        if (deltaTime == DIVIDE_TAP_DELTA_TIME)
+        if (deltaTime == NO_DELTA_TIME)
         {
             deltaTime = Time.deltaTime;
         }
         return Mathf.Lerp(from, to, ratio * (deltaTime * FPS_RATIO));
     }
-    public static Vector3 FixedLerp(Vector3 from, Vector3 to, float ratio, float deltaTime = DIVIDE_TAP_DELTA_TIME)
+    public static Vector3 FixedLerp(Vector3 from, Vector3 to, float ratio, float deltaTime = NO_DELTA_TIME)
     {
-        if (deltaTime == DIVIDE_TAP_DELTA_TIME)
+        if (deltaTime == NO_DELTA_TIME)
         {
             // With the sentinel, the ratio is shaped by an out-cubic curve and this frame's
             // Time.deltaTime is used.
@@ -131,9 +131,9 @@ public static class Ease
         }
         return Vector3.Lerp(from, to, ratio * deltaTime * FPS_TO_DELTA_TIME_RATIO);
     }
-    public static Quaternion FixedLerp(Quaternion from, Quaternion to, float ratio, float deltaTime = DIVIDE_TAP_DELTA_TIME)
+    public static Quaternion FixedLerp(Quaternion from, Quaternion to, float ratio, float deltaTime = NO_DELTA_TIME)
     {
-        if (deltaTime == DIVIDE_TAP_DELTA_TIME)
+        if (deltaTime == NO_DELTA_TIME)
         {
             ratio *= 1f - Mathf.Pow(1f - ratio, 3f);
             deltaTime = Time.deltaTime;
@@ -144,9 +144,9 @@ public static class Ease
     /// The lerp factor is ratio times deltaTime times 1.5, so a ratio of 10 at 1/60 s gives 0.25.
     /// </summary>
     private const float FPS_TO_DELTA_TIME_RATIO = 1.5f;
-    public static Quaternion FixedSlerp(Quaternion from, Quaternion to, float ratio, float deltaTime = DIVIDE_TAP_DELTA_TIME)
+    public static Quaternion FixedSlerp(Quaternion from, Quaternion to, float ratio, float deltaTime = NO_DELTA_TIME)
     {
-        if (deltaTime == DIVIDE_TAP_DELTA_TIME)
+        if (deltaTime == NO_DELTA_TIME)
         {
             ratio *= 1f - Mathf.Pow(1f - ratio, 3f);
             deltaTime = Time.deltaTime;

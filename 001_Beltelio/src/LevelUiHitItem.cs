@@ -22,7 +22,7 @@ public class LevelUiHitItem : MonoBehaviour
         var text = this.Get<Text>(true);
         text.text = Mathf.RoundToInt(attack.damage).ToString();
 
-        var buttonColor = text.color;
+        var textColor = text.color;
 
         // The popup starts at the screen position of the hit.
         var position = camera.WorldToScreenPoint(attack.position);
@@ -37,7 +37,7 @@ public class LevelUiHitItem : MonoBehaviour
             float ratio = i / 5f;
             float level = Mathf.Exp(1f) * 2;
             float rotationZ = ratio * 360f;
-            Color c = buttonColor;
+            Color c = textColor;
 
             // Rise phase: the popup moves up by 20% of the ortho size and fades in, e.g. ratio 0.2
             // reaches 80%.
@@ -49,7 +49,7 @@ public class LevelUiHitItem : MonoBehaviour
                 ratioY = Mathf.PingPong(ratioY, 0.5f) * 2f;
                 position.y += AnimationCurve.EaseInOut(0f, 0f, 1f, 1f).Evaluate(ratioY) * level;
 
-                c = Color.Lerp(new Color(c.r, c.g, c.b, 0), buttonColor, ratio / 0.25f);
+                c = Color.Lerp(new Color(c.r, c.g, c.b, 0), textColor, ratio / 0.25f);
             }
             else if(i <= 10){
                 position = Vector3.Lerp(attack.position + new Vector3(0f, camera.orthographicSize * 0.2f, 0f), attack.position, (ratio - 0.25f) / 0.25f);
@@ -58,7 +58,7 @@ public class LevelUiHitItem : MonoBehaviour
                 ratioY = Mathf.PingPong(ratioY, 0.5f) * 2f;
                 position.y += AnimationCurve.EaseInOut(0f, 0f, 1f, 1f).Evaluate(ratioY) * level;
 
-                c = Color.Lerp(buttonColor, new Color(c.r, c.g, c.b, 0), (ratio - 0.25f) / 0.25f);
+                c = Color.Lerp(textColor, new Color(c.r, c.g, c.b, 0), (ratio - 0.25f) / 0.25f);
             }
 
             // Step 0 queues no animation; each later step starts a performer that pulls the popup

@@ -4,7 +4,7 @@ public class LevelUiLevelNumberObdavia : LevelUiLevelNumber
 {
     protected override void SetLevelDisplay(int level)
     {
-        // Level is one-based. If PerRoundlyCount were 5, level 5 shows "1"; level 7 shows "2-2".
+        // Level is one-based. With PerRoundlyCount at 5, level 5 shows "1"; level 7 shows "2-2".
         if (level % DataConstants.PerRoundlyCount == 0)
         {
             _text.text = (level / DataConstants.PerRoundlyCount).ToString();

@@ -73,20 +73,20 @@ public class LevelUiTutorial : MonoBehaviour
             data.uiStyle.onModified = false;
             _pointerImage.sprite = _pointerUp ? _pointerUpSprite : _pointerDownSprite;
             // The hint is laid out on the running level's transform.
-            Transform localUi = data.level.root.transform;
-            Vector3 size = localUi.lossyScale;
+            Transform levelRoot = data.level.root.transform;
+            Vector3 scale = levelRoot.lossyScale;
             if (data.uiStyle.showCaliper)
             {
-                MeshRenderer meshRenderer = localUi.Find<MeshRenderer>("bar");
+                MeshRenderer meshRenderer = levelRoot.Find<MeshRenderer>("bar");
                 float barSize = meshRenderer.bounds.size.magnitude;
                 float distance = (data.uiStyle.pointer1 - data.uiStyle.pointer0).magnitude;
                 // Rescales the hint so the bar spans the pointer distance: with a bar bounds
                 // magnitude of 2 and pointers 4 apart, the scale doubles.
-                size = size / barSize * distance;
+                scale = scale / barSize * distance;
             }
-            _root.rotation = localUi.rotation;
-            _root.position = localUi.position;
-            _root.localScale = size;
+            _root.rotation = levelRoot.rotation;
+            _root.position = levelRoot.position;
+            _root.localScale = scale;
             string skillName = data.uiStyle.skillName;
             SkillMaster skill = MasterData.skills.Find(a => a.skillName == skillName);
             _text.text = skill != null ? skill.skillName : skillName;

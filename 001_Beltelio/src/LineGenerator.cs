@@ -85,13 +85,13 @@ public partial class LineGenerator : MonoBehaviour
         // at both ends of the list.
         for (int i = 0; i < _resamplePoints.Count - 1; i++)
         {
-            var tmpP = LineUtil.BSpline(new List<Vector3> {
-                GetClampedIndex(_resamplePoints, i - 1),
-                GetClampedIndex(_resamplePoints, i - 0),
-                GetClampedIndex(_resamplePoints, i + 1),
-                GetClampedIndex(_resamplePoints, i + 2)
+            var segmentPoints = LineUtil.BSpline(new List<Vector3> {
+                GetClampedPoint(_resamplePoints, i - 1),
+                GetClampedPoint(_resamplePoints, i - 0),
+                GetClampedPoint(_resamplePoints, i + 1),
+                GetClampedPoint(_resamplePoints, i + 2)
                 }, _splineDiv, 3, false);
-            _splinePoints.AddRange(tmpP);
+            _splinePoints.AddRange(segmentPoints);
             //俺作エレガントじゃない処理
             if (_splinePoints.Count == _splineDiv)
                 break;
@@ -107,7 +107,7 @@ public partial class LineGenerator : MonoBehaviour
         return _resampleSplinePoints;
     }
 
-    private static Vector3 GetClampedIndex(List<Vector3> points, int index)
+    private static Vector3 GetClampedPoint(List<Vector3> points, int index)
     {
         return points[Mathf.Clamp(index, 0, points.Count - 1)];
     }
@@ -152,11 +152,11 @@ public partial class LineGenerator : MonoBehaviour
             // By default the stitching runs from the previous ring to the ring just added.
             var vertexStart = lastCalculatedTubeVerticesCount - _tubeVertices.Count;
             var vertexEnd = _calculatedTubeVertices.Count - _tubeVertices.Count;
-            var tempTubeVertexCount = _tubeVertices.Count;
+            var tubeVertexCount = _tubeVertices.Count;
 
-            var tempGapIndices = GetGapIndices();
+            var gapIndices = GetGapIndices();
             // A gap index leaves its segment without faces while its ring vertices stay in place.
-            if (_gap && tempGapIndices.Contains(i - 1))
+            if (_gap && gapIndices.Contains(i - 1))
             {
                 continue;
             }
@@ -173,9 +173,9 @@ public partial class LineGenerator : MonoBehaviour
                 }
                 vertexStart = lastCalculatedTubeVerticesCount;
                 vertexEnd = _calculatedTubeVertices.Count - _tubeVertices.Count;
-                tempTubeVertexCount /= 2;
+                tubeVertexCount /= 2;
             }
-            AddTubeIndices(vertexStart, vertexEnd, tempTubeVertexCount);
+            AddTubeIndices(vertexStart, vertexEnd, tubeVertexCount);
         }
 
         return _calculatedTubeVertices;
@@ -183,10 +183,10 @@ public partial class LineGenerator : MonoBehaviour
 
     private List<int> GetGapIndices()
     {
-        var temp = new List<int>();
+        var gapIndices = new List<int>();
         if (_gap)
         {
-            var num = (_useResampleSpline)
+            var pointCount = (_useResampleSpline)
                 ? _resampleSplinePoints.Count :
                 (_useSpline)
                     ? _splinePoints.Count
@@ -194,11 +194,11 @@ public partial class LineGenerator : MonoBehaviour
                         ? _resamplePoints.Count
                         : _rawPoints.Count;
 
-            temp = new List<int>(_gapIndices);
+            gapIndices = new List<int>(_gapIndices);
             // The last point index is always treated as a gap, even when no gap indices are set.
-            temp.Add(num - 1);
+            gapIndices.Add(pointCount - 1);
         }
-        return temp;
+        return gapIndices;
     }
 
     /// <summary>

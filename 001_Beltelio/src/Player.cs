@@ -348,9 +348,9 @@ public class Player : Character {
 			};
 
 			if (attackEffect != null) {
-				var explosionStarParticle = Instantiate(attackEffect);
-				explosionStarParticle.gameObject.SetActive(true);
-				explosionStarParticle.position = rigidbody.position - new Vector3(0f, 0.1f, 0f);
+				var attackEffectInstance = Instantiate(attackEffect);
+				attackEffectInstance.gameObject.SetActive(true);
+				attackEffectInstance.position = rigidbody.position - new Vector3(0f, 0.1f, 0f);
 			}
 
 			if ((modes.Contains("Pump FX") || modes.Contains("Powershot") || modes.Contains(":Power"))) {

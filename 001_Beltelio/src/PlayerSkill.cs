@@ -67,9 +67,9 @@ public class PlayerSkill : MonoBehaviour {
 				// prevent mobile touch not work for sword pass through (since data.isAllIn always true)
 				colliders.TakeLast(1).ToArray())
 		).ForEach(a => {
-			void OnTriggerExit2DListener(Collider2D a) => hasCollision = hasCollision == true || allIn;
+			void OnTriggerExit2D(Collider2D other) => hasCollision = hasCollision == true || allIn;
 
-			a.GetOrAdd<OnTriggerExit2DListener>().onTriggerExit2D = OnTriggerExit2DListener;
+			a.GetOrAdd<OnTriggerExit2DListener>().onTriggerExit2D = OnTriggerExit2D;
 		});
 
 		return hasCollision ? Damage.maxPower : 0;

@@ -28,7 +28,7 @@ public partial class PlayerSkillUi : MonoBehaviour {
 	public void ManualLateUpdate(Data data) {
 		// Maps the button's bone to the player's transform. An unmapped bone type throws, so every
 		// BoneType used on a button needs an entry here.
-		var transform1 = boneType switch {
+		var boneTransform = boneType switch {
 			BoneType.Spine => data.level.player.humanoid.GetBoneTransform(HumanBodyBones.Spine),
 			BoneType.Head => data.level.player.humanoid.GetBoneTransform(HumanBodyBones.Head),
 			BoneType.UpperLeftLeg => data.level.player.humanoid.GetBoneTransform(HumanBodyBones.LeftUpperLeg),
@@ -42,7 +42,7 @@ public partial class PlayerSkillUi : MonoBehaviour {
 			_ => throw new ArgumentOutOfRangeException(),
 		};
 
-		ManualLateUpdateCore(data, transform1);
+		ManualLateUpdateCore(data, boneTransform);
 	}
 
 	public void JustPointerDown(Data data) {

@@ -64,10 +64,10 @@ public static class ResourcesUtil
             // Cuts after the first match of the folder name plus a separator: root Levels and
             // .../Levels/a.json give a.json.
             var index = file.IndexOf(root.Name);
-            var text = file.Substring(index + root.Name.Length + 1);
+            var relativePath = file.Substring(index + root.Name.Length + 1);
             // Removes ".json" anywhere in the path; other extensions stay.
-            text = text.Replace(".json", "");
-            files.Add(text);
+            relativePath = relativePath.Replace(".json", "");
+            files.Add(relativePath);
         }
         XmlUtil.Save(path, new ResourcesData(files.ToArray()));
     }
@@ -76,7 +76,7 @@ public static class ResourcesUtil
     {
         // Goes through Resources, so the path here is relative to a Resources folder and given
         // without the .xml extension.
-        var text = Resources.Load<TextAsset>(directoryPath + "/_fileLists");
-        return XmlUtil.Parse<ResourcesData>(text.text);
+        var textAsset = Resources.Load<TextAsset>(directoryPath + "/_fileLists");
+        return XmlUtil.Parse<ResourcesData>(textAsset.text);
     }
 }

@@ -23,7 +23,7 @@ public class RunningSlideCommand : SkillCommand
         bool isInvincibleByRunningSlide = this.user.CompareTag(GameTagParameters.Player)
             || this.user.CompareTag(GameTagParameters.AI);
 
-        void PhysicsCast(float ratio)
+        void MoveAlongInputs(float ratio)
         {
             // Starts at 1 because each step is the delta between two neighbouring inputs; fewer
             // than two inputs means no movement.
@@ -54,6 +54,6 @@ public class RunningSlideCommand : SkillCommand
             }
         }
 
-        yield return this.ExecuteSkillCoroutine(clipLength, PhysicsCast, DisableInvincibility);
+        yield return this.ExecuteSkillCoroutine(clipLength, MoveAlongInputs, DisableInvincibility);
     }
 }

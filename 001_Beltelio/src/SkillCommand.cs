@@ -43,21 +43,21 @@ public abstract class SkillCommand : ISkillCommand
     /// </summary>
     protected void SetAttackBone(HumanBodyBones[] bones)
     {
-        var targetBone = user.attackTriggers.Find(a => a.isTrigger);
+        var attackTrigger = user.attackTriggers.Find(a => a.isTrigger);
 
         bones.ForEach(bone =>
         {
-            targetBone.tags[bone] = true;
+            attackTrigger.tags[bone] = true;
         });
     }
     
     protected void ResetAttackBone()
     {
-        var targetBone = user.attackTriggers.Find(a => a.isTrigger);
+        var attackTrigger = user.attackTriggers.Find(a => a.isTrigger);
 
         // Keys are copied to a list because assigning through the dictionary while enumerating its
         // keys would throw.
-        targetBone.tags.Keys.ToList().ForEach(key => targetBone.tags[key] = false);
+        attackTrigger.tags.Keys.ToList().ForEach(key => attackTrigger.tags[key] = false);
     }
     
     /// <summary>
@@ -73,22 +73,22 @@ public abstract class SkillCommand : ISkillCommand
         // past from, mirrored away from to, and ends exactly on to.
         var tween = DOTween.To(() => lerp, x => lerp = x, 0f, lerp / speed).SetUpdate(UpdateType.Fixed);
         var from = user.transform.position;
-        var temp = new Throttler(() => user.transform.position = Vector3.Lerp(to, from, lerp));
+        var motion = new Throttler(() => user.transform.position = Vector3.Lerp(to, from, lerp));
         
-        temp.End = () =>
+        motion.End = () =>
         {
             tween.Kill();
             user.transform.position = to;
 
-            ActiveRagdollJoint filteredRbConnectedTo = user.activeRagdoll.ragdollJoints.Find(__ => 
+            ActiveRagdollJoint footJoint = user.activeRagdoll.ragdollJoints.Find(joint => 
             {
-                bool isPositive = __ == user.activeRagdoll.joints[HumanBodyBones.LeftFoot];
-                bool isNegative = __ == user.activeRagdoll.joints[HumanBodyBones.RightFoot];
-                return isPositive || isNegative;
+                bool isLeftFoot = joint == user.activeRagdoll.joints[HumanBodyBones.LeftFoot];
+                bool isRightFoot = joint == user.activeRagdoll.joints[HumanBodyBones.RightFoot];
+                return isLeftFoot || isRightFoot;
             });
-            if(filteredRbConnectedTo != null) filteredRbConnectedTo.enabled = false;
+            if(footJoint != null) footJoint.enabled = false;
         };
-        StartManager.Instance.SetAttackMotion(temp);
+        StartManager.Instance.SetAttackMotion(motion);
         
         var direction = user.direction > 0 ? 1f : -1f;
         
@@ -98,8 +98,8 @@ public abstract class SkillCommand : ISkillCommand
         
         // The impulse grows with the remaining x distance to the target and doubles while the buff
         // is active.
-        Vector3 substrac = new Vector3(user.transform.position.x - to.x, 0, 0);
-        user.humanoidRigidbody.AddForce(new Vector3(direction * addPower, 0, 0) - substrac * buffPower, ForceMode.Impulse);
+        Vector3 offsetFromTarget = new Vector3(user.transform.position.x - to.x, 0, 0);
+        user.humanoidRigidbody.AddForce(new Vector3(direction * addPower, 0, 0) - offsetFromTarget * buffPower, ForceMode.Impulse);
     }
 
     /// <summary>
@@ -108,14 +108,14 @@ public abstract class SkillCommand : ISkillCommand
     /// </summary>
     protected void MoveY(Vector3 from, Vector3 to)
     {
-        user.activeRagdoll.ragdollJoints.ForEach(__ => __.enabled = false); //바로 전원attachment enable true하면 어색하므로 , 지금 켜있던거도 times 초동안 꺼주면서 자연스럽게 바꿔줌.           
+        user.activeRagdoll.ragdollJoints.ForEach(joint => joint.enabled = false); //바로 전원attachment enable true하면 어색하므로 , 지금 켜있던거도 times 초동안 꺼주면서 자연스럽게 바꿔줌.           
         var times = 1.3f;
         
         var lerp = times;
         // Here the factor runs from 1.3 to 0, so the body holds at from while it is above 1, then
         // converges on to, where the end callback sets it.
         var tween = DOTween.To(() => lerp, x => lerp = x, 0f, times).SetUpdate(UpdateType.Fixed);
-        var temp = new Throttler(() =>
+        var motion = new Throttler(() =>
         {
             // Once 0.2 seconds of the 1.3 second tween have passed, every bone is switched off on
             // each throttled step.
@@ -127,18 +127,18 @@ public abstract class SkillCommand : ISkillCommand
                 user.transform.position = Vector3.Lerp(to, from, lerp);
         });
     
-        temp.End = () =>
+        motion.End = () =>
         {
             tween.Kill();
             user.transform.position = to;
             
-            user.activeRagdoll.ragdollJoints.ForEach(__ =>
+            user.activeRagdoll.ragdollJoints.ForEach(joint =>
             {
-                if(__ != user.activeRagdoll.joints[HumanBodyBones.LeftFoot])
-                    __.enabled = true; //왼발을 제외한 나머지 켜주기. 왼발은 moveX에서 껐다가 꺼짐.
+                if(joint != user.activeRagdoll.joints[HumanBodyBones.LeftFoot])
+                    joint.enabled = true; //왼발을 제외한 나머지 켜주기. 왼발은 moveX에서 껐다가 꺼짐.
             });
         };
-        StartManager.Instance.SetAttackMotion(temp);
+        StartManager.Instance.SetAttackMotion(motion);
         
         // A factor of 1 gives to itself, so the upward impulse is the target height times 400, or
         // 800 with the buff.
@@ -154,28 +154,28 @@ public abstract class SkillCommand : ISkillCommand
         // Same easing as MoveX with a factor starting at 1.8, lasting 1.8/30, 0.06 seconds.
         var tween = DOTween.To(() => lerp, x => lerp = x, 0f, lerp / 30f).SetUpdate(UpdateType.Fixed);
         var from = user.transform.position;
-        var temp = new Throttler(() =>
+        var motion = new Throttler(() =>
         {
             if(user != null)
                 user.transform.position = Vector3.Lerp(to, from, lerp);
         });
         
-        temp.End = () =>
+        motion.End = () =>
         {
             tween.Kill();
             
             if (user == null) return;
             user.transform.position = to;
 
-            var filteredRbConnectedTo = user.activeRagdoll.ragdollJoints.Find(__ =>
+            var footJoint = user.activeRagdoll.ragdollJoints.Find(joint =>
             {
-                bool isPositive = __ == user.activeRagdoll.joints[HumanBodyBones.LeftFoot];
-                bool isNegative = __ == user.activeRagdoll.joints[HumanBodyBones.RightFoot];
-                return isPositive || isNegative;
+                bool isLeftFoot = joint == user.activeRagdoll.joints[HumanBodyBones.LeftFoot];
+                bool isRightFoot = joint == user.activeRagdoll.joints[HumanBodyBones.RightFoot];
+                return isLeftFoot || isRightFoot;
             });
-            if(filteredRbConnectedTo != null) filteredRbConnectedTo.enabled = false;
+            if(footJoint != null) footJoint.enabled = false;
         };
-        StartManager.Instance.SetAttackMotion(temp);
+        StartManager.Instance.SetAttackMotion(motion);
         
         var direction = user.direction > 0 ? 1f : -1f;
 

@@ -43,7 +43,7 @@ public class SkillMasterData : ScriptableObject
     /// <summary>
     /// The data of that skill the user already holds, null when there is none.
     /// </summary>
-    private static SkillData GenerateOldSkillData(string skillName, Character skillUser) =>
+    private static SkillData FindOldSkillData(string skillName, Character skillUser) =>
         skillUser?.skillData.Values.SelectMany(a => a).FirstOrDefault(a => a.skillMaster.skillName == skillName);
     
     /// <summary>
@@ -53,25 +53,25 @@ public class SkillMasterData : ScriptableObject
     public static SkillData GetSkillData(string skillName, Character skillUser)
     {
         var data =  Instance._skillParameters.Find(parameter => parameter.Master.skillName == skillName).GenerateData(skillUser);
-        var o = GenerateOldSkillData(skillName, skillUser);
+        var oldData = FindOldSkillData(skillName, skillUser);
 
         data.hasData = true;
 
-        if (o == null)
+        if (oldData == null)
         {
             data.hasData = false;
             return data;
         }
 
         // Any single mismatch rejects the whole skill; these comparisons use exact float equality.
-        if (data.boneType != o.boneType) return null;
-        if (data.animationName != o.animationName) return null;
-        if (data.v3Value != o.v3Value) return null;
-        if (data.fValue != o.fValue) return null;
+        if (data.boneType != oldData.boneType) return null;
+        if (data.animationName != oldData.animationName) return null;
+        if (data.v3Value != oldData.v3Value) return null;
+        if (data.fValue != oldData.fValue) return null;
 
-        if (data.damageAnimation != o.damageAnimation) return null;
+        if (data.damageAnimation != oldData.damageAnimation) return null;
 
-        return o;
+        return oldData;
     }
     
     /// <summary>

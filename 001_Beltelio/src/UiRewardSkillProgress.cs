@@ -22,11 +22,11 @@ public class UiRewardSkillProgress : MonoBehaviour
         root.gameObject.SetActive(true);
         StartCoroutine(CoPlay(data, skillMaster));
     }
-    public System.Collections.IEnumerator CoPlay(Data data, SkillMaster reward)
+    public System.Collections.IEnumerator CoPlay(Data data, SkillMaster skillMaster)
     {
         // Progress 3 of 5 animates from 0.4 to 0.6; maxRewardProgress of zero divides by zero.
-        float from = (float) (data.user.rewardProgress - 1) / reward.maxRewardProgress;
-        float to = (float) data.user.rewardProgress / reward.maxRewardProgress;
+        float from = (float) (data.user.rewardProgress - 1) / skillMaster.maxRewardProgress;
+        float to = (float) data.user.rewardProgress / skillMaster.maxRewardProgress;
         yield return Ease.CoOutQuart(0.5f, (ratio) =>
         {
             SetRatio(Mathf.Lerp(from, to, ratio));
