@@ -26,11 +26,11 @@ public class LevelUiHpGrowthButtonObdavia2 : LevelUiHpGrowthButton
 
     protected override void SetLevelDisplay(Data data)
     {
-        var playerHpManager = MasterData.playerHps;
+        var playerHps = MasterData.playerHps;
 
         levelNumber.color = Color.white;
 
-        var currentMaster = playerHpManager.Find(p => p.level == data.user.playerHpLevel);
+        var currentMaster = playerHps.Find(p => p.level == data.user.playerHpLevel);
         // The gain is 15% of current HP, truncated before the /10 display, e.g. 200 gives 30 shown
         // as 3.
         var hpUp = (int)(currentMaster.value * 0.15f);
@@ -44,7 +44,6 @@ public class LevelUiHpGrowthButtonObdavia2 : LevelUiHpGrowthButton
 
     protected override void SetLevelMaxDisplay(Data data)
     {
-        var playerHpManager= MasterData.playerHps.Find(p => p.level == data.user.playerHpLevel);
         levelNumber.text = "";
         beforeValue.text = "";
 

@@ -14,24 +14,24 @@ public class LevelUiSkillName : MonoBehaviour
 
     public void StartLevel()
     {
-        var t = _text.text;
+        var skillName = _text.text;
         // With no name shown yet, fall back to the first skill of the player, if present.
-        if (string.IsNullOrEmpty(t))
+        if (string.IsNullOrEmpty(skillName))
         {
-            var player = MainManager.instance.data.user;
-            if (player != null && player.skillNames != null)
+            var user = MainManager.instance.data.user;
+            if (user != null && user.skillNames != null)
             {
-                var skills = player.skillNames;
+                var skills = user.skillNames;
                 if (skills != null && skills.Count > 0)
                 {
-                    t = skills[0];
+                    skillName = skills[0];
                 }
             }
         }
 
         // Cancel before creating, so only one resize coroutine edits the text.
         _coroutine.Cancel();
-        _coroutine = ManualCoroutine.Create(CoSetSkill(new SkillMaster() { skillName = t }));
+        _coroutine = ManualCoroutine.Create(CoSetSkill(new SkillMaster() { skillName = skillName }));
     }
 
     public void SetSkill(SkillMaster skillMaster)
@@ -61,7 +61,7 @@ public class LevelUiSkillName : MonoBehaviour
             rect.position = new Vector3(rect.position.x, rect.position.y, -100);
 
             // Drops 1 point per frame and stops at size 10 even if the text still overflows.
-            _text.fontSize = ((int)_text.fontSize) - 1;
+            _text.fontSize = _text.fontSize - 1;
             _text.SetAllDirty();
 
             if (_text.fontSize <= 10)

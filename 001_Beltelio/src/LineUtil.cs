@@ -94,7 +94,7 @@ public class LineUtil
         var basisT1 = (t - i0);
         var basisT2 = (1f - basisT1);
 
-        var w1 = BsplineBasisWeight1(basisT1, t);
+        var w1 = BSplineBasisWeight1(basisT1, t);
         var w2 = BSplineBasisWeight2(basisT2, t);
 
         float p1 = i0 + w1;
@@ -103,12 +103,10 @@ public class LineUtil
         p1 = Mathf.Clamp(p1, 0f, points.Count - 1);
         p2 = Mathf.Clamp(p2, 0f, points.Count - 1);
 
-        var p = Vector3.Lerp(points[Mathf.FloorToInt(p1)], points[Mathf.CeilToInt(p2)], t % 1);
-
-        return p;
+        return Vector3.Lerp(points[Mathf.FloorToInt(p1)], points[Mathf.CeilToInt(p2)], t % 1);
     }
 
-    static float BsplineBasisWeight1(float basisT, float t)
+    static float BSplineBasisWeight1(float basisT, float t)
     {
         if (t < 1) return Mathf.Lerp(basisT, 1, 1 - t);
         if (t < 2) return Mathf.Sqrt(basisT / 2);

@@ -12,7 +12,7 @@ public class SaveMeshAsset : MonoBehaviour
     {
 #if UNITY_EDITOR
         var orgMesh = this.GetComponent<MeshFilter>().sharedMesh;
-        Mesh copyMesh = Instantiate(orgMesh) as Mesh;
+        Mesh copyMesh = Instantiate(orgMesh);
         AssetDatabase.CreateAsset(copyMesh, _path);
 #endif
     }

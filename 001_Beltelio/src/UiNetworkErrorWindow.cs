@@ -26,7 +26,6 @@ public class UiNetworkErrorWindow : MonoBehaviour
 
     private IEnumerator CoScale()
     {
-        Transform root = transform.GetChild(0);
         yield return null;
     }
 }

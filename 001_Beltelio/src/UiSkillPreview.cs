@@ -44,7 +44,7 @@ public class UiSkillPreview : MonoBehaviour
         skillTrigger = System.Array.Find(skillTriggers, a => a.name == skillMaster.rewardEnemySkill);
         
         // Loads the enemy prefab used for every demo round.
-        enemyPrefab = Resources.Load<Enemy>(ManualConfig.Path.AddressableEnemy + $"prEnemy_normal_0");
+        enemyPrefab = Resources.Load<Enemy>(ManualConfig.Path.AddressableEnemy + "prEnemy_normal_0");
         // Runs four skill rounds in a chain, then reopens, which destroys the player and starts
         // the loop again.
         coroutine.Run(CoPlaySkill(data, skillMaster, () =>
@@ -115,8 +115,8 @@ public class UiSkillPreview : MonoBehaviour
         // Set false by the inner coroutine once the skill motion finishes; the loop below polls it
         // each frame.
         bool wait = true;
-        StartCoroutine(CoPlaySkill(data, skillTrigger, skillMaster.rewardPlayerWaitTime));
-        IEnumerator CoPlaySkill(Data data, SkillTrigger playerSkill, float delay)
+        StartCoroutine(CoPlayPlayerSkill(data, skillTrigger, skillMaster.rewardPlayerWaitTime));
+        IEnumerator CoPlayPlayerSkill(Data data, SkillTrigger playerSkill, float delay)
         {
             yield return new WaitForSeconds(delay);
             // The player plays the skill: its motion and the joint drive of the skill's bone.

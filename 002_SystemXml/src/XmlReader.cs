@@ -19,16 +19,13 @@ namespace System.Xml
 		static XmlReader ()
 		{
 			// IsTextualNode
-			int isTextualBitmap = 1 << (int)XmlNodeType.Text | 1 << (int)XmlNodeType.CDATA | 1 << (int)XmlNodeType.Whitespace | 1 << (int)XmlNodeType.SignificantWhitespace;
-			IsTextualNodeBitmap = (uint)isTextualBitmap;
+			IsTextualNodeBitmap = (uint)(1 << (int)XmlNodeType.Text | 1 << (int)XmlNodeType.CDATA | 1 << (int)XmlNodeType.Whitespace | 1 << (int)XmlNodeType.SignificantWhitespace);
 
 			// CanReadContentAs
-			int canReadContentAsBitmap = 1 << (int)XmlNodeType.Attribute | 1 << (int)XmlNodeType.Text | 1 << (int)XmlNodeType.CDATA | 1 << (int)XmlNodeType.Comment | 1 << (int)XmlNodeType.Whitespace | 1 << (int)XmlNodeType.SignificantWhitespace;
-			CanReadContentAsBitmap = (uint)canReadContentAsBitmap;
+			CanReadContentAsBitmap = (uint)(1 << (int)XmlNodeType.Attribute | 1 << (int)XmlNodeType.Text | 1 << (int)XmlNodeType.CDATA | 1 << (int)XmlNodeType.Comment | 1 << (int)XmlNodeType.Whitespace | 1 << (int)XmlNodeType.SignificantWhitespace);
 
 			// HasValue
-			int hasValueBitmap = 1 << (int)XmlNodeType.Attribute | 1 << (int)XmlNodeType.Text | 1 << (int)XmlNodeType.CDATA | 1 << (int)XmlNodeType.Comment | 1 << (int)XmlNodeType.Whitespace | 1 << (int)XmlNodeType.SignificantWhitespace;
-			HasValueBitmap = (uint)hasValueBitmap;
+			HasValueBitmap = (uint)(1 << (int)XmlNodeType.Attribute | 1 << (int)XmlNodeType.Text | 1 << (int)XmlNodeType.CDATA | 1 << (int)XmlNodeType.Comment | 1 << (int)XmlNodeType.Whitespace | 1 << (int)XmlNodeType.SignificantWhitespace);
 		}
 	}
 }

@@ -59,7 +59,7 @@ namespace Beltelio.HyperCasual
             public void Verify(float urpDpi)
             {
                 // バージョンアップのたびに解像度の変数を削除していたが、いちいち削除する手間がかかるため、URPのDPIが更新されたらリセットする
-                if ((this.urpDpi) != urpDpi)
+                if (this.urpDpi != urpDpi)
                 {
                     this.urpDpi = urpDpi;
                     msaa = 0;
@@ -723,22 +723,22 @@ namespace Beltelio.HyperCasual
                     Debug.Log($"[ATT] init status {ATTrackingStatusBinding.GetAuthorizationTrackingStatus()}");
                 }
 
-                var us = ATTrackingStatusBinding.GetAuthorizationTrackingStatus();
-                if (us == ATTrackingStatusBinding.AuthorizationTrackingStatus.NOT_DETERMINED) {
+                var trackingStatus = ATTrackingStatusBinding.GetAuthorizationTrackingStatus();
+                if (trackingStatus == ATTrackingStatusBinding.AuthorizationTrackingStatus.NOT_DETERMINED) {
                     // While tracking status is still undetermined, the dialog is shown first. The
                     // status is then polled once per frame for at most 300 frames, after which
                     // whatever status is current decides analytics and tracking.
                     yield return CoShowGdprDialog();
                     yield return new WaitForSeconds(0.3f);
                     var t = 0;
-                    while(us == ATTrackingStatusBinding.AuthorizationTrackingStatus.NOT_DETERMINED) {
+                    while(trackingStatus == ATTrackingStatusBinding.AuthorizationTrackingStatus.NOT_DETERMINED) {
                         if(t == 300) break;
                         t++;
                         yield return null;
-                        us = ATTrackingStatusBinding.GetAuthorizationTrackingStatus();
+                        trackingStatus = ATTrackingStatusBinding.GetAuthorizationTrackingStatus();
                     }
                     
-                    userTrackingAllowed = us == ATTrackingStatusBinding.AuthorizationTrackingStatus.AUTHORIZED;
+                    userTrackingAllowed = trackingStatus == ATTrackingStatusBinding.AuthorizationTrackingStatus.AUTHORIZED;
                     firebase.SetAnalyticsCollectionEnabled(userTrackingAllowed);
                     
                     if (userTrackingAllowed)
